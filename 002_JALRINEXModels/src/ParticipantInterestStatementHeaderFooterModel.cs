@@ -1,0 +1,52 @@
+using System;
+using System.ComponentModel;
+
+namespace JALRINEX.Models
+{
+    /// <summary>
+    /// Header and footer figures printed on a participant interest statement.
+    /// </summary>
+    public class ParticipantInterestStatementHeaderFooterModel
+    {
+        public string ParticipantName { get; set; }
+        [DisplayName("Type")]
+        public string LoanTypeName { get; set; }
+        public DateTimeOffset? StatementDate { get; set; }
+        [DisplayName("Interest Rate")]
+        public decimal InterestRate { get; set; }
+        [DisplayName("Collected Funds Rate")]
+        public decimal CollectedFundsRate { get; set; }
+        [DisplayName("Minimum Interest")]
+        public decimal MinimumInterestFee { get; set; }
+        [DisplayName("Participant No")]
+        public string ParticipantNo { get; set; }
+        [DisplayName("Clearance Days")]
+        public int ClearanceDays { get; set; }
+        [DisplayName("Client")]
+        public string ClientName { get; set; }
+        [DisplayName("Address")]
+        public string Address { get; set; }
+        [DisplayName("City")]
+        public string City { get; set; }
+        [DisplayName("State (CL-6)")]
+        public string State { get; set; }
+        [DisplayName("Zip")]
+        public string Zip { get; set; }
+        [DisplayName("Advances Total")]
+        public decimal AdvancesTotal { get; set; }
+        [DisplayName("Adjustments Total")]
+        public decimal AdjustmentsTotal { get; set; }
+        [DisplayName("Collections Total")]
+        public decimal CollectionsTotal { get; set; }
+        [DisplayName("InterestAmount Total")]
+        public decimal InterestAmountTotal { get; set; }
+        [DisplayName("Interest Fees")]
+        public decimal InterestFee { get; set; }
+        [DisplayName("Minimum Interest")]
+        public decimal MinimumInterest { get; set; }
+        [DisplayName("Collected Funds Interest")]
+        public decimal CollectedFundsInterest { get; set; }
+        [DisplayName("Total Interest Charged")]
+        public decimal TotalInterestCharged { get; set; }
+    }
+}

@@ -1,0 +1,147 @@
+using System;
+using System.ComponentModel;
+
+namespace JALRINEX.Models
+{
+    /// <summary>
+    /// One row of the daily portfolio report. It mirrors the monthly row, except for the daily
+    /// collections and chargeback fields, the InvAging buckets and NAICSCode.
+    /// </summary>
+    public class ZALVOLORReportListModel
+    {
+        [DisplayName("Client Name")]
+        public string ClientName { get; set; }
+        [DisplayName("Account Executive")]
+        public string AccountExecutive { get; set; }
+        [DisplayName("Active/Inactive")]
+        public string Status { get; set; }
+        [DisplayName("Client Ref")]
+        public string ClientNo { get; set; }
+        [DisplayName("<SortFld2>")]
+        public string Sortfield2 { get; set; }
+        [DisplayName("Loan Type")]
+        public string LoanType { get; set; }
+        [DisplayName("Gross AR b/f")]
+        public decimal? GrossARBF { get; set; }
+        [DisplayName("Invoices")]
+        public decimal? NetPurchases { get; set; }
+        [DisplayName("Credit Memo")]
+        public string CreditMemo { get; set; }
+        /// <summary>
+        /// This holds the daily collections figure, under the same "Collections" header the monthly
+        /// row uses.
+        /// </summary>
+        [DisplayName("Collections")]
+        public decimal? NetCollectionsDaily { get; set; }
+        [DisplayName("AR Bulk Net Collections Daily")]
+        public decimal? ARBulkNetCollectionsDaily { get; set; }
+        [DisplayName("Non Factored")]
+        public decimal? NonFactored { get; set; }
+        [DisplayName("OverPayments")]
+        public string OverPayments { get; set; }
+        [DisplayName("Hold Account")]
+        public string holdAccounts { get; set; }
+        [DisplayName("Chargebacks")]
+        public decimal? chargebackDaily { get; set; }
+        [DisplayName("Shortpays")]
+        public decimal? shortpays { get; set; }
+        [DisplayName("Returns")]
+        public decimal? Returns { get; set; }
+        [DisplayName("Write Offs")]
+        public decimal? WriteOffs { get; set; }
+        [DisplayName("Gross AR c/f")]
+        public decimal? GrossARAF { get; set; }
+        [DisplayName("CheckSum AR")]
+        public decimal? CheckSumAR { get; set; }
+        [DisplayName("Total Reservs")]
+        public decimal? totalReserv { get; set; }
+        [DisplayName("Funds Employed")]
+        public decimal? fundsemployed { get; set; }
+        [DisplayName("checksum NFE")]
+        public decimal? checksumNFE { get; set; }
+        [DisplayName("NFE AR")]
+        public decimal? NFEAR { get; set; }
+        [DisplayName("NFE Bulk")]
+        public decimal? NFEBulk { get; set; }
+        [DisplayName("NFE Inventory")]
+        public decimal? NFEInventory { get; set; }
+        [DisplayName("NFE Equipment")]
+        public decimal? NFEEquipment { get; set; }
+        [DisplayName("NFE Participants")]
+        public decimal? NFEParticipants { get; set; }
+        [DisplayName("NFE Other")]
+        public decimal? NFEOther { get; set; }
+        [DisplayName("NFE Real Estate")]
+        public decimal? NFERealEstate { get; set; }
+        [DisplayName("_Current")]
+        public decimal? _Current { get; set; }
+        [DisplayName("Aging 0-30")]
+        public decimal? Aging30 { get; set; }
+        [DisplayName("Aging 31-60")]
+        public decimal? Aging60 { get; set; }
+        [DisplayName("Aging 61-90")]
+        public decimal? Aging90 { get; set; }
+        [DisplayName("Aging 91-120")]
+        public decimal? Aging120 { get; set; }
+        [DisplayName("Aging 121_135")]
+        public decimal? Aging135 { get; set; }
+        [DisplayName("Aging 136+")]
+        public decimal? Aging136 { get; set; }
+        [DisplayName("Discount")]
+        public decimal? Discount { get; set; }
+        [DisplayName("OnAccCashQueue")]
+        public decimal? OnAccCashQueue { get; set; }
+        [DisplayName("Checksum Aging")]
+        public decimal? ChecksumAging { get; set; }
+
+        /// <summary>
+        /// These InvAging buckets stop at "121+". The Aging buckets above go on to 121-135 and
+        /// 136+.
+        /// </summary>
+        [DisplayName("InvAging 0-30")]
+        public decimal? InvAging30 { get; set; }
+        [DisplayName("InvAging 31-60")]
+        public decimal? InvAging60 { get; set; }
+        [DisplayName("InvAging 61-90")]
+        public decimal? InvAging90 { get; set; }
+        [DisplayName("InvAging 91-120")]
+        public decimal? InvAging120 { get; set; }
+        [DisplayName("InvAging 121+")]
+        public decimal? InvAging121 { get; set; }
+
+        [DisplayName("Advance Rate")]
+        public decimal? AdvanceRate { get; set; }
+        [DisplayName("Inel Recourse")]
+        public decimal? InelRec { get; set; }
+        [DisplayName("Inel AR")]
+        public decimal? InelAR { get; set; }
+        [DisplayName("Inel Tot")]
+        public decimal? InelTot { get; set; }
+        [DisplayName("Eligible AR")]
+        public decimal? EligibleAR { get; set; }
+        [DisplayName("Avail Gross")]
+        public decimal? AvailGross { get; set; }
+        [DisplayName("Availability")]
+        public decimal? Availability { get; set; }
+        [DisplayName("Avail at 90%")]
+        public decimal? AvailAT90 { get; set; }
+        [DisplayName("Over 90%")]
+        public decimal? Over90 { get; set; }
+
+        [DisplayName("Leave Blank")]
+        public string blankfield { get; set; }
+
+        [DisplayName("M-T-D Fees")]
+        public decimal? FeesMTD { get; set; }
+
+        [DisplayName("Client Rrisk")]
+        public decimal? ClientRisk { get; set; }
+        [DisplayName("Recourse/Non-recourse")]
+        public string RecourseNonRecourse { get; set; }
+        /// <summary>
+        /// This is the only property here without a DisplayName, so any header built from the name
+        /// shows "NAICSCode".
+        /// </summary>
+        public string NAICSCode { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using JALRINEX.Common;
+using JALRINEX.Models;
+using System.Data.Entity;
+using System.Data.Objects.SqlClient;
+
+namespace JALRINEX.Repository
+{
+    public interface IBatchOrderTransmissionRepository
+    {
+        DocumentLiteModel GetBatchOrderFilebyName(string fileName);
+        IEnumerable<BatchOrderTransmissionModel> GetBatchOrderList();
+    }
+}
