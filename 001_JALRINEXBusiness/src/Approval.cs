@@ -67,7 +67,7 @@ namespace JALRINEX.Business
 
         public IEnumerable<FinalApprovalModel> GetFinalApprovalList()
         {
-            return Repository.GetFinalApprovalList();
+            return Repository.GetFinalApprovalClientList();
         }
 
         public IEnumerable<ChargeBackApprovalListModel> GetChargeBackApprovalSubList(int workFlowRuleId, int? chargeBackType = null)
@@ -196,7 +196,7 @@ namespace JALRINEX.Business
             var a = new List<int>();
             if (obj.ResponseObject != null )
             {
-                a.AddRange(obj.ResponseObject);
+                a.AddRange((IEnumerable<int>)obj.ResponseObject);
             }
             
             if (obj.Status == 1)
@@ -279,7 +279,7 @@ namespace JALRINEX.Business
             var a = new List<int>();
             if (obj.ResponseObject != null)
             {
-                a.AddRange(obj.ResponseObject);
+                a.AddRange((IEnumerable<int>)obj.ResponseObject);
             }
 
             if (obj.Status == 1)

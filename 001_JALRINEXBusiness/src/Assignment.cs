@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace JALRINEX.Business
 {
-    public class Assignment : IAssignment
+    public class AssignmentBusiness : IAssignment
     {
         public IAssignmentRepository Repository { get; set; }
 
@@ -20,7 +20,7 @@ namespace JALRINEX.Business
         /// Several repositories are injected only to be assigned onto the assignment repository,
         /// which then uses them for its own work.
         /// </summary>
-        public Assignment(IAssignmentRepository repository, IDocumentRepository documentRepository, IWorkFlowTransactionRepository workFlowrepository,
+        public AssignmentBusiness(IAssignmentRepository repository, IDocumentRepository documentRepository, IWorkFlowTransactionRepository workFlowrepository,
                           IInvoiceRepository invoiceRepository, ITransactionReportRepository transactionRepository, IClientEstimatedFeeRepository clientEstimatedFeeRepository,
                           INotesHistoryRepository notesHistoryRepository)
         {
@@ -75,7 +75,7 @@ namespace JALRINEX.Business
 
             var id = Repository.Save(assignment);
 
-            var desc = GlobalEnums.DocumentType.PaymentSearch.GetDescription(); ;
+            var desc = GlobalEnums.DocumentType.AssignmentDocument.GetDescription(); ;
 
             List<Models.Document> docs = new List<Document>();
 
@@ -86,7 +86,7 @@ namespace JALRINEX.Business
                 docs.Add(new Document
                 {
                     Id = item.Id,
-                    DocumentTypeId = (int)GlobalEnums.DocumentType.PaymentSearch,
+                    DocumentTypeId = (int)GlobalEnums.DocumentType.AssignmentDocument,
                     Description = desc,
                     DocumentTypeValue = id,
                     FileName = item.FileName,

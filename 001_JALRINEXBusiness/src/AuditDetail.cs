@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace JALRINEX.Business
 {
-    public class AuditDetail : IAuditDetail
+    public class AuditDetailBusiness : IAuditDetail
     {
         /// <summary>
         /// Audit Detail Repository
@@ -15,7 +15,7 @@ namespace JALRINEX.Business
         /// Audit Detail Constructor
         /// </summary>
         /// <param name="repository"></param>
-        public AuditDetail(IAuditDetailRepository repository)
+        public AuditDetailBusiness(IAuditDetailRepository repository)
         {
             Repository = repository;
         }

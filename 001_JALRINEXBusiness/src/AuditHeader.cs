@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace JALRINEX.Business
 {
-    public class AuditHeader : IAuditHeader
+    public class AuditHeaderBusiness : IAuditHeader
     {
         /// <summary>
         /// Audit Header Repository
@@ -16,7 +16,7 @@ namespace JALRINEX.Business
         /// Audit Header Constructor
         /// </summary>
         /// <param name="repository"></param>
-        public AuditHeader(IAuditHeaderRepository repository)
+        public AuditHeaderBusiness(IAuditHeaderRepository repository)
         {
             Repository = repository;
         }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace JALRINEX.Business
 {
-    public class AuditTrail : IAuditTrail
+    public class AuditTrailBusiness : IAuditTrail
     {
         /// <summary>
         /// Audit Trail Repository
@@ -33,7 +33,7 @@ namespace JALRINEX.Business
         /// Audit Trail Constructor
         /// </summary>
         /// <param name="repository"></param>
-        public AuditTrail(IAuditTrailRepository repository, IAuditHeader auditHeader, IUserAuthority user, IScreenRepository screenRepository
+        public AuditTrailBusiness(IAuditTrailRepository repository, IAuditHeader auditHeader, IUserAuthority user, IScreenRepository screenRepository
                          , IClientDetail clientDetail)
         {
             Repository = repository;

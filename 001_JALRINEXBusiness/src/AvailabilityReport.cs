@@ -10,7 +10,7 @@ namespace JALRINEX.Business
     /// <summary>
     /// AvailabilityReport Business class
     /// </summary>
-    public class AvailabilityReport : IAvailabilityReport
+    public class AvailabilityReportBusiness : IAvailabilityReport
     {
         /// <summary>
         /// Define repository instance
@@ -30,7 +30,7 @@ namespace JALRINEX.Business
         /// <param name="repository"></param>
         /// <param name="clientDetail"></param>
         /// <param name="accountExecutive"></param>
-        public AvailabilityReport(IAvailabilityReportRepository repository, IClientDetail clientDetail, IAccountExecutive accountExecutive)
+        public AvailabilityReportBusiness(IAvailabilityReportRepository repository, IClientDetail clientDetail, IAccountExecutive accountExecutive)
         {
             this.Repository = repository;
             this.ClientDetail = clientDetail;

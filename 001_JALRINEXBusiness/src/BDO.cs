@@ -13,11 +13,11 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business rules for business development officers: a name must be unique within its source.
     /// </summary>
-    public class BDO : BaseBusiness, IBDO
+    public class BDOBusiness : BaseBusiness, IBDO
     {
         private IBDORepository Repository { get; set; }
 
-        public BDO(IBDORepository repository)
+        public BDOBusiness(IBDORepository repository)
         {
             Repository = repository;
         }

@@ -12,13 +12,13 @@ namespace JALRINEX.Business
     /// Business rules for bank relationships: saving and approving also write workflow steps, and
     /// attached files are stored as documents keyed by the relationship id.
     /// </summary>
-    public class BankRelationship : BaseBusiness, IBankRelationship
+    public class BankRelationshipBusiness : BaseBusiness, IBankRelationship
     {
         public IBankRelationshipRepository Repository { get; set; }
         public IWorkFlowTransactionRepository WorkFlowRepository { get; set; }
         public IDocumentRepository DocRepository { get; set; }
 
-        public BankRelationship(IBankRelationshipRepository repository, IWorkFlowTransactionRepository workFlowrepository, IDocumentRepository documentRepository)
+        public BankRelationshipBusiness(IBankRelationshipRepository repository, IWorkFlowTransactionRepository workFlowrepository, IDocumentRepository documentRepository)
         {
             Repository = repository;
             WorkFlowRepository = workFlowrepository;
@@ -30,7 +30,7 @@ namespace JALRINEX.Business
             var BankRelationship = EntityMapper.Map(BankRelationshipModel);
             // Every save, including an update, puts the relationship back into the pending
             // workflow rule.
-            BankRelationship.WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.BankRelationship_Pending;
+            BankRelationship.WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.BankRelationshipPending;
             var Id = Repository.Save(BankRelationship);
             // A pending workflow step is recorded only for a new record (model Id 0) that the
             // repository actually saved (returned Id not 0); updates add no step.
@@ -38,7 +38,7 @@ namespace JALRINEX.Business
             {
                 WorkFlowRepository.Save(new WorkFlowTransaction()
                 {
-                    WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.BankRelationship_Pending,
+                    WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.BankRelationshipPending,
                     WorkFlowId = (int)GlobalEnums.WorkFlow.BankRelationship,
                     WorkFlowForId = Id,
                     WorkFlowDate = DateTimeOffset.Now,
@@ -58,12 +58,12 @@ namespace JALRINEX.Business
                 // participant documents.
                 if (BankRelationship.BankRelationShipTypeId == 1)
                 {
-                    DocumentType = Convert.ToInt32(GlobalEnums.DocumentType.BankRelationshipClient);
+                    DocumentType = Convert.ToInt32(GlobalEnums.DocumentType.ClientBankRelationshipDocument);
                     Descr = "Client Bank Relationship Documents";
                 }
                 else
                 {
-                    DocumentType = Convert.ToInt32(GlobalEnums.DocumentType.BankRelationshipParticipant);
+                    DocumentType = Convert.ToInt32(GlobalEnums.DocumentType.ParticipantBankRelationshipDocument);
                     Descr = "Participant Bank Relationship Documents";
                 }
 
@@ -113,7 +113,7 @@ namespace JALRINEX.Business
             var model = EntityMapper.Map(Repository.GetBankRelationshipInfoById(id));
             // Must use the same type-id-1 rule as Save so documents are looked up under the
             // document type they were stored with.
-            model.AttachedDocuments = DocRepository.GetClientDocument(model.BankRelationshipTypeId == 1 ? (int)GlobalEnums.DocumentType.BankRelationshipClient: (int)GlobalEnums.DocumentType.BankRelationshipParticipant, model.Id);
+            model.AttachedDocuments = DocRepository.GetClientDocument(model.BankRelationshipTypeId == 1 ? (int)GlobalEnums.DocumentType.ClientBankRelationshipDocument: (int)GlobalEnums.DocumentType.ParticipantBankRelationshipDocument, model.Id);
             return model;
         }
 
@@ -126,7 +126,7 @@ namespace JALRINEX.Business
             // One approved step per id in the array, all with the same user and timestamp.
             WorkFlowRepository.Save(new WorkFlowTransaction()
             {
-                WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.BankRelationship_Approved,
+                WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.BankRelationshipApproved,
                 WorkFlowId = (int)GlobalEnums.WorkFlow.BankRelationship,
                 WorkFlowDate = DateTimeOffset.Now,
                 CreatedBy = userId,

@@ -30,7 +30,7 @@ namespace JALRINEX.Business
             {
                 // The check runs before anything is written, so a refused save changes nothing and
                 // answers with Id 0.
-                return new ResponseModel { Id = 0, Message = JALRINEXResources.ChargeBackCodeExists, Status = JALRINEXResources.Error };
+                return new ResponseModel { Id = 0, Message = JALRINEXResources.ChargeBackCodeExists, Status = (int)ResponseStatus.Failure };
             }
             ChargeBackCodes ChargeBackCodeData = new ChargeBackCodes()
             {
@@ -44,7 +44,7 @@ namespace JALRINEX.Business
             Repository.Save(ChargeBackCodeData);
             // Id echoes the input, so a new code answers with 0 even after a successful save. An
             // input id of 0 selects the "Saved" wording.
-            return new ResponseModel { Id = chargeBackCode.Id, Message = "Charge Back Code Name " + (chargeBackCode.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated), Status = JALRINEXResources.Success };
+            return new ResponseModel { Id = chargeBackCode.Id, Message = "Charge Back Code Name " + (chargeBackCode.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated), Status = (int)ResponseStatus.Success };
         }
 
         /// <summary>

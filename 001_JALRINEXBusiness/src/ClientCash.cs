@@ -6,14 +6,14 @@ using System.Collections.Generic;
 using System.Linq;
 namespace JALRINEX.Business
 {
-    public class ClientCash : BaseModel, IClientCash
+    public class ClientCashBusiness : BaseModel, IClientCash
     {
         public INonFactoredRepository ReasonCodeRepository { get; set; }
         public ICustomerClientRelationshipRepository CustomerClientRelationshipRepository { get; set; }   
 
         public IInvoiceRepository InvoiceRepository { get; set; }
 
-        public ClientCash(INonFactoredRepository reasonCodeRepository, ICustomerClientRelationshipRepository customerClientRelationshipRepository,IInvoiceRepository invoiceRepository)
+        public ClientCashBusiness(INonFactoredRepository reasonCodeRepository, ICustomerClientRelationshipRepository customerClientRelationshipRepository,IInvoiceRepository invoiceRepository)
         {
             ReasonCodeRepository = reasonCodeRepository;
             CustomerClientRelationshipRepository = customerClientRelationshipRepository;

@@ -3,14 +3,14 @@ using JALRINEX.Repository;
 
 namespace JALRINEX.Business
 {
-    public class ClientCollateralAdjustment : IClientCollateralAdjustment
+    public class ClientCollateralAdjustmentBusiness : IClientCollateralAdjustment
     {
         public IClientCollateralAdjustmentRepository Repository { get; set; }
 
         /// <summary>
         /// workFlowrepository is accepted but never stored.
         /// </summary>
-        public ClientCollateralAdjustment(IClientCollateralAdjustmentRepository repository, IWorkFlowTransactionRepository workFlowrepository)
+        public ClientCollateralAdjustmentBusiness(IClientCollateralAdjustmentRepository repository, IWorkFlowTransactionRepository workFlowrepository)
         {
             this.Repository = repository;
         }

@@ -10,13 +10,13 @@ namespace JALRINEX.Business
     /// Business layer over client contacts; the flag setters split one incoming list between
     /// client-contact and business-owner records by ContactType.
     /// </summary>
-    public class ClientContact : BaseBusiness, IClientContact
+    public class ClientContactBusiness : BaseBusiness, IClientContact
     {
         public IClientContactRepository Repository { get; set; }
         public IOwnerInfoRepository OwnerInfoRepository { get; set; }
         public IClientLoginRepository LoginRepository { get; set; }
         public IMasterCustomerRepository MasterCustomerRepository { get; set; }
-        public ClientContact(IClientContactRepository repository, IOwnerInfoRepository ownerInfoRepository, IClientLoginRepository loginRepository, IMasterCustomerRepository masterCustomerRepository)
+        public ClientContactBusiness(IClientContactRepository repository, IOwnerInfoRepository ownerInfoRepository, IClientLoginRepository loginRepository, IMasterCustomerRepository masterCustomerRepository)
         {
             this.Repository = repository;
             this.OwnerInfoRepository = ownerInfoRepository;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace JALRINEX.Business
 {
-    public class ClientDetail : BaseBusiness, IClientDetail
+    public class ClientDetailBusiness : BaseBusiness, IClientDetail
     {
         public JALRINEX.Repository.IClientDetailRepository Repository { get; set; }
         public JALRINEX.Repository.IWorkFlowTransactionRepository WorkFlowRepository { get; set; }
@@ -15,7 +15,7 @@ namespace JALRINEX.Business
         public IUnderWriter UnderWriter { get; set; }
 
         
-        public ClientDetail(JALRINEX.Repository.IClientDetailRepository repository, Repository.IWorkFlowTransactionRepository workFlowrepository, ISource source, IState state, IBDO bDO, IUnderWriter underWriter)
+        public ClientDetailBusiness(JALRINEX.Repository.IClientDetailRepository repository, Repository.IWorkFlowTransactionRepository workFlowrepository, ISource source, IState state, IBDO bDO, IUnderWriter underWriter)
         {
             Repository = repository;
             // The workflow repository is handed to the client detail repository rather than kept

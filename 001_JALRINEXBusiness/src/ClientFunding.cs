@@ -11,7 +11,7 @@ namespace JALRINEX.Business
 	/// Client side of two-stage funding approval, with available-amount checks, history, deletion
 	/// and lookups.
 	/// </summary>
-	public class ClientFunding : BaseBusiness, IClientFunding
+	public class ClientFundingBusiness : BaseBusiness, IClientFunding
 	{
 		public IClientFundingRepository Repository { get; set; }
 		public IClientMaintenanceRepository Maintenance { get; set; }
@@ -19,7 +19,7 @@ namespace JALRINEX.Business
 		public IClientDetailRepository ClientRepository { get; set; }
 		public IClientStatusRepository ClientStatusRepository { get; set; }
 		private IClientEstimatedFeeRepository ClientEstimatedFeeRepository { get; set; }
-		public ClientFunding(IClientFundingRepository repository, ILoanTypeRepository loanTypeRepository, ITransactionReportRepository transactionRepository
+		public ClientFundingBusiness(IClientFundingRepository repository, ILoanTypeRepository loanTypeRepository, ITransactionReportRepository transactionRepository
 			, IWorkFlowTransactionRepository workFlowRepository, IContingentLiabilityRepository contingentLiabilityRepository, IClientDetailRepository clientRepository
 			, IClientMaintenanceRepository maintenance, IClientStatusRepository clientstatusRepo, IClientEstimatedFeeRepository clientEstimatedFeeRepository)
 		{
@@ -152,7 +152,7 @@ namespace JALRINEX.Business
 			var model = new FundingHistoryLookupModel
 			{
 				FeeTypeList = Enum.GetValues(typeof(GlobalEnums.ClientMaintenanceFeeType)).Cast<GlobalEnums.ClientMaintenanceFeeType>().Select(x => new BaseLookup { text = x.GetDescription(), value = Convert.ToInt32(x).ToString() }),
-				ClientList = ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == Convert.ToInt32(GlobalEnums.WorkFlowRule.ClientSetupApproved)).Select(client => new BaseLookup { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text)
+				ClientList = ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == Convert.ToInt32(GlobalEnums.WorkFlowRule.ClientApproved)).Select(client => new BaseLookup { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text)
 			};
 			return model;
 		}

@@ -5,12 +5,12 @@ using System.Linq;
 
 namespace JALRINEX.Business
 {
-    public class ClientLoanAdjustment : IClientLoanAdjustment
+    public class ClientLoanAdjustmentBusiness : IClientLoanAdjustment
     {
 
         public IAdjustmentTypeRepository Repository { get; set; }
         public IFeeTypeRepository feeTypeRepository { get; set; }
-        public ClientLoanAdjustment(IAdjustmentTypeRepository repository, IFeeTypeRepository FeeTypeRepository)
+        public ClientLoanAdjustmentBusiness(IAdjustmentTypeRepository repository, IFeeTypeRepository FeeTypeRepository)
         {
             this.Repository = repository;
             this.feeTypeRepository = FeeTypeRepository;

@@ -8,7 +8,7 @@ using JALRINEX.Common;
 
 namespace JALRINEX.Business
 {
-    public class ClientMaintenance : BaseBusiness, IClientMaintenance
+    public class ClientMaintenanceBusiness : BaseBusiness, IClientMaintenance
     {
 
         public IClientMaintenanceRepository Repository { get; set; }
@@ -32,7 +32,7 @@ namespace JALRINEX.Business
         
 
         private string ErrorMessage = string.Empty;
-        public ClientMaintenance(
+        public ClientMaintenanceBusiness(
             INonFactoredRepository reasonCodeRepository,
             IClientMaintenanceRepository repository,
             IClientMaintenanceTypeRepository typeRepository,
@@ -173,7 +173,7 @@ namespace JALRINEX.Business
                     x.CreateMap<ClientFundingModel, ClientFunding>()
                     .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
-                        .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.Funding))
+                        .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.FundingPhase1))
                         .ForMember(y => y.IsActive, y => y.UseValue(true));
                 });
 
@@ -196,7 +196,7 @@ namespace JALRINEX.Business
 
                 }
             }
-            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientCash)
+            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.CashApplication)
             {
                 Mapper.Initialize(x =>
                 {
@@ -217,7 +217,7 @@ namespace JALRINEX.Business
                     {
                         documents.Add(new Document()
                         {
-                            DocumentTypeId = (int)GlobalEnums.DocumentType.ClientCash,
+                            DocumentTypeId = (int)GlobalEnums.DocumentType.CashDocument,
                             Description = "Cash Supporting Document",
                             FileName = document.FileName,
                             FileData = Convert.FromBase64String(document.FileData.Substring(document.FileData.IndexOf(',') + 1)),
@@ -253,14 +253,14 @@ namespace JALRINEX.Business
                     notesHistory.Notes = model.ClientCash.Notes;
                     // Cash notes are stored as Global notes, while on-account cash notes further
                     // down use Client.
-                    notesHistory.TypeId = (int)GlobalEnums.IsClient.Global;
+                    notesHistory.TypeId = (int)GlobalEnums.NotesType.ClientCash;
                     notesHistory.CreatedBy = model.CreatedBy;
                     notesHistory.CreatedOn = DateTimeOffset.Now;
                     details.Notes = notesHistory;
                 }
             }
-            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientChargebacks ||
-                model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientInvoiceDispute)
+            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ChargeBackDilutive ||
+                model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ChargeBackNonDilutive)
             {
                 // An empty name means the lookup is by id.
                 var isValidChargeBackCode = ChargeBackCodeRepository.GetChargeBackCodeByNameOrId(model.ClientChargeBack.ChargeBackCodeId, "");
@@ -278,14 +278,14 @@ namespace JALRINEX.Business
                 {
                     x.CreateMap<ClientChargeBackModel, ClientChargeBack>()
                     .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
-                    .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ChargeBacks))
+                    .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ClientChargeBackPhase1))
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.IsActive, y => y.UseValue(true));
                 });
                 var chargeMapped = Mapper.Map<ClientChargeBackModel, ClientChargeBack>(model.ClientChargeBack, new ClientChargeBack());
                 // One mapping serves both types. Only ChargeBackTypeId tells a charge back apart
                 // from a dispute.
-                chargeMapped.ChargeBackTypeId = model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientChargebacks ? (int)GlobalEnums.ChargeBackType.ChargeBack : (int)GlobalEnums.ChargeBackType.Dispute;
+                chargeMapped.ChargeBackTypeId = model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ChargeBackDilutive ? (int)GlobalEnums.ChargeBackType.Dilutive : (int)GlobalEnums.ChargeBackType.NonDilutive;
                 clienMaintenance.ClientChargeBacks.Add(chargeMapped);
                 if (model.ClientChargeBack.ChargeBackInvoiceList.Count() > 0)
                 {
@@ -333,7 +333,7 @@ namespace JALRINEX.Business
                 clienMaintenance.ClientLoanAdjustments.Add(loanMapped);
 
             }
-            else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.ClientInvoiceEligibility))
+            else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.Eligibility))
             {
                 var eligibilityMapped = new List<ClientEligibility>();
                 // A null ClientEligibility produces an empty list rather than an exception.
@@ -353,7 +353,7 @@ namespace JALRINEX.Business
                 }
                 clienMaintenance.ClientEligibilities = eligibilityMapped;
             }
-            else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.TermsChange))
+            else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.TermChange))
             {
                 var termsMapped = new List<InvoiceTermChange>();
                 // A null TermChange produces an empty list. The same requested due date and notes
@@ -379,7 +379,7 @@ namespace JALRINEX.Business
                 }
                 clienMaintenance.InvoiceTermChanges = termsMapped;
             }
-            else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.ClientTransfer)
+            else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.Transfer)
                 && model.ClientTransfer != null)
             {
                 Mapper.Initialize(x =>
@@ -394,7 +394,7 @@ namespace JALRINEX.Business
                 clienMaintenance.ClientTransfers.Add(clientMapped);
             }
             // NonFactoring credit and debit
-            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientOnAccountCash)
+            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.OnAccountCash)
             {
 
                 Mapper.Initialize(x =>
@@ -423,7 +423,7 @@ namespace JALRINEX.Business
 
                         documents.Add(new Document()
                         {
-                            DocumentTypeId = (int)GlobalEnums.DocumentType.OnAccountCash,
+                            DocumentTypeId = (int)GlobalEnums.DocumentType.OnAccountCashDocumnet,
                             Description = "Cash Supporting Document",
                             FileName = document.FileName,
                             FileData = Convert.FromBase64String(document.FileData.Substring(document.FileData.IndexOf(',') + 1)),
@@ -435,14 +435,14 @@ namespace JALRINEX.Business
 
                 }
                 // Documents of the originating cash entry
-                foreach (var doc in DocRepository.GetDocumentList(model.ClientCash.ParentId == 0 ? (int)GlobalEnums.DocumentType.ClientCash : (int)GlobalEnums.DocumentType.OnAccountCash, model.ClientCash.ParentId == 0 ? model.ClientCash.Id : model.ClientCash.ParentId))
+                foreach (var doc in DocRepository.GetDocumentList(model.ClientCash.ParentId == 0 ? (int)GlobalEnums.DocumentType.CashDocument : (int)GlobalEnums.DocumentType.OnAccountCashDocumnet, model.ClientCash.ParentId == 0 ? model.ClientCash.Id : model.ClientCash.ParentId))
                 {
 
                     // The copies are stored under the new on-account entry, and the bytes are
                     // reused as stored.
                     documents.Add(new Document()
                     {
-                        DocumentTypeId = (int)GlobalEnums.DocumentType.OnAccountCash,
+                        DocumentTypeId = (int)GlobalEnums.DocumentType.OnAccountCashDocumnet,
                         Description = "Cash Supporting Document",
                         FileName = doc.FileName,
                         FileData = doc.FileData,
@@ -477,7 +477,7 @@ namespace JALRINEX.Business
                     notesHistory.Notes = model.ClientCash.Notes;
                     // On-account notes are typed as Client notes, unlike regular cash notes, which
                     // are Global.
-                    notesHistory.TypeId = (int)GlobalEnums.IsClient.Client;
+                    notesHistory.TypeId = (int)GlobalEnums.NotesType.OnAccountCash;
                     notesHistory.CreatedBy = model.CreatedBy;
                     notesHistory.CreatedOn = DateTimeOffset.Now;
                     details.Notes = notesHistory;
@@ -485,7 +485,7 @@ namespace JALRINEX.Business
 
             }
             /* Maturity Payment Code */
-            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientMaturityPayment)
+            else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.MaturityPayment)
             {
                 Mapper.Initialize(x =>
                 {
@@ -504,7 +504,7 @@ namespace JALRINEX.Business
                     {
                         documents.Add(new Document()
                         {
-                            DocumentTypeId = (int)GlobalEnums.DocumentType.ClientMaturityPayment,
+                            DocumentTypeId = (int)GlobalEnums.DocumentType.MaturityPaymentDocument,
                             Description = "Maturity Payment Document",
                             FileName = document.FileName,
                             FileData = Convert.FromBase64String(document.FileData.Substring(document.FileData.IndexOf(',') + 1)),
@@ -541,7 +541,7 @@ namespace JALRINEX.Business
                     x.CreateMap<ContingentLiabilityModel, JALRINEX.Models.ContingentLiability>()
                         .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
-                        .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ContingencyLiability))
+                        .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ContingentNew))
                         .ForMember(y => y.IsActive, y => y.UseValue(true));
                 });
                 var ContingentLiabilityMapped = Mapper.Map<ContingentLiabilityModel, JALRINEX.Models.ContingentLiability>(model.ContingentLiability, new JALRINEX.Models.ContingentLiability());
@@ -550,7 +550,7 @@ namespace JALRINEX.Business
                 var documents = new List<Document>();
                 documents.Add(new Document()
                 {
-                    DocumentTypeId = (int)GlobalEnums.DocumentType.ContingentLiability,
+                    DocumentTypeId = (int)GlobalEnums.DocumentType.ContingentLiabilityDocument,
                     Description = "Contingent Liability Generated Documents",
                     FileName = "ContingentLiability-" + DateTime.Now.ToString("MM-dd-yyyy") + "-" + model.ContingentLiability.ClientName + ".pdf",
                     FileData = ContingentLiability.generateContingentDoc(model.ContingentLiability),
@@ -567,7 +567,7 @@ namespace JALRINEX.Business
                     {
                         documents.Add(new Document()
                         {
-                            DocumentTypeId = (int)GlobalEnums.DocumentType.ContingentLiability,
+                            DocumentTypeId = (int)GlobalEnums.DocumentType.ContingentLiabilityDocument,
                             Description = "Contingent Liability Documents",
                             FileName = document.FileName,
                             FileData = Convert.FromBase64String(document.FileData.Substring(document.FileData.IndexOf(',') + 1)),
@@ -594,7 +594,7 @@ namespace JALRINEX.Business
             var lookups = new ClientMaintenanceLookupModel()
             {
                 ActionList = TypeRepository.Get().Where(x => x.IsActive).Select(action => new BaseLookup() { value = action.Id.ToString(), text = action.MaintenanceType }),
-                ClientList = ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.Client).Select(client => new BaseLookup() { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text)
+                ClientList = ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.ClientApproved).Select(client => new BaseLookup() { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text)
             };
             return lookups;
         }
@@ -606,7 +606,7 @@ namespace JALRINEX.Business
             var lookups = new ClientMaintenanceLookupModel()
             {
                 ActionList = TypeRepository.GetClientMaintenanceLookupbyUser(userId),
-                ClientList = ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.Client).Select(client => new BaseLookup() { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text)
+                ClientList = ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.ClientApproved).Select(client => new BaseLookup() { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text)
             };
             return lookups;
         }
@@ -635,7 +635,7 @@ namespace JALRINEX.Business
             var lupMaintenanceList = TypeRepository.Get().Where(x => x.IsActive).Select(action => new BaseLookup() { value = action.Id.ToString(), text = action.MaintenanceType }).OrderBy(x => x.text);
             // When a record is loaded, the action with value "11" is left out of the choices.
             response.Lookups.Add("ActionList", id != 0 ? lupMaintenanceList.Where(x => x.value != "11") : lupMaintenanceList);
-            response.Lookups.Add("ClientList", ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.Client).Select(client => new BaseLookup() { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text));
+            response.Lookups.Add("ClientList", ClientRepository.Get().Where(x => x.IsActive && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.ClientApproved).Select(client => new BaseLookup() { value = client.Id.ToString(), text = client.CompanyName }).OrderBy(x => x.text));
             // GetbyId returns a model or throws, so in practice these lookups are always added.
             if (details != null)
             {
@@ -656,7 +656,7 @@ namespace JALRINEX.Business
             Mapper.Initialize(x =>
             {
                 x.CreateMap<JALRINEX.Models.ClientMaintenance, ClientMaintenanceModel>()
-                    .ForMember(y => y.MaintenanceTypeId, y => y.UseValue(GlobalEnums.ClientMaintenanceType.ClientOnAccountCash))
+                    .ForMember(y => y.MaintenanceTypeId, y => y.UseValue(GlobalEnums.ClientMaintenanceType.OnAccountCash))
                     .ForMember(y => y.TransactionDate, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.TransactionNo, y => y.UseValue("Auto Generated"))
                     .ForMember(y => y.Id, y => y.UseValue(0));
@@ -665,7 +665,7 @@ namespace JALRINEX.Business
             // The default is an empty cash model, so callers never get a null ClientCash for other
             // types.
             maintenance.ClientCash = new ClientCashModel();
-            if (clientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientCash)
+            if (clientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.CashApplication)
             {
                 // Only the first cash row for the maintenance is used. If there is none,
                 // cashDetils is null and the UseValue lines throw.
@@ -684,11 +684,11 @@ namespace JALRINEX.Business
                 var cashMapped = Mapper.Map<ClientCash, ClientCashModel>(cashDetils, new ClientCashModel());
                 // This reads cashMapped.Id, the source entry's id. ParentId stays 0, so Save
                 // copies the ClientCash documents for that id.
-                cashMapped.SupportingDocuments = DocRepository.GetClientDocument((int)GlobalEnums.DocumentType.ClientCash, cashMapped.Id);
+                cashMapped.SupportingDocuments = DocRepository.GetClientDocument((int)GlobalEnums.DocumentType.CashDocument, cashMapped.Id);
                 maintenance.ClientCash = cashMapped;
             }
             /* Non Factoring credit and debit */
-            else if (clientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ClientOnAccountCash)
+            else if (clientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.OnAccountCash)
             {
                 var cashDetils = OnAccountCashRepository.Get(x => x.MaintenanceId == id).FirstOrDefault();
                 Mapper.Initialize(x =>
@@ -703,7 +703,7 @@ namespace JALRINEX.Business
                         .ForMember(y => y.InvoiceNo, y => y.UseValue(string.Empty));
                 });
                 var cashMapped = Mapper.Map<ClientOnAccountCash, ClientCashModel>(cashDetils, new ClientCashModel());
-                cashMapped.SupportingDocuments = DocRepository.GetClientDocument((int)GlobalEnums.DocumentType.OnAccountCash, cashMapped.Id);
+                cashMapped.SupportingDocuments = DocRepository.GetClientDocument((int)GlobalEnums.DocumentType.OnAccountCashDocumnet, cashMapped.Id);
                 maintenance.ClientCash = cashMapped;
             }
 

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace JALRINEX.Business
 {
-    public class ClientOnAccountCash : BaseModel, IClientOnAccountCash
+    public class ClientOnAccountCashBusiness : BaseModel, IClientOnAccountCash
     {
 
         public IClientOnAccountCashRepository Repository { get; set; }
@@ -15,7 +15,7 @@ namespace JALRINEX.Business
         /// Attaches the three extra repositories to the main repository, mutating the injected
         /// instance that other holders may share.
         /// </summary>
-        public ClientOnAccountCash(IClientOnAccountCashRepository repository, ITransactionReportRepository transactionRepository, IClientCashRepository clientCashRepository, IClientEstimatedFeeRepository clientEstimatedFeeRepository)
+        public ClientOnAccountCashBusiness(IClientOnAccountCashRepository repository, ITransactionReportRepository transactionRepository, IClientCashRepository clientCashRepository, IClientEstimatedFeeRepository clientEstimatedFeeRepository)
         {
             Repository = repository;
             Repository.TransactionRepository = transactionRepository;

@@ -50,7 +50,7 @@ namespace JALRINEX.Business
                 // Mapper.Initialize resets AutoMapper's global configuration on every call. The
                 // UseValue values such as CreatedBy and the current time are fixed each time it
                 // runs, so the map must be set up again before each Map.
-                AutoMapper.Mapper.Initialize(x =>
+                Mapper.Initialize(x =>
                            x.CreateMap<ClientOrderDetailModel, JALRINEX.Models.Order>()
                            .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                            .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
@@ -58,7 +58,7 @@ namespace JALRINEX.Business
                            .ForMember(y => y.OrderDate, y => y.UseValue(DateTimeOffset.Now))
                            .ForMember(y => y.OrdSentToIXRERIA, y => y.UseValue(Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.ModifyAdjustedLimit))));
 
-                var order = AutoMapper.Mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
+                var order = Mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
                 // The decision number is read and then incremented without a lock, so two saves at
                 // the same time can produce the same number.
                 order.JALRINEXDecisionNo = SetDecissionNo();
@@ -67,7 +67,7 @@ namespace JALRINEX.Business
                 return new ResponseModel { Id = Id, Message = (JALRINEXResources.OrderSubmittedSuccessfully), Status = 1 };
             }
             else if (model.CustomerType == 2) {
-                AutoMapper.Mapper.Initialize(x =>
+                Mapper.Initialize(x =>
                           x.CreateMap<ClientOrderDetailModel, JALRINEX.Models.Order>()
                           .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                           .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
@@ -75,7 +75,7 @@ namespace JALRINEX.Business
                           .ForMember(y => y.ReasonCodeId, y => y.UseValue(Convert.ToInt32(GlobalEnums.ReasonCode.ModifiedAdjustedLimit)))
                           .ForMember(y => y.OrdSentToIXRERIA, y => y.UseValue(Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.ModifyAdjustedLimit))));
 
-                var order = AutoMapper.Mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
+                var order = Mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
                 order.JALRINEXDecisionNo = SetDecissionNo();
                 Id = OrderRepository.Save(order);
 
@@ -85,19 +85,19 @@ namespace JALRINEX.Business
             {
                 // Here the request becomes a single OrderDetailModel and is sent through
                 // Order.SubmitOrder. TermsId on the input maps to TermId.
-                AutoMapper.Mapper.Initialize(x =>
+                Mapper.Initialize(x =>
                  x.CreateMap<ClientOrderDetailModel, OrderDetailModel>()
                  .ForMember(y => y.TermId, y => y.UseValue(model.TermsId))
                  .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                  .ForMember(y => y.OrderDate, y => y.UseValue(DateTimeOffset.Now)));
 
-                var orderDetailModel = AutoMapper.Mapper.Map<ClientOrderDetailModel, OrderDetailModel>(model, new OrderDetailModel());
+                var orderDetailModel = Mapper.Map<ClientOrderDetailModel, OrderDetailModel>(model, new OrderDetailModel());
                 List<OrderDetailModel> orderDetailModels = new List<OrderDetailModel>();
                 orderDetailModels.Add(orderDetailModel);
                 // This replaces the injected OrderRepository property with a new instance, and
                 // later calls on this object will use that instance.
                 OrderRepository = new OrderRepository();
-                var objorderBusiness = new Order(OrderRepository);
+                var objorderBusiness = new OrderBusiness(OrderRepository);
                 var orderSubmission = new OrderSubmissionModel
                 {
                     ClientId = model.ClientId,

@@ -9,11 +9,11 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business logic for company types.
     /// </summary>
-    public class CompanyType : BaseBusiness, ICompanyType
+    public class CompanyTypeBusiness : BaseBusiness, ICompanyType
     {
         public ICompanyTypeRepository Repository { get; set; }
 
-        public CompanyType(ICompanyTypeRepository repository)
+        public CompanyTypeBusiness(ICompanyTypeRepository repository)
         {
             this.Repository = repository;
         }

@@ -17,11 +17,11 @@ namespace JALRINEX.Business
     /// Business facade over the contingent liability repository; most members pass straight
     /// through.
     /// </summary>
-    public class ContingentLiability : IContingentLiability
+    public class ContingentLiabilityBusiness : IContingentLiability
     {
         public IContingentLiabilityRepository Repository { get; set; }
 
-        public ContingentLiability(IContingentLiabilityRepository _repository, IClientFundingRepository clientFundingRepository)
+        public ContingentLiabilityBusiness(IContingentLiabilityRepository _repository, IClientFundingRepository clientFundingRepository)
         {
             this.Repository = _repository;
             // The client funding repository is handed to the liability repository here, so it must
@@ -152,7 +152,7 @@ namespace JALRINEX.Business
             HtmlData = HtmlData.Replace("<br>", "<br />");
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                using (Document document = new Document())
+                using (iTextSharp.text.Document document = new iTextSharp.text.Document())
                 {
                     using (PdfWriter writer = PdfWriter.GetInstance(document, memoryStream))
                     {

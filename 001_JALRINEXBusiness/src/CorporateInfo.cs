@@ -9,13 +9,13 @@ namespace JALRINEX.Business
     /// Saves a corporate record and its trade styles together, and loads them back along with the
     /// company type and state lookups the form needs.
     /// </summary>
-    public class CorporateInfo : BaseBusiness, ICorporateInfo
+    public class CorporateInfoBusiness : BaseBusiness, ICorporateInfo
     {
         public ICorporateInfoRepository Repository { get; set; }
         public JALRINEX.Repository.ITradeStyleRepository TradeRepository { get; set; }
         public IState State { get; set; }
         public ICompanyType CompamyType { get; set; }
-        public CorporateInfo(ICorporateInfoRepository repository, ITradeStyleRepository traderepository, IState state, ICompanyType compamyType)
+        public CorporateInfoBusiness(ICorporateInfoRepository repository, ITradeStyleRepository traderepository, IState state, ICompanyType compamyType)
         {
             Repository = repository;
             TradeRepository = traderepository;

@@ -10,10 +10,10 @@ namespace JALRINEX.Business
     /// Maintains credit codes, each with a name and an optional line amount, and supplies the
     /// active ones as a lookup.
     /// </summary>
-    public class CreditCode : BaseBusiness, ICreditCode
+    public class CreditCodeBusiness : BaseBusiness, ICreditCode
     {
         public ICreditCodeRepository Repository { get; set; }
-        public CreditCode(ICreditCodeRepository repository)
+        public CreditCodeBusiness(ICreditCodeRepository repository)
         {
             this.Repository = repository;
         }

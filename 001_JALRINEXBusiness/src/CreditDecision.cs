@@ -7,11 +7,11 @@ namespace JALRINEX.Business
     /// Thin pass-through that lets a credit decision be saved inside a caller-supplied unit of
     /// work.
     /// </summary>
-    public class CreditDecision : BaseBusiness, ICreditDecision
+    public class CreditDecisionBusiness : BaseBusiness, ICreditDecision
     {
         public ICreditDecisionRepository Repository { get; set; }
 
-        public CreditDecision(ICreditDecisionRepository repository)
+        public CreditDecisionBusiness(ICreditDecisionRepository repository)
         {
             Repository = repository;
         }

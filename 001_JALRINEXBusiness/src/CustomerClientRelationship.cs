@@ -11,14 +11,14 @@ namespace JALRINEX.Business
     /// Saves a customer–client link together with its billing info, contacts, setup and credit
     /// insurance, and writes audit rows for the setup and the insurance.
     /// </summary>
-    public class CustomerClientRelationship : BaseBusiness, ICustomerClientRelationship
+    public class CustomerClientRelationshipBusiness : BaseBusiness, ICustomerClientRelationship
     {
         public ICustomerClientRelationshipRepository Repository { get; set; }
         public IAuditTrailRepository AuditTrailRepository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
 
 
-        public CustomerClientRelationship(ICustomerClientRelationshipRepository repository, IAuditTrailRepository auditTrailRepository, IAuditDetailRepository auditDetailRepository)
+        public CustomerClientRelationshipBusiness(ICustomerClientRelationshipRepository repository, IAuditTrailRepository auditTrailRepository, IAuditDetailRepository auditDetailRepository)
         {
             Repository = repository;
             AuditTrailRepository = auditTrailRepository;

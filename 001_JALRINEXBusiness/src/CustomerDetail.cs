@@ -1,7 +1,7 @@
 using AutoMapper;
 using JALRINEX.Common;
 using JALRINEX.Models;
-using JALRINEX.Models.GlobalEnums;
+using static JALRINEX.Models.GlobalEnums;
 using JALRINEX.Repository;
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ namespace JALRINEX.Business
     /// Application rules for customer master records: numbering, duplicate checks by phone, name
     /// and address, cleaned-address copies, client links and lookups.
     /// </summary>
-    public class CustomerDetail : BaseBusiness, ICustomerDetail
+    public class CustomerDetailBusiness : BaseBusiness, ICustomerDetail
     {
         public ICustomerDetailRepository Repository { get; set; }
         public ICustomerCreditInsuranceRepository CreditInsuranceRepository { get; set; }
@@ -25,7 +25,7 @@ namespace JALRINEX.Business
         public ICustomerContactRepository CustomerContactRepository { get; set; }
         public IAuditTrailRepository AuditTrailRepository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
-        public CustomerDetail(ICustomerDetailRepository repository,
+        public CustomerDetailBusiness(ICustomerDetailRepository repository,
             ICustomerCreditInsuranceRepository customerCreditInsuranceRepository,
             IMasterClientSetupRepository clientSetupRepository,
             IAddressCleaner addressCleaner, ICustomerCleanedAddressRepository cleanedAddressRepository,

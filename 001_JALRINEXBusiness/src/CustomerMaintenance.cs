@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace JALRINEX.Business
 {
-    public class CustomerMaintenance: BaseBusiness, ICustomerMaintenance
+    public class CustomerMaintenanceBusiness: BaseBusiness, ICustomerMaintenance
     {
         public ICustomerMaintenanceRepository Repository { get; set; }
         public ICustomerMergeRepository CustomerMergeRepository { get; set; }
@@ -14,7 +14,7 @@ namespace JALRINEX.Business
         /// The merge repository is given to Repository, not to this class's own
         /// CustomerMergeRepository property.
         /// </summary>
-        public CustomerMaintenance(ICustomerMaintenanceRepository repository, ICustomerMergeRepository mergeRepository)
+        public CustomerMaintenanceBusiness(ICustomerMaintenanceRepository repository, ICustomerMergeRepository mergeRepository)
         {
             Repository = repository;
             Repository.CustomerMergeRepository = mergeRepository;
@@ -24,7 +24,7 @@ namespace JALRINEX.Business
         {
             var result = Repository.Save(model);
             // A result of 0 means the merge failed. Any other value is returned as the Id.
-            return new ResponseModel { Id = result, Message = result == 0 ? "Error in customer Merge" : "Customers Merged Successfully", Status = result == 0 ? Resources.JALRINEXResources.Error : Resources.JALRINEXResources.Success };
+            return new ResponseModel { Id = result, Message = result == 0 ? "Error in customer Merge" : "Customers Merged Successfully", Status = result == 0 ? (int)ResponseStatus.Failure : (int)ResponseStatus.Success };
         }
         public IEnumerable<BaseLookup> GetTypeLookup()
         {

@@ -64,11 +64,11 @@ namespace JALRINEX.Business
             OrderRep = new OrderRepository();
             // Mapper.Initialize replaces the static AutoMapper configuration for the whole process
             // and runs again on every call.
-            AutoMapper.Mapper.Initialize(cfg =>
+            Mapper.Initialize(cfg =>
             {
                 cfg.CreateMap<JALRINEX.Models.Order, OrderDetailModel>(); // Mapping for Entity to View Model
             });
-            var objOrder = AutoMapper.Mapper.Map<JALRINEX.Models.Order, OrderDetailModel>(order, new OrderDetailModel());
+            var objOrder = Mapper.Map<JALRINEX.Models.Order, OrderDetailModel>(order, new OrderDetailModel());
             OrderSubmissionModel orderModel = new OrderSubmissionModel();
             List<OrderDetailModel> NewOrderList = new List<OrderDetailModel>();
             NewOrderList.Add(objOrder);
@@ -76,7 +76,7 @@ namespace JALRINEX.Business
             orderModel.CreatedBy = model.CreatedBy;
             // Resubmits a one-order batch by building the order business object directly rather
             // than through the kernel.
-            Order ordBiz = new Order(OrderRep);
+            OrderBusiness ordBiz = new OrderBusiness(OrderRep);
             ordBiz.SubmitOrder(orderModel);
             #endregion
 
@@ -103,7 +103,7 @@ namespace JALRINEX.Business
             #endregion
 
             #region "Update Order Status to Sent to IXRERIA and Re-SubmittOrder"
-            OrderRep.UpdateOrder(Convert.ToInt32(GlobalEnums.GeneralOrderStatus.ReadyToSendToIXRERIA), Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.OrdersSentToIXRERIA), model.Id);
+            OrderRep.UpdateOrder(Convert.ToInt32(GlobalEnums.GeneralOrderStatus.ReadyToSendToIXRERIA), Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.AlreadySent), model.Id);
             #endregion
 
             return new ResponseModel() { Message = JALRINEXResources.CustomerCreate, Status = 1 };

@@ -10,10 +10,10 @@ namespace JALRINEX.Business
     /// Stores uploaded files and lists them. Uploads arrive as base64 text and are kept as raw
     /// bytes.
     /// </summary>
-    public class Document : BaseBusiness, IDocument
+    public class DocumentBusiness : BaseBusiness, IDocument
     {
         public IDocumentRepository Repository { get; set; }
-        public Document(IDocumentRepository repository)
+        public DocumentBusiness(IDocumentRepository repository)
         {
             this.Repository = repository;
         }
@@ -48,7 +48,7 @@ namespace JALRINEX.Business
         public IEnumerable<DocumentGridModel> GetClientApprovalDocumentList(int clientSetupId)
         {
             
-           var docs= this.Repository.GetDocumentList(Convert.ToInt32(GlobalEnums.DocumentType.AccountApprovalFormFiles), clientSetupId);
+           var docs= this.Repository.GetDocumentList(Convert.ToInt32(GlobalEnums.DocumentType.ApprovalDocument), clientSetupId);
             // Select is deferred, so the projection runs only when the caller enumerates the
             // result.
             return docs.Select(x =>

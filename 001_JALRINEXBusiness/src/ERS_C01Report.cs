@@ -222,7 +222,7 @@ namespace JALRINEX.Business
         /// The document must not be open yet. This method opens it, writes the logo, title, date
         /// and table, then closes it, so the caller cannot add to it afterwards.
         /// </summary>
-        public void RenderERS_CO1ReportInPDF(DataSet ds,Document pdfDoc)
+        public void RenderERS_CO1ReportInPDF(DataSet ds,iTextSharp.text.Document pdfDoc)
         {
             try
             {
@@ -258,7 +258,7 @@ namespace JALRINEX.Business
                 pdfDoc.Add(p);
 
                 Font font = FontFactory.GetFont("Calibri", 11, Font.BOLD);
-                font.Color = BaseColor.WHITE;
+                font.Color = BaseColor.White;
                 if (ds.Tables[0] != null)
                 {
                     // The column count comes from the first table, and AddCell starts a new row

@@ -203,7 +203,7 @@ namespace JALRINEX.Business
         /// </summary>
         /// <param name="ds"></param>
         /// <param name="pdfDoc"></param>
-        public void RenderERS_TO1ReportInPDF(DataSet ds, Document pdfDoc)
+        public void RenderERS_TO1ReportInPDF(DataSet ds, iTextSharp.text.Document pdfDoc)
         {
             // Opens and closes the document it is given, so the caller must pass a document that
             // is not yet open and must not open it again.
@@ -244,7 +244,7 @@ namespace JALRINEX.Business
                 pdfDoc.Add(asOfDatePara);
 
                 var headerFont = FontFactory.GetFont("Calibri", 11, Font.BOLD);
-                headerFont.Color = BaseColor.WHITE;
+                headerFont.Color = BaseColor.White;
 
                 if (ds.Tables[0] != null)
                 {

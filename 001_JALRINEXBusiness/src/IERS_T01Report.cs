@@ -40,7 +40,7 @@ namespace JALRINEX.Business
         /// </summary>
         /// <param name="ds"></param>
         /// <param name="pdfDoc"></param>
-        void RenderERS_TO1ReportInPDF(DataSet ds, Document pdfDoc);
+        void RenderERS_TO1ReportInPDF(DataSet ds, iTextSharp.text.Document pdfDoc);
 
         /// <summary>
         /// Scheduled variant that writes to the given name and path.

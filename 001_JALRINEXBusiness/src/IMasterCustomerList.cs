@@ -45,7 +45,7 @@ namespace JALRINEX.Business
         /// </summary>
         /// <param name="ds"></param>
         /// <param name="pdfDoc"></param>
-        void RenderMasterCustomerInPDF(DataSet ds, Document pdfDoc);
+        void RenderMasterCustomerInPDF(DataSet ds, iTextSharp.text.Document pdfDoc);
 
         /// <summary>
         /// Returns the DBA name and address rows for one customer.

@@ -46,7 +46,7 @@ namespace JALRINEX.Business
         /// <summary>
         /// Writes into a pdfDoc owned by the caller, who opens and closes it.
         /// </summary>
-        void RenderTransactionReportInPDF(DataSet ds, Document pdfDoc);
+        void RenderTransactionReportInPDF(DataSet ds, iTextSharp.text.Document pdfDoc);
 
         ResultModel GetTransactionSummary(TransactionSummarySearchModel reportFilter);
 

@@ -10,12 +10,12 @@ namespace JALRINEX.Business
     /// Saves and deletes ineligible set-aside amounts for a client, and writes an audit trail under
     /// audit detail 7.
     /// </summary>
-    public class InEligibleSetAside : BaseModel, IInEligibleSetAside
+    public class InEligibleSetAsideBusiness : BaseModel, IInEligibleSetAside
     {
         public IInEligibleSetAsideRepository Repository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
         public IAuditTrailRepository AuditTrailRepository { get; set; }
-        public InEligibleSetAside(IInEligibleSetAsideRepository repository, IAuditDetailRepository auditDetailRepository, IAuditTrailRepository auditTrailRepository)
+        public InEligibleSetAsideBusiness(IInEligibleSetAsideRepository repository, IAuditDetailRepository auditDetailRepository, IAuditTrailRepository auditTrailRepository)
         {
             this.Repository = repository;
             AuditDetailRepository = auditDetailRepository;

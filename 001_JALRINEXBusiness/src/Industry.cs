@@ -9,11 +9,11 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business logic for industry types.
     /// </summary>
-    public class Industry : BaseBusiness, IIndustry
+    public class IndustryBusiness : BaseBusiness, IIndustry
     {
         public IIndustryRepository Repository { get; set; }
 
-        public Industry(IIndustryRepository repository)
+        public IndustryBusiness(IIndustryRepository repository)
         {
             this.Repository = repository;
         }

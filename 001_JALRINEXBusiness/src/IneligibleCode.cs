@@ -9,10 +9,10 @@ namespace JALRINEX.Business
     /// <summary>
     /// Maintains ineligible codes and lists them for display and for lookups.
     /// </summary>
-    public class IneligibleCode : BaseBusiness, IIneligibleCode
+    public class IneligibleCodeBusiness : BaseBusiness, IIneligibleCode
     {
         public IIneligibleCodeRepository Repository { get; set; }
-        public IneligibleCode(IIneligibleCodeRepository repository)
+        public IneligibleCodeBusiness(IIneligibleCodeRepository repository)
         {
             this.Repository = repository;
         }

@@ -6,13 +6,13 @@ using JALRINEX.Repository;
 
 namespace JALRINEX.Business
 {
-    public class Invoice : IInvoice
+    public class InvoiceBusiness : IInvoice
     {
         public IInvoiceRepository Repository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
         public IAuditTrailRepository AuditTrailRepository { get; set; }
 
-        public Invoice(IInvoiceRepository invoice, IAuditTrailRepository auditTrailRepository, IAuditDetailRepository auditDetailRepository)
+        public InvoiceBusiness(IInvoiceRepository invoice, IAuditTrailRepository auditTrailRepository, IAuditDetailRepository auditDetailRepository)
         {
             this.Repository = invoice;
             this.AuditTrailRepository = auditTrailRepository;

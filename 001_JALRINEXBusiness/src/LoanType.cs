@@ -10,11 +10,11 @@ namespace JALRINEX.Business
     /// Business service for loan types: saves a loan type after a duplicate-name check and builds
     /// lists and lookups from the repository.
     /// </summary>
-    public class LoanType : BaseBusiness, ILoanType
+    public class LoanTypeBusiness : BaseBusiness, ILoanType
     {
         public ILoanTypeRepository Repository { get; set; }
 
-        public LoanType(ILoanTypeRepository repository)
+        public LoanTypeBusiness(ILoanTypeRepository repository)
         {
             Repository = repository;
         }
@@ -30,7 +30,7 @@ namespace JALRINEX.Business
                 {
                     Id = 0,
                     Message = JALRINEXResources.LoanTypeExists,
-                    Status = (int)GlobalEnums.ResponseStatus.Failed
+                    Status = (int)GlobalEnums.TransactionStatus.Failed
                 };
             }
 
@@ -54,7 +54,7 @@ namespace JALRINEX.Business
             {
                 Id = loanType.Id,
                 Message = "Loan Type " + (loanType.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated),
-                Status = (int)GlobalEnums.ResponseStatus.Success
+                Status = (int)GlobalEnums.TransactionStatus.Success
             };
         }
 

@@ -11,7 +11,7 @@ namespace JALRINEX.Business
     /// Business logic for the master client setup. Edits and inserts write audit rows, and uploaded
     /// documents are stored against the saved setup.
     /// </summary>
-    public class MasterClientSetup : BaseBusiness, IMasterClientSetup
+    public class MasterClientSetupBusiness : BaseBusiness, IMasterClientSetup
     {
         public IMasterClientSetupRepository Repository { get; set; }
         public IDocumentRepository DocRepository { get; set; }
@@ -20,7 +20,7 @@ namespace JALRINEX.Business
         public IAccountExecutive AccountExecutive { get; set; }
         public IIndustry Industry { get; set; }
         public ILoanType LoanType { get; set; }
-        public MasterClientSetup(IMasterClientSetupRepository repository, IDocumentRepository documentRepository, IAccountExecutive accountExecutive, IIndustry industry,
+        public MasterClientSetupBusiness(IMasterClientSetupRepository repository, IDocumentRepository documentRepository, IAccountExecutive accountExecutive, IIndustry industry,
             ILoanType loanType, ISubLoanSetupRepository subLoanSetupRepository, IAuditTrailRepository auditTrailRepository, IAuditDetailRepository auditDetailRepository)
         {
             this.Repository = repository;
@@ -37,7 +37,7 @@ namespace JALRINEX.Business
         /// Only Repository is set here. Members that use the other dependencies need the first
         /// constructor.
         /// </summary>
-        public MasterClientSetup(IMasterClientSetupRepository repository)
+        public MasterClientSetupBusiness(IMasterClientSetupRepository repository)
         {
             this.Repository = repository;
         }
@@ -56,7 +56,7 @@ namespace JALRINEX.Business
             if (master.Id > 0)
             {
                 old_val = AuditTrailRepository.GetClientSetupValue(MasterClientSetupModel.Id);
-                AuditTrailRepository.SaveAuditTrail(getaudit, old_val, master, HostName, master.Id, (int)GlobalEnums.AuditTrailType.MasterClientSetup);
+                AuditTrailRepository.SaveAuditTrail(getaudit, old_val, master, HostName, master.Id, (int)GlobalEnums.AuditHeader.MasterClientSetup);
             }
             else
             {
@@ -66,7 +66,7 @@ namespace JALRINEX.Business
             var Id = this.Repository.Save(master);
             if (flag == 1)
             {
-                AuditTrailRepository.InsertAuditTrail(getaudit, master, HostName, Id, (int)GlobalEnums.AuditTrailType.MasterClientSetup);
+                AuditTrailRepository.InsertAuditTrail(getaudit, master, HostName, Id, (int)GlobalEnums.AuditHeader.MasterClientSetup);
             }
             // Documents are built only after the save, because DocumentTypeValue needs the Id it
             // returns.
@@ -83,7 +83,7 @@ namespace JALRINEX.Business
                     {
                         DocumentTypeId = file.DocumentTypeId,
                         DocumentTypeValue = Id,
-                        Description = file.DocumentTypeId == Convert.ToInt32(GlobalEnums.DocumentType.Corporate) ? "Corporate Document" : "Approval Document",
+                        Description = file.DocumentTypeId == Convert.ToInt32(GlobalEnums.DocumentType.CorporateDocument) ? "Corporate Document" : "Approval Document",
                         FileName = file.FileName,
                         FileData = Convert.FromBase64String(file.FileData.Substring(file.FileData.IndexOf(',') + 1)),
                         IsActive = true,
@@ -124,8 +124,8 @@ namespace JALRINEX.Business
             result.Lookups.Add("LoanType", LoanType.GetLoanTypeListForLookup((int)GlobalEnums.LoanTypeCategory.Master));
             if (masterClientSetupModel != null)
             {
-                result.Data.ApprovalDocuments = DocRepository.GetClientDocument(Convert.ToInt32(GlobalEnums.DocumentType.Approval), masterClientSetupModel.Id);
-                result.Data.CorporateDocuments = DocRepository.GetClientDocument(Convert.ToInt32(GlobalEnums.DocumentType.Corporate), masterClientSetupModel.Id);
+                result.Data.ApprovalDocuments = DocRepository.GetClientDocument(Convert.ToInt32(GlobalEnums.DocumentType.ApprovalDocument), masterClientSetupModel.Id);
+                result.Data.CorporateDocuments = DocRepository.GetClientDocument(Convert.ToInt32(GlobalEnums.DocumentType.CorporateDocument), masterClientSetupModel.Id);
 
             }
 
@@ -163,7 +163,7 @@ namespace JALRINEX.Business
             var getaudit = AuditDetailRepository.getAuditDetail(5); //5 for Master ClientSetup
             JALRINEX.Models.MasterClientSetup old_val;
             old_val = AuditTrailRepository.GetClientSetupValue(MasterClientSetupModel.Id);
-            AuditTrailRepository.SaveAuditTrail(getaudit, old_val, master, HostName, MasterClientSetupModel.Id, (int)GlobalEnums.AuditTrailType.MasterClientSetup);
+            AuditTrailRepository.SaveAuditTrail(getaudit, old_val, master, HostName, MasterClientSetupModel.Id, (int)GlobalEnums.AuditHeader.MasterClientSetup);
         }
     }
 }

@@ -147,7 +147,7 @@ namespace JALRINEX.Business
             }
         }
 
-        public void RenderMasterCustomerInPDF(DataSet ds, Document pdfDoc)
+        public void RenderMasterCustomerInPDF(DataSet ds, iTextSharp.text.Document pdfDoc)
         {
             try
             {
@@ -166,12 +166,12 @@ namespace JALRINEX.Business
                 // Adding Report name and orientation to top
                 Chunk c = new Chunk("Master Customer List", FontFactory.GetFont("Calibri", 18, Font.BOLD));
                 Paragraph name = new Paragraph();
-                name.Alignment = Paragraph.ALIGN_CENTER;
+                name.Alignment = Element.ALIGN_CENTER;
                 name.Add(c);
                 pdfDoc.Add(name);
                 Chunk c1 = new Chunk("As of Date :" + DateTime.Now.ToShortDateString(), FontFactory.GetFont("Calibri", 18));
                 Paragraph RP = new Paragraph();
-                RP.Alignment = Paragraph.ALIGN_RIGHT;
+                RP.Alignment = Element.ALIGN_RIGHT;
                 RP.Add(c1);
                 pdfDoc.Add(RP);
 
@@ -183,7 +183,7 @@ namespace JALRINEX.Business
 
                 Font ColumnHeadingFont = FontFactory.GetFont("Calibri", 11, Font.BOLD);
                 // Adding table to the pdf view
-                ColumnHeadingFont.Color = iTextSharp.text.BaseColor.WHITE;
+                ColumnHeadingFont.Color = iTextSharp.text.BaseColor.White;
                 if (ds.Tables[0] != null)
                 {
                     PdfPTable pdftable = new PdfPTable(ds.Tables[0].Columns.Count);

@@ -28,7 +28,7 @@ namespace JALRINEX.Business
             Mapper.Initialize(x =>
             {
                 x.CreateMap<MasterCustomerNotesModel, CustomerNote>()
-                .ForMember(y => y.ActionDate, y => y.UseValue<DateTimeOffset>(DateTimeOffset.Now));
+                .ForMember(y => y.ActionDate, y => y.UseValue(DateTimeOffset.Now));
             });
             CustomerNote customerNoteModel = Mapper.Map<MasterCustomerNotesModel, CustomerNote>(note, new CustomerNote());
             // A nonzero return from Save counts as success, and zero is reported as a failure. Id

@@ -10,11 +10,11 @@ namespace JALRINEX.Business
     /// Business rules for the reasons invoices are not financed: saving with a duplicate-name
     /// check, a full list for display, and an active-only list for lookups.
     /// </summary>
-    public class NonFactored : BaseBusiness, INonFactored
+    public class NonFactoredBusiness : BaseBusiness, INonFactored
     {
         public INonFactoredRepository Repository { get; set; }
 
-        public NonFactored(INonFactoredRepository repository)
+        public NonFactoredBusiness(INonFactoredRepository repository)
         {
             Repository = repository;
         }

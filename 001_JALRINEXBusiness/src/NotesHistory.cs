@@ -6,10 +6,10 @@ using AutoMapper;
 
 namespace JALRINEX.Business
 {
-    public class NotesHistory : INotesHistory
+    public class NotesHistoryBusiness : INotesHistory
     {
         public INotesHistoryRepository Repository { get; set; }
-        public NotesHistory(INotesHistoryRepository repository)
+        public NotesHistoryBusiness(INotesHistoryRepository repository)
         {
             this.Repository = repository;
         }

@@ -12,11 +12,11 @@ namespace JALRINEX.Business
     /// Business layer for order submission and decisioning; each submitted order is numbered,
     /// decided against the customer's credit line and saved one at a time.
     /// </summary>
-    public class Order : BaseBusiness, IOrder
+    public class OrderBusiness : BaseBusiness, IOrder
     {
         public IOrderRepository Repository { get; set; }
 
-        public Order(IOrderRepository repository)
+        public OrderBusiness(IOrderRepository repository)
         {
             this.Repository = repository;
         }
@@ -97,12 +97,12 @@ namespace JALRINEX.Business
                 //decline, rejected, pending for custome Credit Code
                 if (creditCode == "SUB" || creditCode == "REC" || orderDecision.RefactorCreditCode == "SUB" || orderDecision.RefactorCreditCode == "REC")
                 {
-                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.NO),
+                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.DoNotSendToIXRERIA),
                     Convert.ToInt32(GlobalEnums.ReasonCode.REJECTED));
                 }
                 else if (creditCode == "INE" || creditCode == "DEC" || creditCode == "PFC")
                 {
-                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), creditCode == "INE" ? Convert.ToInt32(GlobalEnums.ReasonCode.INELIGIBLE) : creditCode == "DEC" ? Convert.ToInt32(GlobalEnums.ReasonCode.DECLINED) : Convert.ToInt32(GlobalEnums.ReasonCode.PENDING_FOR_CREDIT));
+                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), creditCode == "INE" ? Convert.ToInt32(GlobalEnums.ReasonCode.INELIGIBLE) : creditCode == "DEC" ? Convert.ToInt32(GlobalEnums.ReasonCode.DECLINED) : Convert.ToInt32(GlobalEnums.ReasonCode.PENDING_FOR_CREDIT));
                     // For ineligible, declined or pending-for-credit codes the order amount is
                     // left out, so the stored approved total stays at the prior value.
                     ApprovedOrder = (decimal)(orderDecision.ApprovedOrders + Convert.ToDecimal(0));
@@ -111,12 +111,12 @@ namespace JALRINEX.Business
                 }
                 else if (!(lineType == "Y" || lineType == "X" || lineType == "Z"))
                 {
-                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
+                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
                 }
             }
             else
             {
-                SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
+                SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
 
             }
 
@@ -143,12 +143,12 @@ namespace JALRINEX.Business
 
                     if (ordAmtApprovordsOut < orderDecision.RefactorClientLimit)
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
                         CustRepository.Update(orderdet.ClientId, orderdet.CustomerId, ApprovedOrder, RemainingClientLimit);
                     }
                     else
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
                     }
                 }
                 else if (lineType == "X" && orderDecision.RefactorApprovedLimit > 0)
@@ -157,12 +157,12 @@ namespace JALRINEX.Business
 
                     if (ordAmtApprovordsOut < orderDecision.RefactorClientLimit)
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
                         CustRepository.Update(orderdet.ClientId, orderdet.CustomerId, ApprovedOrder, RemainingClientLimit);
                     }
                     else
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
                     }
                 }
                 else if (lineType == "Z")
@@ -171,12 +171,12 @@ namespace JALRINEX.Business
 
                     if (ordAmtApprovordsOut < orderDecision.RefactorClientLimit)
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
                         CustRepository.Update(orderdet.ClientId, orderdet.CustomerId, ApprovedOrder, RemainingClientLimit);
                     }
                     else
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.REJECTED));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.REJECTED));
                     }
                 }
             }
@@ -195,17 +195,17 @@ namespace JALRINEX.Business
                     // against outstanding AR.
                     if (orderdet.OrderAmount < creditLineAlloc)
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.SUCCESSFUL));
                         CustRepository.Update(orderdet.ClientId, orderdet.CustomerId, ApprovedOrder, RemainingClientLimit);
                     }
                     else
                     {
-                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
+                        SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.PENDING));
                     }
                 }
                 else if (lineType == "Z")
                 {
-                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.YES), Convert.ToInt32(GlobalEnums.ReasonCode.NO_CREDIT_LINE));
+                    SetOrderReasonCode(orderdet, Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA), Convert.ToInt32(GlobalEnums.ReasonCode.NO_CREDIT_LINE));
                 }
             }
         }

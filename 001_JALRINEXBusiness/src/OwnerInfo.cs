@@ -9,13 +9,13 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business logic for a client's owners and officers.
     /// </summary>
-    public class OwnerInfo : BaseBusiness, IOwnerInfo
+    public class OwnerInfoBusiness : BaseBusiness, IOwnerInfo
     {
         public IOwnerInfoRepository Repository { get; set; }
         public IState State { get; set; }
 
 
-        public OwnerInfo(IOwnerInfoRepository repository, IState state)
+        public OwnerInfoBusiness(IOwnerInfoRepository repository, IState state)
         {
             this.Repository = repository;
             this.State = state;

@@ -10,7 +10,7 @@ namespace JALRINEX.Business
 	/// <summary>
 	/// Participant side of two-stage funding approval, with history, fund deletion and lookups.
 	/// </summary>
-	public class ParticipantFunding : BaseBusiness, IParticipantFunding
+	public class ParticipantFundingBusiness : BaseBusiness, IParticipantFunding
 	{
 		public IParticipantFundingRepository Repository { get; set; }
 		public IClientMaintenanceRepository Maintenance { get; set; }
@@ -18,7 +18,7 @@ namespace JALRINEX.Business
 		public IClientDetailRepository ClientRepository { get; set; }
 		public IParticipantEstimatedFeeRepository ParticipantEstimatedFeeRepository { get; set; }
 
-		public ParticipantFunding(IParticipantFundingRepository repository, ILoanTypeRepository loanTypeRepository, ITransactionReportRepository transactionRepository
+		public ParticipantFundingBusiness(IParticipantFundingRepository repository, ILoanTypeRepository loanTypeRepository, ITransactionReportRepository transactionRepository
 			, IWorkFlowTransactionRepository workFlowRepository, IClientDetailRepository clientRepository, IClientMaintenanceRepository maintenance, IParticipantEstimatedFeeRepository participantEstimatedFeeRepository)
 		{
 			this.Repository = repository;

@@ -8,14 +8,14 @@ namespace JALRINEX.Business
     /// Supplies the participant adjustment type lookup and the fee types that depend on the chosen
     /// adjustment type.
     /// </summary>
-    public class ParticipantLoanAdjustment : IParticipantLoanAdjustment
+    public class ParticipantLoanAdjustmentBusiness : IParticipantLoanAdjustment
     {
         public IAdjustmentTypeRepository Repository { get; set; }
 
         public IFeeTypeRepository feeTypeRepository { get; set; }
 
 
-        public ParticipantLoanAdjustment(IAdjustmentTypeRepository repository, IFeeTypeRepository FeeTypeRepository)
+        public ParticipantLoanAdjustmentBusiness(IAdjustmentTypeRepository repository, IFeeTypeRepository FeeTypeRepository)
         {
             Repository = repository;
 

@@ -14,7 +14,7 @@ namespace JALRINEX.Business
     /// Records one participant action per save, choosing the child record to build from
     /// ParticipantMaintenanceTypeId, and serves the lookups the maintenance screen needs.
     /// </summary>
-    public class ParticipantMaintenance : BaseBusiness, IParticipantMaintenance
+    public class ParticipantMaintenanceBusiness : BaseBusiness, IParticipantMaintenance
     {
         public IParticipantMaintenanceRepository Repository { get; set; }
         public IParticipantMaintenanceTypeRepository TypeRepository { get; set; }
@@ -26,7 +26,7 @@ namespace JALRINEX.Business
 
         public IParticipantEstimatedFeeRepository ParticipantEstimatedFeeRepository { get; set; }
 
-        public ParticipantMaintenance(IParticipantMaintenanceRepository repository, 
+        public ParticipantMaintenanceBusiness(IParticipantMaintenanceRepository repository, 
             IParticipantMaintenanceTypeRepository typeRepository,
             IParticipantRepository participantRepository, IClientDetailRepository clientRepository, 
             ISubLoanSetupRepository subLoanRepository, IWorkFlowTransactionRepository workFlowRepository, 

@@ -107,7 +107,7 @@ namespace JALRINEX.Business
             int id = 0;
             // StartedBy must have a value, or .Value throws InvalidOperationException.
             id = SaveBatchDetail(fileprocess, batchprocess.StartedBy.Value);
-            return new ResponseModel { Id = id, Message = JALRINEXResources.CreditLineChangeProcessStarted, Status = JALRINEXResources.Success };
+            return new ResponseModel { Id = id, Message = JALRINEXResources.CreditLineChangeProcessStarted, Status = (int)ResponseStatus.Success };
         }
 
         
@@ -147,13 +147,13 @@ namespace JALRINEX.Business
                 {
                     // The batch records the timestamped local name, not the remote one.
                     id = SaveBatchDetail(clientFileProcess, batchprocess.StartedBy.Value);
-                    response = new ResponseModel { Id = id, Message = JALRINEXResources.CreditLineChangeProcessStarted, Status = JALRINEXResources.Success};
+                    response = new ResponseModel { Id = id, Message = JALRINEXResources.CreditLineChangeProcessStarted, Status = (int)ResponseStatus.Success};
                 }
                 else
                 {
                     FileProcessorWinSCP.WriteToFile("Credit Line Change ERROR File Not Downloaded", inboxLogPath);
                     // No batch is saved on this path, so Id stays 0.
-                    response = new ResponseModel { Id = id, Message = JALRINEXResources.CreditLineChangeProcessError, Status = JALRINEXResources.Error };
+                    response = new ResponseModel { Id = id, Message = JALRINEXResources.CreditLineChangeProcessError, Status = (int)ResponseStatus.Failure };
                 }
 
                 FileProcessorWinSCP.WriteToFile("Credit Line Change Service Stopped", inboxLogPath);
@@ -169,7 +169,7 @@ namespace JALRINEX.Business
         {
             BatchProcessModel batchProcess = new BatchProcessModel();
 
-            batchProcess.BatchTypeId = Convert.ToInt32(GlobalEnums.BatchType.CreditLineChange);
+            batchProcess.BatchTypeId = Convert.ToInt32(GlobalEnums.BatchType.CreditLineChanges);
 
               batchProcess.StartedBy = startedBy;
             batchProcess.StartedDate = DateTime.Now;
@@ -180,11 +180,11 @@ namespace JALRINEX.Business
             }
             batchProcess.FileName = fileprocess.FileName; 
             batchProcess.ProcessMessage = fileprocess.FileName == "" ? fileprocess.ErrorMessage : "CreditLine File Update Initiated ";
-            AutoMapper.Mapper.Initialize(cfg =>
+            Mapper.Initialize(cfg =>
             {
                 cfg.CreateMap<BatchProcessModel, BatchProcess>();
             });
-            var batchProcessModel = AutoMapper.Mapper.Map<BatchProcessModel, BatchProcess>(batchProcess, new BatchProcess());
+            var batchProcessModel = Mapper.Map<BatchProcessModel, BatchProcess>(batchProcess, new BatchProcess());
 
             return BatchRepository.Save(batchProcessModel);
         }

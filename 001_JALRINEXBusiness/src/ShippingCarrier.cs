@@ -7,11 +7,11 @@ using JALRINEX.Repository;
 
 namespace JALRINEX.Business
 {
-    public class ShippingCarrier : BaseBusiness, IShippingCarrier
+    public class ShippingCarrierBusiness : BaseBusiness, IShippingCarrier
     {
         public IShippingCarrierRepository Repository { get; set; }
 
-        public ShippingCarrier(IShippingCarrierRepository repository)
+        public ShippingCarrierBusiness(IShippingCarrierRepository repository)
         {
             this.Repository = repository;
         }

@@ -9,11 +9,11 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business logic for lead sources.
     /// </summary>
-    public class Source : BaseBusiness, ISource
+    public class SourceBusiness : BaseBusiness, ISource
     {
         public ISourceRepository Repository { get; set; }
 
-        public Source(ISourceRepository repository)
+        public SourceBusiness(ISourceRepository repository)
         {
             this.Repository = repository;
         }

@@ -16,7 +16,7 @@ namespace JALRINEX.Business
     /// Business rules for sub-loan setups: numbering, mapping with schedule dates, audit trail by
     /// loan type, and lookup lists for the setup screen.
     /// </summary>
-    public class SubLoanSetup : BaseBusiness, ISubLoanSetup
+    public class SubLoanSetupBusiness : BaseBusiness, ISubLoanSetup
     {
         public ISubLoanSetupRepository Repository { get; set; }
 
@@ -29,7 +29,7 @@ namespace JALRINEX.Business
         public IAuditTrailRepository AuditTrailRepository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
 
-        public SubLoanSetup(ISubLoanSetupRepository repository, ISubLoanSetupDateRepository dateRepository,
+        public SubLoanSetupBusiness(ISubLoanSetupRepository repository, ISubLoanSetupDateRepository dateRepository,
             IWorkFlowTransactionRepository workFlowRepository, ILoanType loanType,
             IParticipantSetup participantSetup,
             IAuditTrailRepository auditTrailRepository, IAuditDetailRepository auditDetailRepository)
@@ -49,7 +49,7 @@ namespace JALRINEX.Business
             // loan ParticipantLoanTypeId must have a value, or .Value throws.
             subLoanSetup.SubLoanNo = subLoanSetup.Id == 0
                 ? this.GetSubLoanNo(subLoanSetup.SubLoanNo, subLoanSetup.ClientId, subLoanSetup.SubLoanType,
-                    subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participant
+                    subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participation
                         ? subLoanSetup.ParticipantLoanTypeId.Value
                         : 0)
                 : subLoanSetup.SubLoanNo;
@@ -63,7 +63,7 @@ namespace JALRINEX.Business
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.ParticipantLoanNo,
                         y =>
-                            y.UseValue(subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participant
+                            y.UseValue(subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participation
                                 ? this.GetParticipantNo(subLoanSetup.ClientId, subLoanSetup.SubLoanNo)
                                 : string.Empty));
             });
@@ -92,25 +92,25 @@ namespace JALRINEX.Business
                         Dns.GetHostByName(Dns.GetHostName()).AddressList[0].ToString();
             // Before-values are read before Repository.Save, which the update comparison needs.
             var beforesubLoan = AuditTrailRepository.GetSubLoanValue(@new);
-            IEnumerable<AuditDetail> subloanDetail = AuditDetailRepository.getAuditDetail((int)GlobalEnums.AuditScreenName.SubLoan);
-            IEnumerable<AuditDetail> participantDetail = AuditDetailRepository.getAuditDetail((int)GlobalEnums.AuditScreenName.Participant);
+            IEnumerable<AuditDetail> subloanDetail = AuditDetailRepository.getAuditDetail((int)GlobalEnums.AuditHeader.SubLoan_Client);
+            IEnumerable<AuditDetail> participantDetail = AuditDetailRepository.getAuditDetail((int)GlobalEnums.AuditHeader.SubLoan_Participant);
             var value = 0;
             // Participant loans are audited under their own screen and field list. Other types go
             // under SubLoan. An update is compared now, and a new record is flagged in value for
             // after the save.
-            if (@new.Id > 0 && @new.SubLoanType != (int)GlobalEnums.SubLoanType.Participant)
+            if (@new.Id > 0 && @new.SubLoanType != (int)GlobalEnums.SubLoanType.Participation)
             {
-                AuditTrailRepository.SaveAuditTrail(subloanDetail, beforesubLoan, @new, userIp, @new.Id, (int)GlobalEnums.AuditScreenName.SubLoan);
+                AuditTrailRepository.SaveAuditTrail(subloanDetail, beforesubLoan, @new, userIp, @new.Id, (int)GlobalEnums.AuditHeader.SubLoan_Client);
             }
-            else if (@new.Id == 0 && @new.SubLoanType != (int)GlobalEnums.SubLoanType.Participant)
+            else if (@new.Id == 0 && @new.SubLoanType != (int)GlobalEnums.SubLoanType.Participation)
             {
                 value = 1;
             }
-            if (@new.Id > 0 && @new.SubLoanType == (int)GlobalEnums.SubLoanType.Participant)
+            if (@new.Id > 0 && @new.SubLoanType == (int)GlobalEnums.SubLoanType.Participation)
             {
-                AuditTrailRepository.SaveAuditTrail(participantDetail, beforesubLoan, @new, userIp, @new.Id, (int)GlobalEnums.AuditScreenName.Participant);
+                AuditTrailRepository.SaveAuditTrail(participantDetail, beforesubLoan, @new, userIp, @new.Id, (int)GlobalEnums.AuditHeader.SubLoan_Participant);
             }
-            else if (@new.Id == 0 && @new.SubLoanType == (int)GlobalEnums.SubLoanType.Participant)
+            else if (@new.Id == 0 && @new.SubLoanType == (int)GlobalEnums.SubLoanType.Participation)
             {
                 value = 2;
             }
@@ -121,13 +121,13 @@ namespace JALRINEX.Business
 
             if (value == 1)
             {
-                AuditTrailRepository.InsertAuditTrail(subloanDetail, @new, userIp, result, (int)GlobalEnums.AuditScreenName.SubLoan);
+                AuditTrailRepository.InsertAuditTrail(subloanDetail, @new, userIp, result, (int)GlobalEnums.AuditHeader.SubLoan_Client);
             }
             if (value == 2)
             {
                 // This passes @new.Id, while the sub-loan branch passes result. It relies on the
                 // save having filled in the entity's Id.
-                AuditTrailRepository.InsertAuditTrail(participantDetail, @new, userIp, @new.Id, (int)GlobalEnums.AuditScreenName.Participant);
+                AuditTrailRepository.InsertAuditTrail(participantDetail, @new, userIp, @new.Id, (int)GlobalEnums.AuditHeader.SubLoan_Participant);
             }            
 
             return new ResponseModel()
@@ -197,7 +197,7 @@ namespace JALRINEX.Business
                 }));
             // The participant sub-loan list is added only for participant loans, and only when the
             // record exists.
-            if (subLoanSetupModel!=null && subLoanSetupModel.SubLoanType == (int) GlobalEnums.SubLoanType.Participant)
+            if (subLoanSetupModel!=null && subLoanSetupModel.SubLoanType == (int) GlobalEnums.SubLoanType.Participation)
             {
                 resultModel.Lookups.Add("ParticipantSubLoan",
                     this.GetParticipantSubLoanNo(subLoanSetupModel.ClientId));
@@ -216,6 +216,12 @@ namespace JALRINEX.Business
                     value = Convert.ToInt32(x).ToString()
                 }));
             return resultModel;
+        }
+
+        public IEnumerable<BaseLookup> GetSubLoanTypeListForLookup()
+        {
+            // Sub-loan types are the loan types of the Loan category (SubLoanSetup.SubLoanType holds a LoanType Id).
+            return LoanType.GetLoanTypeListForLookup((int)GlobalEnums.LoanTypeCategory.Loan);
         }
 
         public IEnumerable<BaseLookup> GetInterestRateTypeLookup()
@@ -283,7 +289,7 @@ namespace JALRINEX.Business
             var subLoanSetup = Repository.GetById(id);
             // Schedule dates are loaded only for participant loans. For other types the list stays
             // null.
-            var dateSetup = subLoanSetup != null && subLoanSetup.SubLoanType == (int)GlobalEnums.SubLoanType.Participant
+            var dateSetup = subLoanSetup != null && subLoanSetup.SubLoanType == (int)GlobalEnums.SubLoanType.Participation
                     ? this.GetSubLoanSetupDate(subLoanSetup.Id).ToList()
                     : null;
                 if (subLoanSetup != null)
@@ -317,8 +323,8 @@ namespace JALRINEX.Business
                         CollectionDaysType = subLoanSetup.CollectionDaysType,
                         CollectedFundsRate = subLoanSetup.CollectedFundsRate,
                         CollectedFundsRateType = subLoanSetup.CollectedFundsRateType,
-                        SubLoanSetupSettlementDate = subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participant ? this.SetSubLoanDate(dateSetup, (int)GlobalEnums.SubLoanDateType.Settelment) : null,
-                        SubLoanInterestDueDate = subLoanSetup.SubLoanType == (int)GlobalEnums.SubLoanType.Participant ? this.SetSubLoanDate(dateSetup, (int)GlobalEnums.SubLoanDateType.InterestDue) : null,
+                        SubLoanSetupSettlementDate = subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participation ? this.SetSubLoanDate(dateSetup, (int)GlobalEnums.SubLoanDateType.Settelment) : null,
+                        SubLoanInterestDueDate = subLoanSetup.SubLoanType == (int)GlobalEnums.SubLoanType.Participation ? this.SetSubLoanDate(dateSetup, (int)GlobalEnums.SubLoanDateType.InterestDue) : null,
                         WorkFlowRuleId = subLoanSetup.WorkFlowRuleId
                     };
             // An unknown id returns null, not an exception.

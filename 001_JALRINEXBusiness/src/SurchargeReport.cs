@@ -11,10 +11,10 @@ namespace JALRINEX.Business
     /// <summary>
     /// Builds surcharge report data for screens and for Excel or PDF export.
     /// </summary>
-    public class SurchargeReport : ISurchargeReport
+    public class SurchargeReportBusiness : ISurchargeReport
     {
         public ISurchargeReportRepository Repository { get; set; }
-        public SurchargeReport(ISurchargeReportRepository repository)
+        public SurchargeReportBusiness(ISurchargeReportRepository repository)
         {
             this.Repository = repository;
 

@@ -10,12 +10,12 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business logic for the prime and LIBOR rate records, with an audit trail of their changes.
     /// </summary>
-    public class SystemMaintenance : BaseBusiness, ISystemMaintenance
+    public class SystemMaintenanceBusiness : BaseBusiness, ISystemMaintenance
     {
         public ISystemMaintenanceRepository Repository { get; set; }
         public IAuditTrailRepository AuditTrailRepository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
-        public SystemMaintenance(ISystemMaintenanceRepository repository, IAuditTrailRepository audittrailRepository, IAuditDetailRepository auditDetailRepository)
+        public SystemMaintenanceBusiness(ISystemMaintenanceRepository repository, IAuditTrailRepository audittrailRepository, IAuditDetailRepository auditDetailRepository)
         {
             this.Repository = repository;
             this.AuditTrailRepository = audittrailRepository;
@@ -36,7 +36,7 @@ namespace JALRINEX.Business
             if (systemMaintenance.Id > 0)
             {
                 var old_val = AuditTrailRepository.GetSystemMaintenanceValue(systemMaintenanceEntity);
-                AuditTrailRepository.SaveAuditTrail(getaudit, old_val, systemMaintenanceEntity, HostName, systemMaintenance.Id, (int)GlobalEnums.AuditTrailType.SystemMaintenance);
+                AuditTrailRepository.SaveAuditTrail(getaudit, old_val, systemMaintenanceEntity, HostName, systemMaintenance.Id, (int)GlobalEnums.AuditHeader.System_Maintenance);
             }
             else if (systemMaintenance.Id == 0) //for new insert case
             {
@@ -48,7 +48,7 @@ namespace JALRINEX.Business
 
             if (flag == 1)
             {
-                AuditTrailRepository.InsertAuditTrail(getaudit, systemMaintenanceEntity, HostName, Id, (int)GlobalEnums.AuditTrailType.SystemMaintenance);
+                AuditTrailRepository.InsertAuditTrail(getaudit, systemMaintenanceEntity, HostName, Id, (int)GlobalEnums.AuditHeader.System_Maintenance);
             }
             return new ResponseModel
             {

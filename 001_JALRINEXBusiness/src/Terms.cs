@@ -14,12 +14,12 @@ namespace JALRINEX.Business
     /// Business rules for payment terms: duplicate-name check, save, and an audit trail entry for
     /// each insert or update.
     /// </summary>
-    public class Terms : BaseBusiness, ITerms
+    public class TermsBusiness : BaseBusiness, ITerms
     {
         public ITermsRepository Repository { get; set; }
         public IAuditTrailRepository AuditTrailRepository { get; set; }
         public IAuditDetailRepository AuditDetailRepository { get; set; }
-        public Terms(ITermsRepository repository, IAuditTrailRepository audittrailRepository, IAuditDetailRepository auditDetailRepository)
+        public TermsBusiness(ITermsRepository repository, IAuditTrailRepository audittrailRepository, IAuditDetailRepository auditDetailRepository)
         {
             Repository = repository;
             AuditTrailRepository = audittrailRepository;
@@ -46,7 +46,7 @@ namespace JALRINEX.Business
                 IsActive = terms.IsActive ? true : false
             };
 
-            IEnumerable<AuditDetail> lstDetail = AuditDetailRepository.getAuditDetail((int)GlobalEnums.AuditScreenName.Terms);
+            IEnumerable<AuditDetail> lstDetail = AuditDetailRepository.getAuditDetail((int)GlobalEnums.AuditHeader.Administration_Terms);
             // Records the first address of this server's host name, not the caller's address, and
             // throws if the host has no addresses.
             string userIp = System.Net.Dns.GetHostByName(System.Net.Dns.GetHostName()).AddressList[0].ToString();
@@ -57,7 +57,7 @@ namespace JALRINEX.Business
                 // Updates read the stored values before saving so the trail can compare them with
                 // the new ones. This must run before Repository.Save or the old values are lost.
                 Models.Terms beforeupdate = AuditTrailRepository.GetTermsValue(term);
-                AuditTrailRepository.SaveAuditTrail(lstDetail, beforeupdate, term, userIp, term.Id, (int)GlobalEnums.AuditScreenName.Terms);
+                AuditTrailRepository.SaveAuditTrail(lstDetail, beforeupdate, term, userIp, term.Id, (int)GlobalEnums.AuditHeader.Administration_Terms);
             }
             else if (terms.Id == 0)
             {
@@ -70,7 +70,7 @@ namespace JALRINEX.Business
 
             if (value == 1)
             {
-                AuditTrailRepository.InsertAuditTrail(lstDetail, term, userIp, result, (int)GlobalEnums.AuditScreenName.Terms);
+                AuditTrailRepository.InsertAuditTrail(lstDetail, term, userIp, result, (int)GlobalEnums.AuditHeader.Administration_Terms);
             }
 
             // Returns the incoming Id, so a new record answers with 0 rather than the id it was

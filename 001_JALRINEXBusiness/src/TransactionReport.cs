@@ -241,7 +241,7 @@ namespace JALRINEX.Business
                 Worksheet.Cell(row, 15).Style.NumberFormat.Format = "$#,##0.00;($#,##0.00)";
             }
         }
-        public void RenderTransactionReportInPDF(DataSet ds, Document pdfDoc)
+        public void RenderTransactionReportInPDF(DataSet ds, iTextSharp.text.Document pdfDoc)
         {
             try
             {
@@ -275,7 +275,7 @@ namespace JALRINEX.Business
                 pdfDoc.Add(pAsOfDate);
 
                 Font Column_Font = FontFactory.GetFont("Calibri", 11, Font.BOLD);
-                Column_Font.Color = BaseColor.WHITE;
+                Column_Font.Color = BaseColor.White;
                 // Tables[0] throws on a DataSet with no tables before this check is reached, so
                 // the check only covers a null entry.
                 if (ds.Tables[0] != null)

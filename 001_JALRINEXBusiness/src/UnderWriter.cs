@@ -13,11 +13,11 @@ namespace JALRINEX.Business
     /// <summary>
     /// Business rules for underwriters: a user may be registered as underwriter only once.
     /// </summary>
-    public class UnderWriter : BaseBusiness, IUnderWriter
+    public class UnderWriterBusiness : BaseBusiness, IUnderWriter
     {
         private IUnderWriterRepository Repository { get; set; }
 
-        public UnderWriter(IUnderWriterRepository repository)
+        public UnderWriterBusiness(IUnderWriterRepository repository)
         {
             Repository = repository;
         }

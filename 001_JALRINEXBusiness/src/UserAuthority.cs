@@ -140,7 +140,7 @@ namespace JALRINEX.Business
 
         public List<UserLiteModel> GetAdminUsers()
         {
-            return Repository.GetAdminUsers().Where(user => user.IsActive == false).Select(user => new
+            return Repository.GetUserList().Where(user => user.IsActive == false).Select(user => new
             {
                 user.Id,
                 user.Name,

@@ -4,7 +4,7 @@ using System.Linq;
 using JALRINEX.Common;
 using JALRINEX.Models;
 using JALRINEX.Repository;
-using JALRINEX.Models.GlobalEnums;
+using static JALRINEX.Models.GlobalEnums;
 
 namespace JALRINEX.Business
 {

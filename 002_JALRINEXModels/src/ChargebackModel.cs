@@ -66,10 +66,10 @@ namespace JALRINEX.Models
         public int AccountExecutive { get; set; }
 
         [DisplayName("Start Date")]
-        public DateTimeOffset StartDate { get; set; }
+        public DateTimeOffset? StartDate { get; set; }
 
         [DisplayName("End Date")]
-        public DateTimeOffset EndDate { get; set; }
+        public DateTimeOffset? EndDate { get; set; }
 
         public string reportType { get; set; }
         public string ClientName { get; set; }

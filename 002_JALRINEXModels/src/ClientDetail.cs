@@ -54,6 +54,10 @@ namespace JALRINEX.Models
         public Nullable<int> ModifiedBy { get; set; }
         public Nullable<System.DateTimeOffset> ModifiedOn { get; set; }
         public Nullable<System.DateTimeOffset> ApprovedDate { get; set; }
+        /// <summary>
+        /// Set when phase II (underwriter clearance) approves the client; null until then.
+        /// </summary>
+        public Nullable<System.DateTimeOffset> UnderwriterClearedOn { get; set; }
 
         public virtual ICollection<ClientTransfer> ClientTransfers { get; set; }
         public virtual ICollection<ClientUserRelationship> ClientUserRelationships { get; set; }

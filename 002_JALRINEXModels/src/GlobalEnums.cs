@@ -32,7 +32,8 @@ namespace JALRINEX.Models
             CustomerSurcharge = 9,
             Deduction = 10,
             LedgerDebtPayment = 11,
-            ClientWriteOff = 14
+            ClientWriteOff = 14,
+            ClientCashCredit = 15
         }
 
         public enum AdvancRateFeeType : int
@@ -84,6 +85,22 @@ namespace JALRINEX.Models
             CustomerCreditInsurance = 11,
             CustomerClientCreditInsurance = 12,
             FinalApproval = 13
+        }
+
+        /// <summary>
+        /// Audit headers that only the audit trail repository names; the numbers continue after
+        /// AuditHeader's, as both are ids of the same audit header rows.
+        /// </summary>
+        public enum AuditHeaderId : int
+        {
+            BillingData = 14,
+            LoanPurchasePrice = 15,
+            LoanExceptionRecords = 16,
+            LoanInformation = 17,
+            CompensationInformation = 18,
+            EscrowInformation = 19,
+            FileUploadCredit = 20,
+            FileUploadInHouse = 21
         }
 
         public enum AuditTrailActions : int
@@ -186,7 +203,18 @@ namespace JALRINEX.Models
             [Description("TermChange")]
             TermChange = 13,
             [Description("Maturity Payment")]
-            MaturityPayment = 14
+            MaturityPayment = 14,
+            [Description("Estimated Fee")]
+            ClientEstimatedFee = 15
+        }
+
+        /// <summary>
+        /// Compared with a sub-loan's SubLoanType, so the number is a loan type id; it follows the
+        /// SubLoanType numbers.
+        /// </summary>
+        public enum ClientSummaryTypes : int
+        {
+            CADV = 11
         }
 
         public enum CollateralMngmtFeeType : int
@@ -207,10 +235,15 @@ namespace JALRINEX.Models
             CalendarDays = 2,
         }
 
+        /// <summary>
+        /// ClientContacts and BusinessOwners are matched by name (ToString), not by number.
+        /// </summary>
         public enum ContactType : int
         {
             Owner = 1,
-            NonOwner = 2
+            NonOwner = 2,
+            ClientContacts = 3,
+            BusinessOwners = 4
         }
 
         /// <summary>
@@ -315,7 +348,9 @@ namespace JALRINEX.Models
             [Description("Declined")]
             Declined = 3,
             [Description("Cancelled")]
-            Cancelled = 4
+            Cancelled = 4,
+            [Description("Ready To Send To IXRERIA")]
+            ReadyToSendToIXRERIA = 5
         }
 
         /// <summary>
@@ -373,6 +408,16 @@ namespace JALRINEX.Models
             OnAcc_Equal = 4,
             OnAcc_Discount = 5,
             OnAcc_ShortPay = 6
+        }
+
+        /// <summary>
+        /// The loan type id left out of a loan type lookup: a master loan cannot be a participation
+        /// (SubLoanType.Participation), while a sub-loan may be of any type (0 matches no id).
+        /// </summary>
+        public enum LoanTypeCategory : int
+        {
+            Loan = 0,
+            Master = 5
         }
 
         public enum MailSendOptions : int
@@ -477,6 +522,7 @@ namespace JALRINEX.Models
             SendToIXRERIA = 2,
             AlreadySent = 3,
             RecievedResponse = 4,
+            ModifyAdjustedLimit = 5
         }
 
         public enum ParticipantMaintenance_FeeType : int
@@ -564,7 +610,16 @@ namespace JALRINEX.Models
             D01 = 7,
             D02 = 8,
             D04 = 10,
-            TOC = 41
+            TOC = 41,
+            SUCCESSFUL = 42,
+            PENDING = 43,
+            REJECTED = 44,
+            DECLINED = 45,
+            INELIGIBLE = 46,
+            PENDING_FOR_CREDIT = 47,
+            NO_CREDIT_LINE = 48,
+            BillingCollection = 49,
+            ModifiedAdjustedLimit = 50
         }
 
         public enum ReceivedFrom : int
@@ -592,7 +647,9 @@ namespace JALRINEX.Models
             [Description("Wholesale 766L")]
             Wholesale = 2,
             [Description("Export 899E")]
-            Export = 3
+            Export = 3,
+            [Description("Customer")]
+            Customer = 4
         }
 
         public enum SettelmentType : int
@@ -641,7 +698,19 @@ namespace JALRINEX.Models
             RealEstate = 4,
             Participation = 5,
             ARBulk = 6,
-            Other = 7
+            Other = 7,
+            Collateral = 8,
+            Reserve = 9,
+            ApprovedTrade = 10
+        }
+
+        /// <summary>
+        /// The DateType of a sub-loan date row.
+        /// </summary>
+        public enum SubLoanDateType : int
+        {
+            Settelment = 1,
+            InterestDue = 2
         }
 
         public enum Suffix : int
@@ -664,7 +733,18 @@ namespace JALRINEX.Models
             Other = 6,
             EXport = 7,
             On_Account_Cash = 8,
-            Non_Factored = 9
+            Non_Factored = 9,
+            ClientCashUnApplied = 10,
+            ClientCashABLCash = 11
+        }
+
+        /// <summary>
+        /// Result status of a save, as ResponseModel.Status carries it: 1 success, 0 failure.
+        /// </summary>
+        public enum TransactionStatus : int
+        {
+            Failed = 0,
+            Success = 1
         }
 
         public enum TransactionType : int
@@ -684,13 +764,15 @@ namespace JALRINEX.Models
             ParticipantLoanAdjustment = 13,
             ParticipantTransfer = 14,
             ContingentLiability = 15,
-            MaturityPayment = 16
+            MaturityPayment = 16,
+            ShortPay = 17
         }
 
         public enum UserType : int
         {
             User = 1,
-            Client = 2
+            Client = 2,
+            AutoProcess = 3
         }
 
         /// <summary>

@@ -24,6 +24,13 @@ namespace JALRINEX.Models
         public decimal? LoanBalance { get; set; }
         [DisplayName("Interest Amount")]
         public decimal? InterestAmount { get; set; }
+        [DisplayName("Cash Balance")]
+        public decimal CashBalance { get; set; }
+        [DisplayName("Active Balance")]
+        public decimal ActiveBalance { get; set; }
+        public string SubLoanId { get; set; }
+        [DisplayName("Sub Loan No")]
+        public string SubLoanNo { get; set; }
 
     }
     /// <summary>

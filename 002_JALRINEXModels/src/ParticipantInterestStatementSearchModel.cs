@@ -39,6 +39,12 @@ namespace JALRINEX.Models
         [DisplayName("Statement Date")]
         public DateTimeOffset? StatementDate { get; set; }
 
+        /// <summary>
+        /// Range of interest dates the statement lines are read for.
+        /// </summary>
+        public DateTimeOffset? StartDate { get; set; }
+        public DateTimeOffset? EndDate { get; set; }
+
         public string ReportType { get; set; }
         /// <summary>
         /// Runs after the attribute checks and adds an error when the date is not the last day of

@@ -44,7 +44,10 @@ namespace JALRINEX.Models
     {
         public string DataSetName { get; set; }
 
-        public Object ReportData { get; set; }
+        /// <summary>
+        /// Dynamic, as callers read list members (Count) from it.
+        /// </summary>
+        public dynamic ReportData { get; set; }
     }
 
     public class ReportParametersModel

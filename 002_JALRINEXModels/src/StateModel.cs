@@ -16,5 +16,11 @@ namespace JALRINEX.Models
         [Required(ErrorMessage = "Please Enter State.")]
         [DisplayName("State")]
         public string State { get; set; }
+
+        [DisplayName("Time Zone")]
+        public string TimeZone { get; set; }
+
+        [DisplayName("Fed Code")]
+        public string FedCode { get; set; }
     }
 }

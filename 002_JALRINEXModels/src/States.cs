@@ -6,6 +6,8 @@ namespace JALRINEX.Models
         public int Id { get; set; }
         public string StateAbbreviation { get; set; }
         public string State { get; set; }
+        public string TimeZone { get; set; }
+        public string FedCode { get; set; }
         public Nullable<int> CreatedBy { get; set; }
         public Nullable<System.DateTimeOffset> CreatedOn { get; set; }
         public Nullable<int> ModifiedBy { get; set; }

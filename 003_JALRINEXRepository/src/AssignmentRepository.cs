@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity;
 using System.Transactions;
+using Transaction = JALRINEX.Models.Transaction;
 using JALRINEX.Models;
 using System.Data.Entity.SqlServer;
 
@@ -259,6 +260,156 @@ namespace JALRINEX.Repository
                 return Entities.Set<Assignment>().Where(x => x.Id != id).Any(x => x.AssignmentNumber.Trim() == number.Trim() && x.ClientId == clientId);
             }
         }
+
+        #region Assignment approval queries
+        /// <summary>
+        /// The assignment with its invoices and documents, for the entry screen.
+        /// </summary>
+        public AssignmentModel GetAssignmentById(int AssignmentId, string screenAccessbility)
+        {
+            var model = Entities.Set<Assignment>().Where(x => x.Id == AssignmentId).Select(x => new AssignmentModel
+            {
+                Id = x.Id,
+                WorkflowRuleId = x.WorkFlowRuleId,
+                ClientId = x.ClientId,
+                AssignmentNumber = x.AssignmentNumber,
+                AssignmentDate = x.AssignmentDate,
+                Notes = x.Notes,
+                IsActive = x.IsActive,
+                IsArchive = x.IsArchive,
+                CreatedBy = x.CreatedBy,
+                CreatedOn = x.CreatedOn
+            }).FirstOrDefault() ?? new AssignmentModel();
+            model.SearchAssignmentId = AssignmentId;
+            model.ScreenAccessbility = screenAccessbility;
+            model.InvoiceList = GetInvoicesForAssignment(AssignmentId);
+            int documentType = (int)GlobalEnums.DocumentType.AssignmentDocument;
+            model.AssignmentDocumentList = Entities.Set<Document>().Where(x => x.IsActive && x.DocumentTypeId == documentType && x.DocumentTypeValue == AssignmentId)
+                .Select(x => new { x.Id, x.DocumentTypeId, x.FileName, x.FileData, x.CreatedOn, x.Description }).ToList()
+                .Select(x => new DocumentGridModel { Id = x.Id, DocumentTypeId = x.DocumentTypeId ?? 0, FileName = x.FileName, FileData = x.FileData == null ? null : Convert.ToBase64String(x.FileData), DocumentDate = x.CreatedOn, Description = x.Description }).ToList();
+            return model;
+        }
+
+        /// <summary>
+        /// Active assignments that are submitted but not yet approved, newest first.
+        /// </summary>
+        public IEnumerable<AssignmentApprovalModel> GetAssignmentApprovalList()
+        {
+            int approved = (int)GlobalEnums.WorkFlowRule.AssignmentApproved;
+            var rows = (from assgn in Entities.Set<Assignment>().Where(x => x.IsActive && !x.IsArchive && x.WorkFlowRuleId != null && x.WorkFlowRuleId != approved)
+                        join client in Entities.Set<ClientDetail>() on assgn.ClientId equals client.Id
+                        join setup in Entities.Set<MasterClientSetup>() on assgn.ClientId equals setup.ClientId into setups
+                        from setup in setups.DefaultIfEmpty()
+                        join executive in Entities.Set<AccountExecutive>() on setup.AccExecutive equals (int?)executive.Id into executives
+                        from executive in executives.DefaultIfEmpty()
+                        join user in Entities.Set<User>() on executive.UserId equals user.Id into users
+                        from user in users.DefaultIfEmpty()
+                        orderby assgn.AssignmentDate descending
+                        select new AssignmentApprovalModel
+                        {
+                            AssignmentId = assgn.Id,
+                            ClientName = client.CompanyName,
+                            AssignmentNumber = assgn.AssignmentNumber,
+                            AssignmentDate = assgn.AssignmentDate,
+                            TotalAmount = assgn.TotalAmount,
+                            StatusId = assgn.WorkFlowRuleId ?? 0,
+                            AccountExecutive = user.Name
+                        }).ToList();
+            rows.ForEach(x => x.StatusName = ((GlobalEnums.WorkFlowRule)x.StatusId).ToString());
+            return rows;
+        }
+
+        /// <summary>
+        /// The active invoices and credit memos of an assignment.
+        /// </summary>
+        public IEnumerable<InvoiceModel> GetInvoicesForAssignment(int AssignmentId)
+        {
+            int creditMemo = (int)GlobalEnums.AssignmentDocType.C;
+            return (from invoice in Entities.Set<Invoice>().Where(x => x.IsActive && x.AssignmentId == AssignmentId)
+                    join assgn in Entities.Set<Assignment>() on invoice.AssignmentId equals (int?)assgn.Id
+                    join customer in Entities.Set<CustomerDetail>() on invoice.CustomerId equals customer.Id
+                    join term in Entities.Set<Terms>() on invoice.TermsId equals (int?)term.Id into terms
+                    from term in terms.DefaultIfEmpty()
+                    join code in Entities.Set<IneligibleCode>() on invoice.InEligibleId equals (int?)code.Id into codes
+                    from code in codes.DefaultIfEmpty()
+                    orderby invoice.Id
+                    select new InvoiceModel
+                    {
+                        Id = invoice.Id,
+                        ClientId = assgn.ClientId,
+                        AssignmentId = AssignmentId,
+                        CustomerId = invoice.CustomerId,
+                        CustomerName = customer.CustomerName,
+                        DocumentType = invoice.DocumentType,
+                        DocumentTypeName = invoice.DocumentType == creditMemo ? "Credit Memo" : "Invoice",
+                        InvoiceNo = invoice.InvoiceNo,
+                        InvoiceDate = invoice.InvoiceDate,
+                        DueDate = invoice.InvoiceDueDate,
+                        PONumber = invoice.PONumber,
+                        TermId = invoice.TermsId ?? 0,
+                        TermName = term.TermsName,
+                        IsEligible = invoice.IsEligible,
+                        IsEligibleName = invoice.IsEligible ? "Eligible" : "Ineligible",
+                        InEligiblityId = invoice.InEligibleId ?? 0,
+                        InEligiblityName = code.IneligibleCodeName,
+                        IsActive = invoice.IsActive,
+                        CreatedBy = invoice.CreatedBy ?? 0,
+                        CreatedOn = invoice.CreatedOn
+                    }).ToList();
+        }
+
+        /// <summary>
+        /// Header, totals and status of one assignment, with the name of its creator.
+        /// </summary>
+        public AssignmentDetailModel GetAssignmentDetail(int AssignmentId)
+        {
+            var detail = (from assgn in Entities.Set<Assignment>().Where(x => x.Id == AssignmentId)
+                          join client in Entities.Set<ClientDetail>() on assgn.ClientId equals client.Id
+                          join user in Entities.Set<User>() on assgn.CreatedBy equals (int?)user.Id into users
+                          from user in users.DefaultIfEmpty()
+                          select new AssignmentDetailModel
+                          {
+                              AssignmentId = assgn.Id,
+                              ClientId = assgn.ClientId,
+                              ClientName = client.CompanyName,
+                              AssignmentNumber = assgn.AssignmentNumber,
+                              AssignmentDate = assgn.AssignmentDate,
+                              Notes = assgn.Notes,
+                              TotalAmount = assgn.TotalAmount,
+                              InvoiceSum = assgn.InvoiceSum ?? 0,
+                              EligibleSum = assgn.EligibleSum ?? 0,
+                              InEligibleSum = assgn.InEligibleSum ?? 0,
+                              CreditMemoSum = assgn.CreditMemoSum ?? 0,
+                              StatusId = assgn.WorkFlowRuleId ?? 0,
+                              CreatedBy = assgn.CreatedBy ?? 0,
+                              CreatedByName = user.Name
+                          }).FirstOrDefault();
+            if (detail != null)
+            {
+                detail.StatusName = ((GlobalEnums.WorkFlowRule)detail.StatusId).ToString();
+            }
+            return detail;
+        }
+
+        /// <summary>
+        /// How many initial approvals the assignment has had: the workflow rows that moved it to
+        /// FinalApprovalCompleted.
+        /// </summary>
+        public int CheckAssignmentFirstApprovalDone(int AssignmentId)
+        {
+            int initialApproval = (int)JALRINEX.Common.AssignmentFlowStatus.FinalApprovalCompleted;
+            return Entities.Set<WorkFlowTransaction>().Count(x => x.WorkFlowId == AssignmentWorkflowId && x.WorkFlowForId == AssignmentId && x.WorkFlowRuleId == initialApproval);
+        }
+
+        /// <summary>
+        /// True when the given user gave the assignment's initial approval.
+        /// </summary>
+        public bool CheckUserInitallyApprovedAssignment(int AssignmentId, int userId)
+        {
+            int initialApproval = (int)JALRINEX.Common.AssignmentFlowStatus.FinalApprovalCompleted;
+            return Entities.Set<WorkFlowTransaction>().Any(x => x.WorkFlowId == AssignmentWorkflowId && x.WorkFlowForId == AssignmentId && x.WorkFlowRuleId == initialApproval && x.CreatedBy == userId);
+        }
+        #endregion
 
     }
 }

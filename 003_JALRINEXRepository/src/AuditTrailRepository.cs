@@ -116,7 +116,7 @@ namespace JALRINEX.Repository
                 value = (value == null) ? "null" : value;
                 newValue = (newValue == null) ? "null" : newValue;
 
-                if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.MasterSetup)
+                if (auditHeaderId == (int)GlobalEnums.AuditHeader.MasterClientSetup)
                 {
                     // Equals is ordinal and case-sensitive, so "abc" and "ABC" are logged as a
                     // change. The row stores values read again from the entries, not the
@@ -129,7 +129,7 @@ namespace JALRINEX.Repository
                             AuditHeaderIdValue = auditHeaderIdValue,
                             OldValue = Convert.ToString(Entities.Entry(OldValue).Property(item.PropertyName).CurrentValue),
                             NewValue = Convert.ToString(Entities.Entry(NewValue).Property(item.PropertyName).CurrentValue),
-                            Action = (int)GlobalEnums.Action.Modified,
+                            Action = (int)GlobalEnums.AuditTrailActions.Update,
                             UserId = NewValue.CreatedBy ?? 0,
                             ActionDate = DateTimeOffset.Now,
                             ClientId = type.GetProperty("ClientId") != null ? (int)type.GetProperty("ClientId").GetValue(NewValue, null) : 0,
@@ -139,7 +139,7 @@ namespace JALRINEX.Repository
                         auditTrail.Add(tblAuditTrail);
                     }
                 }
-                else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.BillingData || auditHeaderId == (int)GlobalEnums.AuditHeaderId.PricingData)
+                else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.BillingData || auditHeaderId == (int)GlobalEnums.AuditHeader.Pricing)
                 {
                     if ((value != null || newValue != null) && !value.Equals(newValue))
                     {
@@ -149,7 +149,7 @@ namespace JALRINEX.Repository
                             AuditHeaderIdValue = auditHeaderIdValue,
                             OldValue = Convert.ToString(Entities.Entry(OldValue).Property(item.PropertyName).CurrentValue),
                             NewValue = Convert.ToString(Entities.Entry(NewValue).Property(item.PropertyName).CurrentValue),
-                            Action = (int)GlobalEnums.Action.Modified,
+                            Action = (int)GlobalEnums.AuditTrailActions.Update,
                             UserId = NewValue.CreatedBy ?? 0,
                             ActionDate = DateTimeOffset.Now,
                             ClientId = 0,
@@ -159,7 +159,7 @@ namespace JALRINEX.Repository
                         auditTrail.Add(tblAuditTrail);
                     }
                 }
-                else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.SubLoanSetup)
+                else if (auditHeaderId == (int)GlobalEnums.AuditHeader.SubLoan_Client)
                 {
                     if ((value != null || newValue != null) && !value.Equals(newValue))
                     {
@@ -169,7 +169,7 @@ namespace JALRINEX.Repository
                             AuditHeaderIdValue = auditHeaderIdValue,
                             OldValue = Convert.ToString(Entities.Entry(OldValue).Property(item.PropertyName).CurrentValue),
                             NewValue = Convert.ToString(Entities.Entry(NewValue).Property(item.PropertyName).CurrentValue),
-                            Action = (int)GlobalEnums.Action.Modified,
+                            Action = (int)GlobalEnums.AuditTrailActions.Update,
                             UserId = NewValue.CreatedBy ?? 0,
                             ActionDate = DateTimeOffset.Now,
                             CustomerId = type.GetProperty("CustomerId") != null ? (int)type.GetProperty("CustomerId").GetValue(NewValue, null) : 0,
@@ -189,7 +189,7 @@ namespace JALRINEX.Repository
                             AuditHeaderIdValue = auditHeaderIdValue,
                             OldValue = Convert.ToString(Entities.Entry(OldValue).Property(item.PropertyName).CurrentValue),
                             NewValue = Convert.ToString(Entities.Entry(NewValue).Property(item.PropertyName).CurrentValue),
-                            Action = (int)GlobalEnums.Action.Modified,
+                            Action = (int)GlobalEnums.AuditTrailActions.Update,
                             UserId = NewValue.CreatedBy ?? 0,
                             ActionDate = DateTimeOffset.Now,
                             CustomerClientId = type.GetProperty("CustomerClientId") != null ? (int)type.GetProperty("CustomerClientId").GetValue(NewValue, null) : 0,
@@ -211,7 +211,7 @@ namespace JALRINEX.Repository
                             AuditHeaderIdValue = auditHeaderIdValue,
                             OldValue = Convert.ToString(Entities.Entry(OldValue).Property(item.PropertyName).CurrentValue),
                             NewValue = Convert.ToString(Entities.Entry(NewValue).Property(item.PropertyName).CurrentValue),
-                            Action = (int)GlobalEnums.Action.Modified,
+                            Action = (int)GlobalEnums.AuditTrailActions.Update,
                             UserId = NewValue.CreatedBy ?? 0,
                             ActionDate = DateTimeOffset.Now,
                             ClientId = auditHeaderId != (int)GlobalEnums.AuditHeaderId.EscrowInformation
@@ -233,7 +233,7 @@ namespace JALRINEX.Repository
                             AuditHeaderIdValue = auditHeaderIdValue,
                             OldValue = Convert.ToString(Entities.Entry(OldValue).Property(item.PropertyName).CurrentValue),
                             NewValue = Convert.ToString(Entities.Entry(NewValue).Property(item.PropertyName).CurrentValue),
-                            Action = (int)GlobalEnums.Action.Modified,
+                            Action = (int)GlobalEnums.AuditTrailActions.Update,
                             UserId = NewValue.CreatedBy ?? 0,
                             ActionDate = DateTimeOffset.Now,
                             ClientId = type.GetProperty("ClientId") != null ? (int)type.GetProperty("ClientId").GetValue(NewValue, null) : 0,
@@ -271,7 +271,7 @@ namespace JALRINEX.Repository
                     AuditTrail tblAuditTrail = new AuditTrail();
 
                     tblAuditTrail.AuditDetailId = Entities.Set<AuditDetail>().Where(x => x.PropertyName == item.PropertyName && x.AuditHeaderId == auditHeaderId).Select(x => x.Id).FirstOrDefault();
-                    if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.ClientApproval)
+                    if (auditHeaderId == (int)GlobalEnums.AuditHeader.FinalApproval)
                     {
                         tblAuditTrail.OldValue = "Pending";
                         // ClientApproval always records Pending to Active. Every property except
@@ -304,11 +304,11 @@ namespace JALRINEX.Repository
                     }
 
                     tblAuditTrail.AuditHeaderIdValue = auditHeaderIdValue;
-                    tblAuditTrail.Action = (int)GlobalEnums.Action.Added;
+                    tblAuditTrail.Action = (int)GlobalEnums.AuditTrailActions.Insert;
                     tblAuditTrail.UserId = NewValue.CreatedBy ?? 0;
                     tblAuditTrail.ActionDate = DateTimeOffset.Now;
                     // For ClientApproval the header value itself is the client id.
-                    if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.ClientApproval)
+                    if (auditHeaderId == (int)GlobalEnums.AuditHeader.FinalApproval)
                     {
                         tblAuditTrail.ClientId = auditHeaderIdValue;
                     }
@@ -317,7 +317,7 @@ namespace JALRINEX.Repository
                     {
                         tblAuditTrail.CustomerClientId = type.GetProperty("CustomerClientId") != null ? (int)type.GetProperty("CustomerClientId").GetValue(NewValue, null) : 0;
                     }
-                    else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.SubLoanSetup)
+                    else if (auditHeaderId == (int)GlobalEnums.AuditHeader.SubLoan_Client)
                     {
                         tblAuditTrail.CustomerId = type.GetProperty("CustomerId") != null ? (int)type.GetProperty("CustomerId").GetValue(NewValue, null) : 0;
                     }

@@ -2,7 +2,7 @@ using JALRINEX.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Transactions;
 
 namespace JALRINEX.Repository

@@ -40,7 +40,7 @@ namespace JALRINEX.Repository
 
         public IEnumerable<BatchProcessModel> GetCreditLineChangeStatus()
         {
-            return Entities.Set<BatchProcess>().Where(x => x.BatchTypeId == (int)JALRINEXNetEnum.BatchType.CreditLineChange).Join(Entities.Set<User>(), batch => batch.StartedBy,user => user.Id,(batch, user) => new BatchProcessModel
+            return Entities.Set<BatchProcess>().Where(x => x.BatchTypeId == (int)GlobalEnums.BatchType.CreditLineChanges).Join(Entities.Set<User>(), batch => batch.StartedBy,user => user.Id,(batch, user) => new BatchProcessModel
             {
                 Id = batch.Id,
                 StartedDate = batch.StartedDate,
@@ -71,7 +71,7 @@ namespace JALRINEX.Repository
         public BatchProcessModel GetCreditLineChangeFileToProcess()
         {
             Entities = new JALRINEXEntities();
-            return Entities.Set<BatchProcess>().Where(x => x.BatchTypeId == (int)JALRINEXNetEnum.BatchType.CreditLineChange && x.EndDate == null && x.FileName != null && x.IsProcess == false).Select(batch => new BatchProcessModel
+            return Entities.Set<BatchProcess>().Where(x => x.BatchTypeId == (int)GlobalEnums.BatchType.CreditLineChanges && x.EndDate == null && x.FileName != null && x.IsProcess == false).Select(batch => new BatchProcessModel
             {
                 FileName = batch.FileName,
                 Id = batch.Id,

@@ -17,8 +17,8 @@ namespace JALRINEX.Repository
         public ITransactionReportRepository TransactionRepository { get; set; }
         public IClientEstimatedFeeRepository ClientEstimatedFeeRepository { get; set; }
 
-        int ClientChargeBackWorkflowId = (int)JALRINEXNetEnum.WorkFlow.ClientChargeBack;
-        int ClientChargeBackFinalPhase = (int)JALRINEXNetEnum.WorkFlowPhase.ClientChargeBackFinalPhase;
+        int ClientChargeBackWorkflowId = (int)GlobalEnums.WorkFlow.Client_ChargeBack;
+        int ClientChargeBackFinalPhase = (int)GlobalEnums.WorkFlowRule.ClientChargeBackFinalPhase;
 
         public ChargeBackApprovalRepository(IInvoiceRepository invoiceRepository, IWorkFlowTransactionRepository workFlowTransactionRepository, ITransactionReportRepository transactionRepository, IClientEstimatedFeeRepository clientEstimatedFeeRepository)
         {
@@ -147,19 +147,19 @@ namespace JALRINEX.Repository
             {
                 message += "<div style='color:red;' >" + "User Cant Approve for Following Customer(s) Charge Backs <ul>" + SBFailure.ToString() + "</ul></div>";
             }
-            return new ResponseModel { Id = 0, Message = message, ResponseObject = chargeID, Status = (recordCount == 0) ? (int)JALRINEXNetEnum.Status.Success : (int)JALRINEXNetEnum.Status.Failure };
+            return new ResponseModel { Id = 0, Message = message, ResponseObject = chargeID, Status = (recordCount == 0) ? (int)GlobalEnums.Status.Active : (int)GlobalEnums.Status.InActive };
         }
 
         public int setTransactionChargebackType(int chargebacktype)
         {
             int transactionChargeBack = 0;
-            if (chargebacktype == (int)JALRINEXNetEnum.ChargeBackType.Client)
+            if (chargebacktype == (int)GlobalEnums.ChargeBackType.Dilutive)
             {
-                transactionChargeBack = (int)JALRINEXNetEnum.TransactionType.ClientChargeBack;
+                transactionChargeBack = (int)GlobalEnums.TransactionType.ChargeBackDilutive;
             }
-            else if (chargebacktype == (int)JALRINEXNetEnum.ChargeBackType.Vendor)
+            else if (chargebacktype == (int)GlobalEnums.ChargeBackType.NonDilutive)
             {
-                transactionChargeBack = (int)JALRINEXNetEnum.TransactionType.VendorChargeBack;
+                transactionChargeBack = (int)GlobalEnums.TransactionType.ChargeBackNonDilutive;
             }
             return transactionChargeBack;
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Transactions;
+using Transaction = JALRINEX.Models.Transaction;
 
 namespace JALRINEX.Repository
 {

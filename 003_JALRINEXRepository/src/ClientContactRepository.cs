@@ -198,6 +198,39 @@ namespace JALRINEX.Repository
             }
         }
 
+        /// <summary>
+        /// One credit e-mail per changed customer line and per active contact or owner of that
+        /// client who takes credit e-mails: the customer, the client company, the recipient's name
+        /// and address, and the new line type.
+        /// </summary>
+        public IEnumerable<CreditEmailModel> GetCreditEmailDetails(IEnumerable<CustomeClientCreditCodeUpdateModel> cust)
+        {
+            var updates = cust.ToList();
+            var clientIds = updates.Select(x => x.ClientId).Distinct().ToList();
+            var customerIds = updates.Select(x => x.CustomerId).Distinct().ToList();
+            var recipients = Entities.Set<ClientContact>().Where(x => clientIds.Contains(x.ClientId) && x.IsActive && x.IsCreditEmail)
+                                .Select(x => new { x.ClientId, x.FirstName, x.LastName, x.Email })
+                                .Concat(Entities.Set<OwnerInfo>().Where(x => clientIds.Contains(x.ClientId) && x.IsActive && x.IsCreditEmail)
+                                .Select(x => new { x.ClientId, x.FirstName, x.LastName, x.Email })).ToList();
+            var clients = Entities.Set<ClientDetail>().Where(x => clientIds.Contains(x.Id)).ToDictionary(x => x.Id, x => x.CompanyName);
+            var customers = Entities.Set<CustomerDetail>().Where(x => customerIds.Contains(x.Id)).ToDictionary(x => x.Id, x => x.CustomerName);
+            var lineTypeIds = updates.Where(x => x.LineTypeId.HasValue).Select(x => x.LineTypeId.Value).Distinct().ToList();
+            var lineTypes = Entities.Set<CreditCode>().Where(x => lineTypeIds.Contains(x.Id)).ToDictionary(x => x.Id, x => x.CreditCodeName);
 
+            return (from update in updates
+                    join recipient in recipients on update.ClientId equals recipient.ClientId
+                    select new CreditEmailModel
+                    {
+                        Id = update.CustomerClientId,
+                        CustomerName = customers.ContainsKey(update.CustomerId) ? customers[update.CustomerId] : null,
+                        CompanyName = clients.ContainsKey(update.ClientId) ? clients[update.ClientId] : null,
+                        ClientId = update.ClientId,
+                        ClientName = (recipient.FirstName + " " + recipient.LastName).Trim(),
+                        Email = recipient.Email,
+                        LineType = update.LineTypeId,
+                        LineTypeName = update.LineTypeId.HasValue && lineTypes.ContainsKey(update.LineTypeId.Value) ? lineTypes[update.LineTypeId.Value] : null,
+                        ModifiedOn = DateTimeOffset.Now
+                    }).ToList();
+        }
     }
 }

@@ -57,7 +57,7 @@ namespace JALRINEX.Repository
                         // The DRAFT transaction is saved inside the same serializable scope as the
                         // client, so the pair is committed together by
                         // transactionScope.SaveChanges.
-                        WorkFlowTransactionRepository.Save(new WorkFlowTransaction() { WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.DRAFT, WorkFlowId = (int)GlobalEnums.WorkFlow.CLIENT, WorkFlowForId = clientDetail.Id, WorkFlowDate = System.DateTimeOffset.Now, CreatedBy = (int)clientDetail.CreatedBy, CreatedOn = System.DateTimeOffset.Now }, false
+                        WorkFlowTransactionRepository.Save(new WorkFlowTransaction() { WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.Phase1, WorkFlowId = (int)GlobalEnums.WorkFlow.Client, WorkFlowForId = clientDetail.Id, WorkFlowDate = System.DateTimeOffset.Now, CreatedBy = (int)clientDetail.CreatedBy, CreatedOn = System.DateTimeOffset.Now }, false
                                                                           );
                         // A second SaveChanges is needed because the workflow row needs
                         // clientDetail.Id, which exists only after the first save.
@@ -171,11 +171,11 @@ namespace JALRINEX.Repository
                     ClientDetail clientDetailObj = Entities.Set<ClientDetail>().Where(clientDetail => clientId == clientDetail.Id && clientDetail.IsActive == true && clientDetail.IsArchive == false).FirstOrDefault();
                     // Already approved clients are left unchanged and the method returns 1 instead
                     // of the client id.
-                    if (clientDetailObj.WorkFlowRuleId.GetValueOrDefault() != (int)GlobalEnums.WorkFlowRule.APPROVED)
+                    if (clientDetailObj.WorkFlowRuleId.GetValueOrDefault() != (int)GlobalEnums.WorkFlowRule.ClientApproved)
                     {
                         // Any other status, including none, moves to PENDING_APPROVAL and the
                         // client id is returned.
-                        clientDetailObj.WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.PENDING_APPROVAL;
+                        clientDetailObj.WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.Phase1;
                         Update(clientDetailObj, true);
                         unitOfWork.SaveChanges();
                         return clientDetailObj.Id;
@@ -198,7 +198,7 @@ namespace JALRINEX.Repository
         {
             // Only approved, active, unarchived clients appear in this lookup; names are trimmed
             // before sorting.
-            int clntapproved = Convert.ToInt32(GlobalEnums.WorkFlowRule.APPROVED);
+            int clntapproved = Convert.ToInt32(GlobalEnums.WorkFlowRule.ClientApproved);
             var clientQuery = Entities.Set<ClientDetail>().Where(x => x.IsActive == true && x.IsArchive == false && x.WorkFlowRuleId == clntapproved);
             return clientQuery.Select(clnt => new BaseLookup()
             { text = clnt.CompanyName.Trim(), value = SqlFunctions.StringConvert((decimal)clnt.Id).Trim() }).OrderBy(x => x.text).ToList();
@@ -210,7 +210,7 @@ namespace JALRINEX.Repository
         {
             // A client shows up once for each matching final participation sub-loan, so one client
             // can appear more than once.
-            var clientQuery = Entities.Set<SubLoanSetup>().Where(x => x.ParticipantId == participantId && x.IsActive == true && x.SubLoanType == (int)GlobalEnums.MYSubLoanType.Participation && x.WorkFlowRuleId == (int)GlobalEnums.TypeOfPricing.Final).Join(Entities.Set<ClientDetail>().Where(x => x.IsActive == true && x.IsArchive == false && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.APPROVED),
+            var clientQuery = Entities.Set<SubLoanSetup>().Where(x => x.ParticipantId == participantId && x.IsActive == true && x.SubLoanType == (int)GlobalEnums.SubLoanType.Participation && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.SubLoanApproved).Join(Entities.Set<ClientDetail>().Where(x => x.IsActive == true && x.IsArchive == false && x.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.ClientApproved),
                                                     subloan => subloan.ClientId,
                                                     clnt => clnt.Id,
                                                      (subloan, clnt) => new BaseLookup()
@@ -243,7 +243,7 @@ namespace JALRINEX.Repository
         public string GetClientName(int clientId)
         {
 
-            int clntapproved = Convert.ToInt32(GlobalEnums.WorkFlowRule.APPROVED);
+            int clntapproved = Convert.ToInt32(GlobalEnums.WorkFlowRule.ClientApproved);
             // Returns null unless the client is approved, active and unarchived.
             return Entities.Set<ClientDetail>().Where(x => x.Id == clientId && x.IsActive == true && x.IsArchive == false && x.WorkFlowRuleId == clntapproved).Select(clnt => clnt.CompanyName).FirstOrDefault();
 
@@ -292,5 +292,22 @@ namespace JALRINEX.Repository
         }
 
         #endregion
+
+        /// <summary>
+        /// Approved, active, unarchived clients with a receivable loan, either as their master loan
+        /// type or as an active sub-loan; names trimmed and sorted as in GetClientforLookup.
+        /// </summary>
+        public IEnumerable<BaseLookup> GetReceivableTypeClientLookUp()
+        {
+            int clntapproved = Convert.ToInt32(GlobalEnums.WorkFlowRule.ClientApproved);
+            int receivable = (int)GlobalEnums.SubLoanType.Receivable;
+            var masterSetups = Entities.Set<MasterClientSetup>();
+            var subLoans = Entities.Set<SubLoanSetup>();
+            return Entities.Set<ClientDetail>().Where(x => x.IsActive == true && x.IsArchive == false && x.WorkFlowRuleId == clntapproved
+                        && (masterSetups.Any(m => m.ClientId == x.Id && m.MasterLoanType == receivable)
+                            || subLoans.Any(s => s.ClientId == x.Id && s.IsActive && s.SubLoanType == receivable)))
+                .Select(clnt => new BaseLookup() { text = clnt.CompanyName.Trim(), value = SqlFunctions.StringConvert((decimal)clnt.Id).Trim() })
+                .OrderBy(x => x.text).ToList();
+        }
     }
 }

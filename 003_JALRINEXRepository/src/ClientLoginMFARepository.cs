@@ -54,6 +54,25 @@ namespace JALRINEX.Repository
             }
         }
 
-
+        /// <summary>
+        /// Creates the client user's multi-factor record, unvalidated, with the key built as in
+        /// UpdateMFA (login name, the UniqueId setting, password).
+        /// </summary>
+        public void insertMFADetails(User user)
+        {
+            string uniqueId = ConfigurationManager.AppSettings["UniqueId"];
+            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities))
+            {
+                this.Create(new UserMFADetail
+                {
+                    UserId = user.Id,
+                    UniqueId = user.LoginName + uniqueId + user.Password,
+                    IsValidated = false,
+                    CreatedBy = user.CreatedBy,
+                    CreatedOn = System.DateTimeOffset.Now
+                });
+                unitOfWork.SaveChanges();
+            }
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Data.Entity.SqlServer;
 using System.Linq;
 using JALRINEX.Common;
 using JALRINEX.Models;
+using UserType = JALRINEX.Models.GlobalEnums.UserType;
 using System;
 using System.Transactions;
 using System.Configuration;
@@ -265,6 +266,48 @@ namespace JALRINEX.Repository
                 this.OwnerInfoRepository.SelectorDeselectOnlineAccess(result.Where(x => x.IsOwner == true).Select(x => x.ContactOwnerId.Value).ToArray());
                 unitOfWork.SaveChanges();
             }
+        }
+
+        /// <summary>
+        /// The active client-portal user with this login name and password, as GetClientUserDetail
+        /// gives it; null when the name, the password, the client user type or the active flag
+        /// does not match (the same checks as the staff UserAuthorityRepository.GetLoginUser).
+        /// </summary>
+        public LogOnModel GetLoginUser(string loginName, string password)
+        {
+            var user = Entities.Set<User>()
+                    .FirstOrDefault(x => x.LoginName.Equals(loginName) && x.Password.Equals(password) && x.UserType == (int)UserType.Client && x.IsActive == true);
+            return user == null ? null : GetClientUserDetail(user.Id);
+        }
+
+        /// <summary>
+        /// The active client-portal user with this id, with its client's name and number and its
+        /// multi-factor record; null for an unknown, inactive or non-client user.
+        /// </summary>
+        public LogOnModel GetClientUserDetail(int userId)
+        {
+            var login = (from user in Entities.Set<User>()
+                         join client in Entities.Set<ClientDetail>() on user.ClientId equals (int?)client.Id into clients
+                         from client in clients.DefaultIfEmpty()
+                         join setup in Entities.Set<MasterClientSetup>() on user.ClientId equals (int?)setup.ClientId into setups
+                         from setup in setups.DefaultIfEmpty()
+                         where user.Id == userId && user.UserType == (int)UserType.Client && user.IsActive == true
+                         select new LogOnModel
+                         {
+                             Id = user.Id,
+                             ClientId = user.ClientId ?? 0,
+                             Name = user.Name,
+                             Email = user.Email,
+                             Password = user.Password,
+                             IsActive = user.IsActive,
+                             ClientName = client.CompanyName,
+                             ClientNo = setup.ClientNo
+                         }).FirstOrDefault();
+            if (login != null)
+            {
+                login.userMFADetail = ClientLoginMFARepository.GetMFAList(login.Id);
+            }
+            return login;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace JALRINEX.Repository
                 // type and any other value save only the header.
                 if (model.ClientMaintenance.MaintenanceTypeId == 1)
                 {
-                    this.WorkFlowRepository.Save(new WorkFlowTransaction() { WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.NewClientMaintenanceApproved, WorkFlowId = (int)GlobalEnums.WorkFlows.NewClientMaintenanceCreation, WorkFlowForId = model.ClientMaintenance.Id, WorkFlowDate = DateTimeOffset.Now, CreatedBy = model.ClientMaintenance.CreatedBy.Value, CreatedOn = DateTimeOffset.Now }, false);
+                    this.WorkFlowRepository.Save(new WorkFlowTransaction() { WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.FundingPhase1, WorkFlowId = (int)GlobalEnums.WorkFlow.Funding, WorkFlowForId = model.ClientMaintenance.Id, WorkFlowDate = DateTimeOffset.Now, CreatedBy = model.ClientMaintenance.CreatedBy.Value, CreatedOn = DateTimeOffset.Now }, false);
 
                 }
                 else if (model.ClientMaintenance.MaintenanceTypeId == 2)
@@ -99,7 +99,7 @@ namespace JALRINEX.Repository
 
                         transactions.Add(new Transaction()
                         {
-                            TypeId = (int)GlobalEnums.TransactionType.ClientCash,
+                            TypeId = (int)GlobalEnums.TransactionType.CashApplication,
                             TypeValue = model.ClientMaintenance.ClientCashes.First().Id,
                             ClientId = model.ClientMaintenance.ClientId,
                             SubLoanTypeId = model.SubLoanType,
@@ -142,9 +142,9 @@ namespace JALRINEX.Repository
                     {
                         transactions.Add(new Transaction()
                         {
-                            TypeId = (int)GlobalEnums.TransactionType.ClientCash,
+                            TypeId = (int)GlobalEnums.TransactionType.CashApplication,
                             TypeValue = model.ClientMaintenance.ClientCashes.First().Id,
-                            SubType = (int)GlobalEnums.TransactionSubType.ClientCashNonFactored,
+                            SubType = (int)GlobalEnums.TransactionSubType.Non_Factored,
                             ClientId = model.ClientMaintenance.ClientId,
                             SubLoanTypeId = model.SubLoanType,
                             SubLoanSetupId = model.ClientMaintenance.SubLoanSetupId,
@@ -163,7 +163,7 @@ namespace JALRINEX.Repository
                     {
                         transactions.Add(new Transaction()
                         {
-                            TypeId = (int)GlobalEnums.TransactionType.ClientCash,
+                            TypeId = (int)GlobalEnums.TransactionType.CashApplication,
                             TypeValue = model.ClientMaintenance.ClientCashes.First().Id,
                             SubType = (int)GlobalEnums.TransactionSubType.ClientCashUnApplied,
                             ClientId = model.ClientMaintenance.ClientId,
@@ -184,7 +184,7 @@ namespace JALRINEX.Repository
                     {
                         transactions.Add(new Transaction()
                         {
-                            TypeId = (int)GlobalEnums.TransactionType.ClientCash,
+                            TypeId = (int)GlobalEnums.TransactionType.CashApplication,
                             TypeValue = model.ClientMaintenance.ClientCashes.First().Id,
                             SubType = (int)GlobalEnums.TransactionSubType.ClientCashABLCash,
                             ClientId = model.ClientMaintenance.ClientId,
@@ -229,7 +229,7 @@ namespace JALRINEX.Repository
                         new WorkFlowTransaction()
                         {
                             WorkFlowRuleId = workflow,
-                            WorkFlowId = (int)GlobalEnums.WorkFlows.ChargeBackApproval,
+                            WorkFlowId = (int)GlobalEnums.WorkFlow.Client_ChargeBack,
                             WorkFlowForId = model.ClientMaintenance.Id,
                             WorkFlowDate = DateTimeOffset.Now,
                             CreatedBy = model.ClientMaintenance.CreatedBy.Value,
@@ -240,7 +240,7 @@ namespace JALRINEX.Repository
                 else if (model.ClientMaintenance.MaintenanceTypeId == 10) //collateral adjustment 
                 {
                     Transaction transaction = new Transaction();
-                    transaction.TypeId = (int)GlobalEnums.TransactionType.ClientCollateralAdjustment;
+                    transaction.TypeId = (int)GlobalEnums.TransactionType.CollateralAdjustment;
                     transaction.TypeValue = model.ClientMaintenance.ClientCollateralAdjustments.FirstOrDefault().Id;
                     transaction.ClientId = model.ClientMaintenance.ClientId;
 
@@ -271,7 +271,7 @@ namespace JALRINEX.Repository
                 else if (model.ClientMaintenance.MaintenanceTypeId == 7)
                 {// loan adjustment
                     Transaction transaction = new Transaction();
-                    transaction.TypeId = (int)GlobalEnums.TransactionType.ClientLoanAdjustment;
+                    transaction.TypeId = (int)GlobalEnums.TransactionType.LoanAdjustment;
                     transaction.TypeValue = model.ClientMaintenance.ClientLoanAdjustments.FirstOrDefault().Id;
                     transaction.ClientId = model.ClientMaintenance.ClientId;
                     transaction.SubLoanTypeId = model.SubLoanType;
@@ -279,7 +279,7 @@ namespace JALRINEX.Repository
                     // Adjustment types 2 and 3, and the cash credit type, post to CollectedAmount.
                     // Type 4 posts to advances, BadDebt posts to the write-off, and every other
                     // type posts to fees. Each adjustment fills exactly one amount column.
-                    if (model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == 3 || model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == 2 || model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == (int)GlobalEnums.ClientLoanAdjustmentType.ClientCashCredit)
+                    if (model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == 3 || model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == 2 || model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == (int)GlobalEnums.AdjustmentType.ClientCashCredit)
                     {
                         transaction.CollectedAmount = model.ClientMaintenance.ClientLoanAdjustments.FirstOrDefault().LoanAdjustmentAmount;
                     }
@@ -288,7 +288,7 @@ namespace JALRINEX.Repository
                         transaction.ClientAdvances = model.ClientMaintenance.ClientLoanAdjustments.FirstOrDefault().LoanAdjustmentAmount;
                     }
                     //ClientAdjustmentType = BadDebt
-                    else if (model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == (int)GlobalEnums.ClientLoanAdjustmentType.BadDebt)
+                    else if (model.ClientMaintenance.ClientLoanAdjustments.First().AdjustmentTypeId == (int)GlobalEnums.AdjustmentType.ClientWriteOff)
                     {
                         transaction.WriteOff = model.ClientMaintenance.ClientLoanAdjustments.FirstOrDefault().LoanAdjustmentAmount;
                     }
@@ -334,7 +334,7 @@ namespace JALRINEX.Repository
                     {
                         ClientCashInvoiceLiteModel cashInvoice = this.GetInvoiceDetailswithSP_Discount(model.Invoices, model.ShortPayPercentage, model.ClientMaintenance.ClientId.Value, model.ClientMaintenance.CreatedBy.Value);
                         cashInvoice.CashAppId = model.ClientMaintenance.ClientOnAccountCashes.First().Id;
-                        cashInvoice.MaintenanceType = (int)GlobalEnums.ClientMaintenanceType.ClientOnAccountCash;
+                        cashInvoice.MaintenanceType = (int)GlobalEnums.ClientMaintenanceType.OnAccountCash;
                         InvoiceRepository.SavePaidAmount(cashInvoice);
                         //compute the discount 
                         var totalDiscount = (cashInvoice.CashInvoices.Where(x => x.Id > 0).Sum(y => y.DiscountAmount) + (model.ClientMaintenance.ClientOnAccountCashes.First().Discount * randomNumber)).Value;
@@ -350,7 +350,7 @@ namespace JALRINEX.Repository
 
                         transactions.Add(new Transaction()
                         {
-                            TypeId = (int)GlobalEnums.TransactionType.ClientOnAccountCash,
+                            TypeId = (int)GlobalEnums.TransactionType.OnAccountCash,
                             TypeValue = model.ClientMaintenance.ClientOnAccountCashes.First().Id,
                             ClientId = model.ClientMaintenance.ClientId,
                             SubLoanTypeId = model.SubLoanType,
@@ -418,7 +418,7 @@ namespace JALRINEX.Repository
                     this.ClientEstimatedFeeRepository.UpdateClientEstimatedFee();
 
                 }
-                else if (model.ClientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.EligibilityRole)
+                else if (model.ClientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.Eligibility)
                 {
 
                     // The eligibility type writes only to invoices and creates no ledger

@@ -82,11 +82,11 @@ namespace JALRINEX.Repository
             // Each call below runs its own stored procedure; the by-type results are deferred and
             // only execute when the union is materialized by ToList.
             var clientStatusAR = GetARClientStatus(clientId);
-            var clientStatusInventory = GetClientStatusbyType(clientId, (int)LoanType.Inventory);
-            var clientStatusEquipment = GetClientStatusbyType(clientId, (int)LoanType.Equipment);
-            var clientStatusRealEstate = GetClientStatusbyType(clientId, (int)LoanType.RealEstate);
-            var clientStatusArBulk = GetClientStatusbyType(clientId, (int)LoanType.ArBulk);
-            var clientStatusOther = GetClientStatusbyType(clientId, (int)LoanType.Other);
+            var clientStatusInventory = GetClientStatusbyType(clientId, (int)GlobalEnums.SubLoanType.Inventory);
+            var clientStatusEquipment = GetClientStatusbyType(clientId, (int)GlobalEnums.SubLoanType.Equipment);
+            var clientStatusRealEstate = GetClientStatusbyType(clientId, (int)GlobalEnums.SubLoanType.RealEstate);
+            var clientStatusArBulk = GetClientStatusbyType(clientId, (int)GlobalEnums.SubLoanType.ARBulk);
+            var clientStatusOther = GetClientStatusbyType(clientId, (int)GlobalEnums.SubLoanType.Other);
 
             // Union compares items with the type's own equality, so with default reference
             // equality every mapped row is kept and nothing is merged here; summing happens in the

@@ -543,5 +543,37 @@ namespace JALRINEX.Repository
                 throw ex;
             }
         }
+
+        /// <summary>
+        /// Active contingent liabilities at the given workflow rule (the queue that rule stands
+        /// for) with their client and the user who last stamped them, newest first.
+        /// </summary>
+        public IEnumerable<ContingentLiabilityQueueModel> getContingentQueueList(int workflowruleId)
+        {
+            return (from contingent in Entities.Set<ContingentLiability>().AsNoTracking()
+                    join maintenance in Entities.Set<ClientMaintenance>().AsNoTracking() on contingent.MaintenanceId equals (int?)maintenance.Id
+                    join client in Entities.Set<ClientDetail>().AsNoTracking() on maintenance.ClientId equals (int?)client.Id
+                    join user in Entities.Set<User>().AsNoTracking() on contingent.CreatedBy equals (int?)user.Id into users
+                    from user in users.DefaultIfEmpty()
+                    where contingent.IsActive == true && contingent.WorkFlowRuleId == workflowruleId
+                    orderby contingent.CreatedOn descending
+                    select new ContingentLiabilityQueueModel
+                    {
+                        Id = contingent.Id,
+                        MaintenanceId = contingent.MaintenanceId,
+                        ClientName = client.CompanyName,
+                        Beneficiary = contingent.Beneficiary,
+                        ControlNumber = contingent.ControlNumber,
+                        IssueDate = contingent.IssueDate,
+                        ExpirationDate = contingent.ExpirationDate,
+                        LiabilityAmount = contingent.LiabilityAmount,
+                        TotalFee = contingent.TotalFee,
+                        CreatedBy = contingent.CreatedBy,
+                        CreatedByName = user.Name,
+                        Notes = contingent.Notes,
+                        Notestring = contingent.Notes == null ? "" : "View Notes",
+                        ViewDocuments = "View Documents"
+                    }).ToList();
+        }
     }
 }

@@ -57,5 +57,24 @@ namespace JALRINEX.Repository
         }
 
         #endregion
+
+        /// <summary>
+        /// Updates the cleaned address when it has an id, otherwise inserts it.
+        /// </summary>
+        public void Save(CustomerCleanedAddress cleanedAddress)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities))
+            {
+                if (cleanedAddress.Id > 0)
+                {
+                    Update(cleanedAddress, true);
+                }
+                else
+                {
+                    Create(cleanedAddress);
+                }
+                unitOfWork.SaveChanges();
+            }
+        }
     }
 }

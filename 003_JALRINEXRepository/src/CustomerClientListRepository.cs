@@ -76,5 +76,18 @@ namespace JALRINEX.Repository
             return ExecuteStoredProcedure<CustomerInfoModel>("EXEC JALRINEX_SP_GetCustomerClientDetails @ClientId, @CustomerId", param1, param2).FirstOrDefault();
             
         }
+
+        /// <summary>
+        /// The client's customers as GetCustomerLookupforClient lists them, limited to those with
+        /// an active unpaid invoice under one of the client's active assignments.
+        /// </summary>
+        public IEnumerable<BaseLookupInt> GetUnPaidCustomerLookupforClient(int clientId)
+        {
+            var unpaidCustomerIds = (from invoice in Entities.Set<Invoice>()
+                                     join assignment in Entities.Set<Assignment>() on invoice.AssignmentId equals (int?)assignment.Id
+                                     where invoice.IsActive && !invoice.IsPaid && assignment.IsActive && assignment.ClientId == clientId
+                                     select invoice.CustomerId).Distinct().ToList();
+            return GetCustomerLookupforClient(clientId).Where(x => unpaidCustomerIds.Contains(x.value)).ToList();
+        }
     }
 }

@@ -233,7 +233,7 @@ namespace JALRINEX.Repository
         {
             {
                 // This value is computed but the queries below do not use it.
-                int customerWorkflowRuleId = Convert.ToInt32(JALRINEX.Models.GlobalEnums.WorkFlowRule.Customer);
+                int customerWorkflowRuleId = Convert.ToInt32(JALRINEX.Models.GlobalEnums.WorkFlow.Customer);
                 var result1 = (from custclnt in Entities.Set<CustomerClientRelationship>().Where(x => x.IsActive == true)
                                join cust in Entities.Set<CustomerDetail>().Where(x => x.IsActive == true)
                                on custclnt.CustomerId equals cust.Id
@@ -261,6 +261,55 @@ namespace JALRINEX.Repository
             // formatting differences or extra spaces miss it, unlike the Contains search above.
             var result = Entities.Set<CustomerContact>().Any(x => x.Phone.Equals(phone));
             return result;
+        }
+
+        /// <summary>
+        /// One customer-client relationship by its id: the relationship's own fields, the
+        /// customer's number and type, and its billing address when one is stored; null for an
+        /// unknown id.
+        /// </summary>
+        public CustomerClientRelationshipModel GetCustClientDetail(int id)
+        {
+            var relationship = (from rel in Entities.Set<CustomerClientRelationship>()
+                                join customer in Entities.Set<CustomerDetail>() on rel.CustomerId equals (int?)customer.Id
+                                where rel.Id == id
+                                select new { rel.Id, rel.ClientId, rel.CustClientCode, rel.LoanNo, rel.CustomerId, customer.CustomerNo, customer.CustomerType }).FirstOrDefault();
+            if (relationship == null)
+            {
+                return null;
+            }
+
+            var model = new CustomerClientRelationshipModel
+            {
+                Id = relationship.Id,
+                ClientId = relationship.ClientId ?? 0,
+                ClientCode = relationship.CustClientCode,
+                LoanNo = relationship.LoanNo ?? 0,
+                CustomerId = relationship.CustomerId.ToString(),
+                CustomerCode = relationship.CustomerNo,
+                CustomerType = relationship.CustomerType
+            };
+            var billing = Entities.Set<CustomerBillingInfo>().Where(x => x.CustomerClientId == id).Select(x => new CustomerBillingInfoModel
+            {
+                Id = x.Id,
+                CustomerClientId = x.CustomerClientId,
+                CustomerDBA = x.CustomerDBA,
+                AddressType = x.IsMasterCustAddress,
+                Address1 = x.Address1,
+                Address2 = x.Address2,
+                SuiteNo = x.SuiteNo,
+                Country = x.Country,
+                City = x.City,
+                State = x.State,
+                Province = x.Province,
+                Zip = x.Zip,
+                PostalCode = x.PostalCode
+            }).FirstOrDefault();
+            if (billing != null)
+            {
+                model.CustomerBillingInfo = billing;
+            }
+            return model;
         }
     }
 }

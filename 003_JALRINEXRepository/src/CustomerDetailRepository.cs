@@ -359,6 +359,62 @@ namespace JALRINEX.Repository
 
             return Customers;
         }
-        
+
+        /// <summary>
+        /// Same object as CustomerClientRelationshipRep, under the name the interface gives it.
+        /// </summary>
+        public ICustomerClientRelationshipRepository customerClientRelationshipRep
+        {
+            get { return CustomerClientRelationshipRep; }
+            set { CustomerClientRelationshipRep = value; }
+        }
+
+        /// <summary>
+        /// Customer information for order submission: the customer's name, number and address,
+        /// with the client-relationship figures of GetCustomerInfo shown as text; null for an
+        /// unknown customer.
+        /// </summary>
+        public OrderCustomerInformationModel GetCustomerInformation(int CustomerId, int ClientId)
+        {
+            var customer = Entities.Set<CustomerDetail>().AsNoTracking().FirstOrDefault(x => x.Id == CustomerId);
+            if (customer == null)
+            {
+                return null;
+            }
+            var info = GetCustomerInfo(ClientId, CustomerId) ?? new CustomerInfoModel();
+            return new OrderCustomerInformationModel
+            {
+                CustomerId = customer.Id,
+                ClientNo = info.ClientNo,
+                CustomerName = customer.CustomerName,
+                CustomerNo = customer.CustomerNo,
+                RefactorCustomerNo = info.RefactorCustomerNo,
+                RefactorClientLimit = info.RefactorClientLimit,
+                TotalOpenAR = (info.TotalOpenAR ?? 0).ToString("N2"),
+                IsSurcharge = info.IsSurcharge ? "Yes" : "No",
+                IsSurchargeAgreement = info.IsSurchargeAgreement ? "Yes" : "No",
+                Address1 = customer.Address1,
+                Address2 = customer.Address2,
+                SuiteNo = customer.SuiteNo,
+                Country = customer.Country,
+                City = customer.City,
+                State = customer.State,
+                Province = customer.Province,
+                Zip = customer.Zip,
+                PostalCode = customer.PostalCode
+            };
+        }
+
+        /// <summary>
+        /// The customer's figures within one client, from the same procedure as
+        /// CustomerClientListRepository.GetCustomerClientInfoforOrderSubmission; null when the
+        /// procedure returns no row.
+        /// </summary>
+        public CustomerInfoModel GetCustomerInfo(int clientId, int customerId)
+        {
+            var param1 = new System.Data.SqlClient.SqlParameter("ClientId", clientId);
+            var param2 = new System.Data.SqlClient.SqlParameter("CustomerId", customerId);
+            return ExecuteStoredProcedure<CustomerInfoModel>("EXEC JALRINEX_SP_GetCustomerClientDetails @ClientId, @CustomerId", param1, param2).FirstOrDefault();
+        }
     }
 }

@@ -88,5 +88,45 @@ namespace JALRINEX.Repository
                                                                                 ReferenceId = customerDetail.ReferenceId
                                                                             });
         }
+
+        /// <summary>
+        /// The customer queue: active, unarchived orders whose customer is active but has no
+        /// customer number yet, with the client, the new customer's address and the order's
+        /// decision status; oldest order first.
+        /// </summary>
+        public IEnumerable<CustomerQueueModel> GetCustomerList()
+        {
+            return (from order in Entities.Set<Order>()
+                    join client in Entities.Set<ClientDetail>() on order.ClientId equals client.Id
+                    join customer in Entities.Set<CustomerDetail>() on order.CustomerId equals customer.Id
+                    join reason in Entities.Set<ReasonCodes>() on order.ReasonCodeId equals (int?)reason.Id into reasons
+                    from reason in reasons.DefaultIfEmpty()
+                    join status in Entities.Set<OrderStatus>() on reason.StatusId equals (int?)status.Id into statuses
+                    from status in statuses.DefaultIfEmpty()
+                    where order.IsActive && !order.IsArchive && customer.IsActive && customer.CustomerNo == null
+                    orderby order.OrderDate
+                    select new CustomerQueueModel
+                    {
+                        Id = order.Id,
+                        OrdClientId = order.ClientId,
+                        OrdCustomerId = order.CustomerId,
+                        Date = order.OrderDate,
+                        ClientName = client.CompanyName,
+                        CustomerName = customer.CustomerName,
+                        CustomerStatus = customer.StatusDesc,
+                        CancelDate = order.CancelDate,
+                        OrderAmount = order.OrderAmount,
+                        DecisionStatus = status.StatusName,
+                        Address1 = customer.Address1,
+                        Address2 = customer.Address2,
+                        City = customer.City,
+                        State = customer.State,
+                        Country = customer.Country,
+                        Zip = customer.Zip,
+                        Phone = customer.Phone,
+                        IsDBA = customer.IsDBA,
+                        ReferenceId = customer.ReferenceId
+                    }).ToList();
+        }
     }
 }

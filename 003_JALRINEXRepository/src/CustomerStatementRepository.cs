@@ -75,5 +75,19 @@ namespace JALRINEX.Repository
             }
             return customerStatementReport;
         }
+
+        /// <summary>
+        /// Active contacts of the customer that take e-mail and have an address, whether stored
+        /// against the customer or against one of its client relationships.
+        /// </summary>
+        public List<CustomerContactsEmailModel> getCustomerContactsEmails(int customerId)
+        {
+            var relationshipIds = Entities.Set<CustomerClientRelationship>().Where(r => r.CustomerId == customerId).Select(r => (int?)r.Id);
+            return Entities.Set<CustomerContact>()
+                .Where(x => x.IsActive && x.IsEmail && x.Email != null && x.Email != ""
+                            && (x.CustomerId == customerId || relationshipIds.Contains(x.CustomerClientId)))
+                .Select(x => new CustomerContactsEmailModel { ContactName = x.ContactName, Email = x.Email })
+                .ToList();
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace JALRINEX.Repository
         ResponseModel ApproveFinal(ApprovalModel model);
         IEnumerable<ApprovalPhaseIModel> GetPhaseIClientList();
         IEnumerable<ApprovalPhaseIIModel> GetPhaseIIClientList();
-        IEnumerable<FinalApprovalModel> GetFinalApprovalList();
+        IEnumerable<FinalApprovalModel> GetFinalApprovalClientList();
         IEnumerable<ClientTransferListModel> GetClientTransferList();
         IEnumerable<ParticipantApprovalModel> GetParticipantApprovalList();
         IEnumerable<ChargeBackApprovalListModel> GetChargeBackApprovalSubList(int workFlowRuleId, int? chargeBackType = null);

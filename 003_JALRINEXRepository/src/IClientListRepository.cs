@@ -11,7 +11,6 @@ namespace JALRINEX.Repository
     {
         IEnumerable<ClientListDataModel> GetClientList();
         IEnumerable<ClientListModel> GetSubLoanList();
-        IEnumerable<ClientListModel> GetClientFilteredList(int accountExecutive, int loanType, int clientType);
         IEnumerable<ClientLoanBalancesModel> GetClientLoanBalances();
         ClientInterestStatementModel GetClientInterestStatementList(InterestStatementSearchModel interestsearch);
         /// <summary>

@@ -37,8 +37,6 @@ namespace JALRINEX.Repository
 
         List<User> GetClientUsers();
 
-        List<User> GetAdminUsers();
-
         /// <summary>
         /// Duplicate check on email, skipping the record with the given id.
         /// </summary>

@@ -230,7 +230,7 @@ namespace JALRINEX.Repository
         {
             try
             {
-                var assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.ClientAdapproved);
+                var assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.AssignmentApproved);
                 // AsEnumerable pulls every active unpaid invoice with a number into memory before
                 // the joins, so the joins and grouping run in memory.
                 IEnumerable<InvoiceNoLookUp> InvoicesIn = Entities.Set<Invoice>().Where(x => x.IsActive == true && x.IsPaid == false && !string.IsNullOrEmpty(x.InvoiceNo)).AsEnumerable()
@@ -450,6 +450,125 @@ namespace JALRINEX.Repository
                 uw.SaveChanges();
                 return 1;
             }
+        }
+
+        /// <summary>
+        /// Open invoices of one client and customer that cash can be applied to: active, unpaid,
+        /// outside any charge-back and under an active, approved, unarchived assignment. A
+        /// non-empty invoice number narrows the list to that invoice.
+        /// </summary>
+        public IEnumerable<ClientCashInvoiceModel> GetInvoiceforCashApplication(int clientId, int customerId, string invoiceId = "")
+        {
+            var assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.AssignmentApproved);
+            var invoices = from invoice in Entities.Set<Invoice>().AsNoTracking()
+                           join assignment in Entities.Set<Assignment>().AsNoTracking() on invoice.AssignmentId equals (int?)assignment.Id
+                           join customer in Entities.Set<CustomerDetail>().AsNoTracking() on invoice.CustomerId equals customer.Id
+                           where invoice.IsActive && !invoice.IsPaid && !invoice.IsChargeBack && invoice.ChargeBackId == null
+                                 && assignment.IsActive && !assignment.IsArchive && assignment.WorkFlowRuleId == assignmentapprovedId
+                                 && assignment.ClientId == clientId && invoice.CustomerId == customerId
+                           select new { invoice, assignment, customer };
+            if (!string.IsNullOrEmpty(invoiceId))
+            {
+                invoices = invoices.Where(x => x.invoice.InvoiceNo.Trim() == invoiceId.Trim());
+            }
+
+            return invoices.OrderBy(x => x.invoice.InvoiceNo).AsEnumerable().Select(x => new ClientCashInvoiceModel
+            {
+                Id = x.invoice.Id,
+                ClientId = x.assignment.ClientId,
+                AssignmentId = x.assignment.Id,
+                CustomerId = x.invoice.CustomerId,
+                CustomerName = x.customer.CustomerName,
+                InvoiceNo = x.invoice.InvoiceNo,
+                PONumber = x.invoice.PONumber,
+                InvoiceDate = x.invoice.InvoiceDate,
+                InvoiceAmount = x.invoice.InvoiceAmount ?? 0,
+                GrossAmount = x.invoice.GrossAmount ?? 0,
+                PaidAmount = x.invoice.PaidAmount,
+                DiscountAmount = x.invoice.DiscountAmount,
+                Status = x.invoice.IsEligible ? "Eligible" : "Ineligible",
+                DueDate = x.invoice.InvoiceDueDate.HasValue ? x.invoice.InvoiceDueDate.Value.ToString("MM/dd/yyyy") : string.Empty
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Eligibility grid: the client's open invoices for one customer (active, unpaid, outside
+        /// any charge-back, under an active approved assignment), optionally one invoice number,
+        /// with the current ineligible reason also kept as the old one.
+        /// </summary>
+        public IEnumerable<InvoiceEligibilityListModel> getInvoiceListForClientMaintenance(InvoiceEligibilityModel invoicesearch)
+        {
+            var assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.AssignmentApproved);
+            var invoices = from invoice in Entities.Set<Invoice>().AsNoTracking()
+                           join assignment in Entities.Set<Assignment>().AsNoTracking() on invoice.AssignmentId equals (int?)assignment.Id
+                           join customer in Entities.Set<CustomerDetail>().AsNoTracking() on invoice.CustomerId equals customer.Id
+                           join client in Entities.Set<ClientDetail>().AsNoTracking() on assignment.ClientId equals client.Id
+                           join setup in Entities.Set<MasterClientSetup>().AsNoTracking() on client.Id equals setup.ClientId into setups
+                           from setup in setups.DefaultIfEmpty()
+                           join code in Entities.Set<IneligibleCode>().AsNoTracking() on invoice.InEligibleId equals (int?)code.Id into codes
+                           from code in codes.DefaultIfEmpty()
+                           where invoice.IsActive && !invoice.IsPaid && !invoice.IsChargeBack && invoice.ChargeBackId == null
+                                 && assignment.IsActive && !assignment.IsArchive && assignment.WorkFlowRuleId == assignmentapprovedId
+                                 && assignment.ClientId == invoicesearch.ClientId && invoice.CustomerId == invoicesearch.CustomerId
+                           select new { invoice, assignment, customer, client, setup, code };
+            if (!string.IsNullOrEmpty(invoicesearch.InvoiceNo))
+            {
+                invoices = invoices.Where(x => x.invoice.InvoiceNo.Trim() == invoicesearch.InvoiceNo.Trim());
+            }
+
+            return invoices.OrderBy(x => x.invoice.InvoiceNo).AsEnumerable().Select(x => new InvoiceEligibilityListModel
+            {
+                Id = x.invoice.Id,
+                AssignmentId = x.assignment.Id,
+                ClientId = x.client.Id,
+                ClientName = x.client.CompanyName,
+                ClientNo = x.setup == null ? null : x.setup.ClientNo,
+                CustomerId = x.customer.Id,
+                CustomerName = x.customer.CustomerName,
+                CustomerNo = x.customer.CustomerNo,
+                InvoiceNo = x.invoice.InvoiceNo,
+                PONumber = x.invoice.PONumber,
+                InvoiceDate = x.invoice.InvoiceDate,
+                IsEligible = x.invoice.IsEligible,
+                IsEligibleName = x.invoice.IsEligible ? "Eligible" : "Ineligible",
+                InEligiblityId = x.invoice.InEligibleId ?? 0,
+                OldInEligiblityId = x.invoice.InEligibleId ?? 0,
+                InEligiblityName = x.code == null ? null : x.code.IneligibleCodeName,
+                GrossAmount = x.invoice.GrossAmount
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Customers of the client that have an open invoice under an active approved assignment,
+        /// each once, ordered by name.
+        /// </summary>
+        public IEnumerable<BaseLookup> getCustomerLookUpforInvoiceEligibility(int clientId)
+        {
+            var assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.AssignmentApproved);
+            return (from invoice in Entities.Set<Invoice>().AsNoTracking()
+                    join assignment in Entities.Set<Assignment>().AsNoTracking() on invoice.AssignmentId equals (int?)assignment.Id
+                    join customer in Entities.Set<CustomerDetail>().AsNoTracking() on invoice.CustomerId equals customer.Id
+                    where invoice.IsActive && !invoice.IsPaid && !invoice.IsChargeBack && invoice.ChargeBackId == null
+                          && assignment.IsActive && !assignment.IsArchive && assignment.WorkFlowRuleId == assignmentapprovedId
+                          && assignment.ClientId == clientId && customer.IsActive
+                    select new { customer.Id, customer.CustomerName }).Distinct()
+                    .OrderBy(x => x.CustomerName).AsEnumerable()
+                    .Select(x => new BaseLookup { text = x.CustomerName, value = x.Id.ToString() }).ToList();
+        }
+
+        /// <summary>
+        /// Client and customer names of one invoice; null when the invoice is unknown.
+        /// </summary>
+        public InvoiceSearchModel getInvoiceDetails(int InvoiceId)
+        {
+            return (from invoice in Entities.Set<Invoice>().AsNoTracking()
+                    join customer in Entities.Set<CustomerDetail>().AsNoTracking() on invoice.CustomerId equals customer.Id
+                    join assignment in Entities.Set<Assignment>().AsNoTracking() on invoice.AssignmentId equals (int?)assignment.Id into assignments
+                    from assignment in assignments.DefaultIfEmpty()
+                    join client in Entities.Set<ClientDetail>().AsNoTracking() on assignment.ClientId equals client.Id into clients
+                    from client in clients.DefaultIfEmpty()
+                    where invoice.Id == InvoiceId
+                    select new InvoiceSearchModel { ClientName = client.CompanyName, CustomerName = customer.CustomerName }).FirstOrDefault();
         }
     }
 }

@@ -124,5 +124,39 @@ namespace JALRINEX.Repository
             { throw ex; }
         }
         #endregion
+
+        /// <summary>
+        /// The active DBA (trade-name) records that refer to the customer, by name.
+        /// </summary>
+        public IEnumerable<MasterCustomerNameAddressModel> GetDBACustomerList(int customerId)
+        {
+            return Entities.Set<CustomerDetail>().Where(x => x.ReferenceId == customerId && x.IsDBA && x.IsActive)
+                .OrderBy(x => x.CustomerName)
+                .Select(x => new MasterCustomerNameAddressModel
+                {
+                    Id = x.Id,
+                    ReferenceId = x.ReferenceId,
+                    CustomerType = x.CustomerType,
+                    CustomerName = x.CustomerName,
+                    Address1 = x.Address1,
+                    Address2 = x.Address2,
+                    SuiteNo = x.SuiteNo,
+                    Country = x.Country,
+                    CountryCode = x.CountryCode,
+                    Province = x.Province,
+                    City = x.City,
+                    State = x.State,
+                    Zip = x.Zip,
+                    PostalCode = x.PostalCode,
+                    Phone = x.Phone,
+                    IsClient = x.IsClient ?? false,
+                    IsDBA = x.IsDBA,
+                    IsActive = x.IsActive,
+                    CreatedBy = x.CreatedBy,
+                    CreatedOn = x.CreatedOn,
+                    Website = x.WebSite,
+                    YearEstablished = x.YearEstablished
+                }).ToList();
+        }
     }
 }

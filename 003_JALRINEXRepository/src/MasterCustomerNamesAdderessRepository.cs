@@ -123,5 +123,44 @@ namespace JALRINEX.Repository
             }
         }
 
+        /// <summary>
+        /// The customer's name and address record for editing, with its refactored customer number
+        /// (also kept as the old number so a change can be recorded on save); empty for an
+        /// unknown id.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<MasterCustomerNameAddressModel> GetCustomerNameAddressList(int CustomerId)
+        {
+            return (from customer in Entities.Set<CustomerDetail>()
+                    join credit in Entities.Set<CustomerCreditInsurance>() on customer.Id equals credit.CustomerId into credits
+                    from credit in credits.DefaultIfEmpty()
+                    where customer.Id == CustomerId
+                    select new MasterCustomerNameAddressModel
+                    {
+                        Id = customer.Id,
+                        ReferenceId = customer.ReferenceId,
+                        CustomerType = customer.CustomerType,
+                        RefactoredCustomerNo = credit.RefactoredCustomerNo,
+                        OldRefactoredCustomerNo = credit.RefactoredCustomerNo,
+                        CustomerName = customer.CustomerName,
+                        Address1 = customer.Address1,
+                        Address2 = customer.Address2,
+                        SuiteNo = customer.SuiteNo,
+                        Country = customer.Country,
+                        CountryCode = customer.CountryCode,
+                        Province = customer.Province,
+                        City = customer.City,
+                        State = customer.State,
+                        Zip = customer.Zip,
+                        PostalCode = customer.PostalCode,
+                        Phone = customer.Phone,
+                        IsClient = customer.IsClient ?? false,
+                        IsDBA = customer.IsDBA,
+                        IsActive = customer.IsActive,
+                        CreatedBy = customer.CreatedBy,
+                        CreatedOn = customer.CreatedOn,
+                        Website = customer.WebSite,
+                        YearEstablished = customer.YearEstablished
+                    }).Take(1).ToList();
+        }
     }
 }

@@ -70,6 +70,82 @@ namespace JALRINEX.Repository
             // ToList runs the procedure at once, so results stay usable after the context is gone.
             return this.ExecuteStoredProcedure<MasterCustomerBalancesModel>("EXEC JALRINEX_SP_GetCustomerBalances @CustomerId", param).ToList();
         }
+
+        /// <summary>
+        /// The customer's edit screen: header and name/address from the customer record, credit
+        /// figures from its credit insurance (line type named by the credit code), the ids of its
+        /// active client relationships, its contacts and its balances. Null for an unknown id.
+        /// </summary>
+        public MasterCustomerEditModel GetMasterCustomerById(int CustomerId)
+        {
+            var row = (from customer in Entities.Set<CustomerDetail>().Where(x => x.Id == CustomerId)
+                       join credit in Entities.Set<CustomerCreditInsurance>() on customer.Id equals credit.CustomerId into credits
+                       from credit in credits.DefaultIfEmpty()
+                       join code in Entities.Set<CreditCode>() on credit.LineType equals (int?)code.Id into codes
+                       from code in codes.DefaultIfEmpty()
+                       select new { customer, credit, LineTypeName = code.CreditCodeName }).FirstOrDefault();
+            if (row == null)
+            {
+                return null;
+            }
+
+            var customerRow = row.customer;
+            var model = new MasterCustomerEditModel
+            {
+                CustomerId = customerRow.Id,
+                CustomerType = customerRow.CustomerType,
+                CustomerTypeName = customerRow.CustomerType == (int)GlobalEnums.CustomerType.Domestic ? "Domestic" : "International",
+                CustomerNumber = customerRow.CustomerNo,
+                CustomerName = customerRow.CustomerName,
+                Website = customerRow.WebSite,
+                YearEstablished = customerRow.YearEstablished,
+                DateEstablished = customerRow.YearEstablished,
+                ClientRelationshipIds = Entities.Set<CustomerClientRelationship>().Where(x => x.CustomerId == CustomerId && x.IsActive).Select(x => x.Id).ToList(),
+                MasterCustomerContactsList = GetCustomerContactsList(CustomerId).ToList(),
+                MasterCustomerBalancesList = GetCustomerBalancesList(CustomerId)
+            };
+            if (row.credit != null)
+            {
+                model.Refactored = row.credit.Refactored;
+                model.CreditInsured = row.credit.CreditInsured;
+                model.LineType = row.credit.LineType;
+                model.LineTypeName = row.LineTypeName;
+                model.RefactoredCustomerNo = row.credit.RefactoredCustomerNo;
+                model.ApprovedLimit = row.credit.ApprovedLimit ?? 0;
+                model.CreditInsuranceLimit = row.credit.CreditInsuranceLimit ?? 0;
+                model.InternalCreditLimit = row.credit.InternalCreditLimit ?? 0;
+                model.CreditRating = row.credit.CreditRating;
+                model.Surcharge = row.credit.Surcharge;
+                model.DUNSNumber = row.credit.DUNSNumber;
+                model.StockSymbol = row.credit.StockSymbol;
+            }
+            model.MasterCustomerNameAndAddressEntry = new MasterCustomerNameAddressModel
+            {
+                Id = customerRow.Id,
+                ReferenceId = customerRow.ReferenceId,
+                CustomerType = customerRow.CustomerType,
+                RefactoredCustomerNo = model.RefactoredCustomerNo,
+                OldRefactoredCustomerNo = model.RefactoredCustomerNo,
+                CustomerName = customerRow.CustomerName,
+                Address1 = customerRow.Address1,
+                Address2 = customerRow.Address2,
+                SuiteNo = customerRow.SuiteNo,
+                Country = customerRow.Country,
+                CountryCode = customerRow.CountryCode,
+                Province = customerRow.Province,
+                City = customerRow.City,
+                State = customerRow.State,
+                Zip = customerRow.Zip,
+                PostalCode = customerRow.PostalCode,
+                Phone = customerRow.Phone,
+                IsClient = customerRow.IsClient ?? false,
+                IsDBA = customerRow.IsDBA,
+                IsActive = customerRow.IsActive,
+                Website = customerRow.WebSite,
+                YearEstablished = customerRow.YearEstablished
+            };
+            return model;
+        }
     }
     #endregion
 }

@@ -272,7 +272,7 @@ namespace JALRINEX.Repository
         {
             // Approver actions are the notes rows with the Assignment note type whose TypeValue
             // holds the assignment id, newest first.
-            int assignmentNotestype = (int)NoteType.Assignment;
+            int assignmentNotestype = (int)GlobalEnums.NotesType.Assignment;
 
             var notesHistoryData = Entities.Set<NotesHistory>();
             var userNames = Entities.Set<User>().Where(x => x.IsActive == true);
@@ -417,7 +417,7 @@ namespace JALRINEX.Repository
             // type and a non-null SubLoanNo. StringConvert pads numbers on the left, so Trim is
             // needed to get a plain id string such as "42".
             return Entities.Set<SubLoanSetup>().Where(x => x.IsActive == true)
-                .Where(subLoan => subLoan.ParticipantId == ParticipantId && subLoan.ClientId == ClientId && subLoan.IsActive == true && subLoan.WorkFlowRuleId == (int)WorkflowRule.Active && subLoan.SubLoanType == (int)SubLoanType.ExistingLoanSale && subLoan.SubLoanNo != null)
+                .Where(subLoan => subLoan.ParticipantId == ParticipantId && subLoan.ClientId == ClientId && subLoan.IsActive == true && subLoan.WorkFlowRuleId == (int)GlobalEnums.WorkFlowRule.SubLoanApproved && subLoan.SubLoanType == (int)GlobalEnums.SubLoanType.Participation && subLoan.SubLoanNo != null)
                 .Select(subLoan => new BaseLookup
                 {
                     value = System.Data.Entity.SqlServer.SqlFunctions.StringConvert((decimal)subLoan.Id).Trim(),
@@ -428,9 +428,9 @@ namespace JALRINEX.Repository
         }
         public IEnumerable<Models.ParticipantInterestStatementListModel> GetParticipantInterestStatementReport(Models.ParticipantInterestStatementSearchModel model)
         {
-            var participantInterestStatement = Entities.Set<ParticipantInterestStatement>()
-                                .Where(x => x.ParticipantId == model.ParticipantId && x.StatementDate >= model.StartDate && x.StatementDate <= model.EndDate).ToList();
-            var returnRecord = Mapper.Map<IEnumerable<ParticipantInterestStatement>, IEnumerable<Models.ParticipantInterestStatementListModel>>(participantInterestStatement);
+            var participantInterestStatement = Entities.Set<ParticipantInterestStatementReport>()
+                                .Where(x => x.ParticipantId == model.ParticipantId && x.InterestDate >= model.StartDate && x.InterestDate <= model.EndDate).ToList();
+            var returnRecord = Mapper.Map<IEnumerable<ParticipantInterestStatementReport>, IEnumerable<Models.ParticipantInterestStatementListModel>>(participantInterestStatement);
             // An empty result returns at once, before Min is called, because Min throws on an
             // empty sequence.
             if (!returnRecord.Any())
@@ -458,6 +458,81 @@ namespace JALRINEX.Repository
                           .Select(vi => { vi.Collections = totalCollections; return vi; })
                           .Select(vi => { vi.InterestAmount = totalInterestAmount; return vi; });
             return returnRecord;
+        }
+
+        /// <summary>
+        /// The interest statement of one participant sub-loan for the month of StatementDate, the
+        /// participant counterpart of ClientListRepository.GetClientInterestStatementList:
+        /// participant and client header, the month's daily interest rows of that participant
+        /// loan, then rates and totals from the month's summary (zero when there is none).
+        /// </summary>
+        public ParticipantInterestStatementModel GetParticipantInterestStatementList(ParticipantInterestStatementSearchModel interestsearch)
+        {
+            var statementDate = interestsearch.StatementDate.Value;
+            var details = (from participant in Entities.Set<Participant>().Where(x => x.Id == interestsearch.ParticipantId)
+                           select new ParticipantInterestStatementModel
+                           {
+                               ParticipantId = participant.Id,
+                               ParticipantName = participant.ParticipantName,
+                               SelectedParticipantName = participant.ParticipantName,
+                               Address = participant.Address,
+                               City = participant.City,
+                               State = participant.State,
+                               Zip = participant.Zip
+                           }).FirstOrDefault() ?? new ParticipantInterestStatementModel { ParticipantId = interestsearch.ParticipantId };
+            details.ClientId = interestsearch.ClientId;
+            details.StatementDate = statementDate;
+            details.ParticipantInterestStatementSearch = interestsearch;
+            details.ClientName = Entities.Set<ClientDetail>().Where(x => x.Id == interestsearch.ClientId).Select(x => x.CompanyName).FirstOrDefault();
+            details.ClientNo = Entities.Set<MasterClientSetup>().Where(x => x.ClientId == interestsearch.ClientId).Select(x => x.ClientNo).FirstOrDefault();
+            var subLoan = (from loan in Entities.Set<SubLoanSetup>().Where(x => x.Id == interestsearch.SubLoanSetupId)
+                           join loanType in Entities.Set<LoanType>() on loan.ParticipantLoanTypeId equals (int?)loanType.Id into loanTypes
+                           from loanType in loanTypes.DefaultIfEmpty()
+                           select new { loan.ParticipantLoanNo, loan.ParticipantLoanTypeId, LoanTypeName = loanType.Type }).FirstOrDefault();
+            var loanNo = subLoan == null ? null : subLoan.ParticipantLoanNo;
+            if (subLoan != null)
+            {
+                details.ParticipantNo = subLoan.ParticipantLoanNo;
+                details.LoanTypeId = subLoan.ParticipantLoanTypeId ?? 0;
+                details.LoanTypeName = subLoan.LoanTypeName;
+            }
+
+            details.ParticipantInterestStatementList = Entities.Set<ParticipantInterestStatementReport>()
+                .Where(x => x.ParticipantId == interestsearch.ParticipantId && x.ClientId == interestsearch.ClientId && x.ParticipantLoanNo == loanNo
+                            && x.InterestDate.Value.Year == statementDate.Year && x.InterestDate.Value.Month == statementDate.Month)
+                .OrderBy(x => x.InterestDate).ToList()
+                .Select(x => new ParticipantInterestStatementListModel
+                {
+                    Id = x.Id,
+                    ClientId = x.ClientId,
+                    SubLoanSetupId = interestsearch.SubLoanSetupId,
+                    InterestDate = x.InterestDate.HasValue ? x.InterestDate.Value.ToString("MM/dd/yyyy") : null,
+                    Advances = x.Advances,
+                    Collections = x.Collections,
+                    Adjustments = x.Adjustments,
+                    LoanBalance = x.LoanBalance,
+                    InterestAmount = x.InterestAmount
+                }).ToList();
+            details.AdvancesTotal = details.ParticipantInterestStatementList.Sum(x => x.Advances.GetValueOrDefault());
+            details.AdjustmentsTotal = details.ParticipantInterestStatementList.Sum(x => x.Adjustments.GetValueOrDefault());
+            details.CollectionsTotal = details.ParticipantInterestStatementList.Sum(x => x.Collections.GetValueOrDefault());
+            details.InterestAmountTotal = details.ParticipantInterestStatementList.Sum(x => x.InterestAmount.GetValueOrDefault());
+
+            var summary = Entities.Set<ParticipantInterestStatementSummary>()
+                .Where(x => x.ParticipantId == interestsearch.ParticipantId && x.ClientId == interestsearch.ClientId && x.ParticipantLoanNo == loanNo
+                            && x.InterestDate.Value.Year == statementDate.Year && x.InterestDate.Value.Month == statementDate.Month).FirstOrDefault();
+            if (summary != null)
+            {
+                details.InterestRate = summary.InterestRate.GetValueOrDefault();
+                details.MinimumInterestRate = summary.MinimumInterest.GetValueOrDefault();
+                details.CollectedFundsRate = summary.CollectedFundsRate.GetValueOrDefault();
+                details.ClearanceDays = summary.ClearanceDays.GetValueOrDefault();
+                details.InterestFee = summary.InterestFees.GetValueOrDefault();
+                details.MinimumInterest = summary.TotalMinimumInterest.GetValueOrDefault();
+                details.CollectedFundsInterest = summary.TotalCollectedFundsRate.GetValueOrDefault();
+                details.TotalInterestCharged = details.InterestFee + details.MinimumInterest + details.CollectedFundsInterest;
+            }
+            return details;
         }
     }
 }

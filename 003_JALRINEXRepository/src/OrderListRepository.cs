@@ -278,7 +278,7 @@ namespace JALRINEX.Repository
                     // the code's approved status.
                     if (tobeupdatedOrders.ReasonId == Convert.ToInt32(GlobalEnums.ReasonCode.BillingCollection))
                     {
-                        TobeUpdatedOrder.OrdSentToIXRERIA= Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.NotSent);
+                        TobeUpdatedOrder.OrdSentToIXRERIA= Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA);
                     }
                     Update(TobeUpdatedOrder, true);
                 }

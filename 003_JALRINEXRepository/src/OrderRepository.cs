@@ -76,11 +76,11 @@ namespace JALRINEX.Repository
             // Takes the first insurance row for the customer whose line type maps to a credit
             // code.
             OrderProcessModel cicCustCreditInsurance = (from cust in Entities.Set<CustomerCreditInsurance>().Where(x => x.CustomerId == customerId)
-                                                        join creditCode in Entities.Set<CreditCode>() on cust.LineType equals creditCode.Id
+                                                        join code in Entities.Set<CreditCode>() on cust.LineType equals code.Id
                                                         select new OrderProcessModel
                                                     {
                                                         RefactorApprovedLimit = cust.ApprovedLimit,
-                                                        LineType = creditCode.CreditCodeName,
+                                                        LineType = code.CreditCodeName,
                                                         YLineCodeId = cust.LineType
                                                     }).FirstOrDefault();
             OrderProcessModel processDetail = new OrderProcessModel();

@@ -104,6 +104,98 @@ namespace JALRINEX.Repository
 
         #endregion
 
+        #region Paid lists on filter
+
+        /// <summary>
+        /// Paid invoices of the client grouped per customer, with gross, collected and the
+        /// deductions between them.
+        /// </summary>
+        public IEnumerable<PaidInvoiceModel> GetPaidCustomerList(int clientId)
+        {
+            return GetPaidCustomerListOnFilter(new PaidInvoiceModel { ClientId = clientId });
+        }
+
+        /// <summary>
+        /// The filtered paid invoices grouped per customer, ordered by customer name.
+        /// </summary>
+        public IEnumerable<PaidInvoiceModel> GetPaidCustomerListOnFilter(PaidInvoiceModel model)
+        {
+            return GetPaidInvoiceListOnFilter(model)
+                .GroupBy(x => new { x.ClientId, x.CustomerId, x.CustomerName })
+                .Select(g => new PaidInvoiceModel
+                {
+                    ClientId = g.Key.ClientId,
+                    CustomerId = g.Key.CustomerId,
+                    CustomerName = g.Key.CustomerName,
+                    GrossAmount = g.Sum(y => y.GrossAmount),
+                    CollectedAmount = g.Sum(y => y.CollectedAmount),
+                    InvoiceDeductions = g.Sum(y => y.InvoiceDeductions)
+                }).OrderBy(x => x.CustomerName).ToList();
+        }
+
+        /// <summary>
+        /// Paid invoices of the client under active, unarchived assignments, narrowed by customer
+        /// (CustomerName_DDL, 0 = all), invoice number (contains) and the paid-date range
+        /// (PaidDate_From/To, either may be empty; To covers its whole day). Newest paid first.
+        /// </summary>
+        public IEnumerable<PaidInvoiceModel> GetPaidInvoiceListOnFilter(PaidInvoiceModel model)
+        {
+            var invoices = Entities.Set<Invoice>().Where(x => x.IsActive == true && x.IsPaid == true && x.PaidDate != null);
+            if (model.CustomerName_DDL > 0)
+            {
+                invoices = invoices.Where(x => x.CustomerId == model.CustomerName_DDL);
+            }
+            if (!string.IsNullOrWhiteSpace(model.InvoiceNo_IF))
+            {
+                var invoiceNo = model.InvoiceNo_IF.Trim();
+                invoices = invoices.Where(x => x.InvoiceNo.Contains(invoiceNo));
+            }
+            DateTimeOffset paidFrom, paidTo;
+            if (DateTimeOffset.TryParse(model.PaidDate_From, out paidFrom))
+            {
+                invoices = invoices.Where(x => x.PaidDate >= paidFrom);
+            }
+            if (DateTimeOffset.TryParse(model.PaidDate_To, out paidTo))
+            {
+                paidTo = paidTo.AddDays(1);
+                invoices = invoices.Where(x => x.PaidDate < paidTo);
+            }
+
+            return (from invoice in invoices
+                    join assignment in Entities.Set<Assignment>().Where(x => x.IsActive == true && x.IsArchive == false && x.ClientId == model.ClientId)
+                    on invoice.AssignmentId equals (int?)assignment.Id
+                    join customer in Entities.Set<CustomerDetail>() on invoice.CustomerId equals customer.Id
+                    orderby invoice.PaidDate descending
+                    select new
+                    {
+                        invoice.Id, invoice.PaymentType, invoice.InvoiceDate, invoice.GrossAmount, invoice.PaidDate, invoice.PaidAmount,
+                        invoice.InvoiceNo, invoice.PONumber, invoice.CustomerId, invoice.PaymentTypeId, customer.CustomerName,
+                        assignment.ClientId, AssignmentId = assignment.Id, assignment.AssignmentNumber, assignment.AssignmentDate
+                    }).AsEnumerable()
+                    .Select(x => new PaidInvoiceModel
+                    {
+                        // Same row shape as GetPaidInvoiceList.
+                        InvoiceId = x.Id,
+                        TransType = 13,
+                        Type = x.PaymentType == 2 ? "Short Pay" : x.PaymentType == 1 ? "Cash" : "",
+                        InvoiceDate = x.InvoiceDate,
+                        GrossAmount = x.GrossAmount ?? 0,
+                        PaidDate = x.PaidDate,
+                        CollectedAmount = x.PaidAmount ?? 0,
+                        InvoiceDeductions = (x.GrossAmount ?? 0) - (x.PaidAmount ?? 0),
+                        InvoiceNo = x.InvoiceNo,
+                        PONo = x.PONumber,
+                        ClientId = x.ClientId,
+                        CustomerId = x.CustomerId,
+                        CustomerName = x.CustomerName,
+                        AssignmentId = x.AssignmentId,
+                        AssignmentNumber = x.AssignmentNumber,
+                        AssignmentPostingDate = x.AssignmentDate,
+                        DocumentId = x.PaymentTypeId
+                    }).ToList();
+        }
+
+        #endregion
     }
 
     #endregion

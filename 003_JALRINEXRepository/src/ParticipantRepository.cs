@@ -371,5 +371,90 @@ namespace JALRINEX.Repository
         }
         #endregion
 
+        /// <summary>
+        /// Every participant with its address and status, ordered by name; the query runs when the
+        /// result is enumerated.
+        /// </summary>
+        public IEnumerable<ParticipantListModel> GetParticipantList()
+        {
+            return Entities.Set<Participant>().AsNoTracking().OrderBy(x => x.ParticipantName).Select(x => new ParticipantListModel
+            {
+                Id = x.Id,
+                ParticipantName = x.ParticipantName,
+                ParticipantDBA = x.ParticipantDBA,
+                ParticipantCode = x.ParticipantCode,
+                Address = x.Address,
+                City = x.City,
+                State = x.State,
+                Zip = x.Zip,
+                Website = x.Website,
+                IsActive = x.IsActive,
+                Status = x.IsActive ? "Active" : "InActive"
+            });
+        }
+
+        /// <summary>
+        /// The active sub-loans this participant holds in active, unarchived clients, one row per
+        /// sub-loan with the client and its loan type.
+        /// </summary>
+        public IEnumerable<ParticipantListModel> GetClientforParticipant(int participantId)
+        {
+            return (from subLoan in Entities.Set<SubLoanSetup>().AsNoTracking()
+                    join client in Entities.Set<ClientDetail>().AsNoTracking() on subLoan.ClientId equals client.Id
+                    join participant in Entities.Set<Participant>().AsNoTracking() on subLoan.ParticipantId equals (int?)participant.Id
+                    join loanType in Entities.Set<LoanType>().AsNoTracking() on subLoan.ParticipantLoanTypeId equals (int?)loanType.Id into loanTypes
+                    from loanType in loanTypes.DefaultIfEmpty()
+                    where subLoan.ParticipantId == participantId && subLoan.IsActive && client.IsActive && !client.IsArchive
+                    orderby client.CompanyName
+                    select new ParticipantListModel
+                    {
+                        Id = participant.Id,
+                        ParticipantName = participant.ParticipantName,
+                        ClientId = client.Id,
+                        ClientName = client.CompanyName,
+                        SubLoanSetupId = subLoan.Id,
+                        SubLoanNo = subLoan.SubLoanNo,
+                        ParticipantLoanNo = subLoan.ParticipantLoanNo,
+                        LoanType = loanType.Type,
+                        LoanTypeValue = subLoan.ParticipantLoanTypeId ?? 0
+                    }).ToList();
+        }
+
+        /// <summary>
+        /// Header of one participant's sub-loan: the participant, the client, the participated
+        /// loan type and the sub-loan's numbers and dates; null when the sub-loan is not the
+        /// participant's.
+        /// </summary>
+        public ParticipantInformationModel GetDetailById(int participantId, int subloanSetUpId)
+        {
+            return (from subLoan in Entities.Set<SubLoanSetup>().AsNoTracking()
+                    join participant in Entities.Set<Participant>().AsNoTracking() on subLoan.ParticipantId equals (int?)participant.Id
+                    join client in Entities.Set<ClientDetail>().AsNoTracking() on subLoan.ClientId equals client.Id
+                    join loanType in Entities.Set<LoanType>().AsNoTracking() on subLoan.ParticipantLoanTypeId equals (int?)loanType.Id into loanTypes
+                    from loanType in loanTypes.DefaultIfEmpty()
+                    where subLoan.Id == subloanSetUpId && participant.Id == participantId
+                    select new ParticipantInformationModel
+                    {
+                        participantId = participant.Id,
+                        ParticipantName = participant.ParticipantName,
+                        ParticipantCode = participant.ParticipantCode,
+                        ClientId = client.Id,
+                        ClientName = client.CompanyName,
+                        SubLoanSetupId = subLoan.Id,
+                        SubLoanNo = subLoan.SubLoanNo,
+                        ParticipantLoanNo = subLoan.ParticipantLoanNo,
+                        LoanType = loanType.Type,
+                        ContractDate = subLoan.ContractDate,
+                        MaturityDate = subLoan.MaturityDate
+                    }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The participant list read at once, for the report export.
+        /// </summary>
+        public IEnumerable<ParticipantListModel> GetParticipantListForExport()
+        {
+            return GetParticipantList().ToList();
+        }
     }
 }

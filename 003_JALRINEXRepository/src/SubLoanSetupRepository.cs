@@ -326,5 +326,71 @@ namespace JALRINEX.Repository
         {
             return Entities.Set<SubLoanSetup>().Any(x => x.ClientId == clientId && x.Id == subloanSetupId);
         }
+
+        /// <summary>
+        /// Final approval of the sub-loans in model.SubLoanIds: each becomes active on the
+        /// workflow with today's approval date, and one loan workflow transaction is written per
+        /// sub-loan, all in one serializable scope. Returns the message shown to the approver.
+        /// </summary>
+        public string ApproveSubLoan(ApprovalModel model)
+        {
+            using (IUnitOfWork transactionScopeUnitOfWork = new TransactionScopeUnitOfWork(IsolationLevel.Serializable))
+            {
+                using (IUnitOfWork unitOfWork = new UnitOfWork(Entities, true))
+                {
+                    foreach (var subLoan in Entities.Set<SubLoanSetup>().Where(x => model.SubLoanIds.Contains(x.Id)).ToList())
+                    {
+                        subLoan.WorkFlowRuleId = (int)WorkflowRuleEnum.Active;
+                        subLoan.ApprovedDate = DateTimeOffset.Now;
+                        subLoan.ModifiedBy = model.CreatedBy;
+                        subLoan.ModifiedOn = DateTimeOffset.Now;
+                        Update(subLoan, true);
+                    }
+                    unitOfWork.SaveChanges();
+                }
+                WorkFlowRepository.Save(new WorkFlowTransaction
+                {
+                    WorkFlowRuleId = (int)WorkflowRuleEnum.Active,
+                    WorkFlowId = (int)WorkFlowIdentity.Loan,
+                    WorkFlowDate = DateTimeOffset.Now,
+                    CreatedBy = model.CreatedBy,
+                    CreatedOn = DateTimeOffset.Now
+                }, model.SubLoanIds);
+                transactionScopeUnitOfWork.SaveChanges();
+            }
+            return "SubLoan(s) Approved Successfully";
+        }
+
+        /// <summary>
+        /// Sub-loan lookup of the client whose client number starts with clientNo (the 8-character
+        /// number shown on screen); the same list as GetAllSubLoanforClient, empty when no client
+        /// has that number.
+        /// </summary>
+        public IEnumerable<BaseLookup> GetSubLoanforClientbyNo(string clientNo)
+        {
+            return GetAllSubLoanforClient(GetClientIdbyNo(clientNo));
+        }
+
+        /// <summary>
+        /// The client-maintenance sub-loan lookup (with the master loan) of the client whose
+        /// client number starts with clientNo, as GetSubLoanforClient gives it.
+        /// </summary>
+        public ClientMaintenanceClientLookupModel GetSubLoanbyClientNo(string clientNo)
+        {
+            return GetSubLoanforClient(GetClientIdbyNo(clientNo), true);
+        }
+
+        /// <summary>
+        /// Client id of the master client setup whose number starts with clientNo; 0 when none.
+        /// </summary>
+        private int GetClientIdbyNo(string clientNo)
+        {
+            if (string.IsNullOrWhiteSpace(clientNo))
+            {
+                return 0;
+            }
+            var number = clientNo.Trim();
+            return Entities.Set<MasterClientSetup>().Where(x => x.ClientNo.StartsWith(number)).Select(x => x.ClientId).FirstOrDefault();
+        }
     }
 }

@@ -150,5 +150,34 @@ namespace JALRINEX.Repository
             var logs = ExecuteStoredProcedure<TermChangeReportListModel>("EXEC JALRINEX_SP_GetTermChangeReport @ClientId, @CustomerId, @AccountExecutive, @StartDate, @EndDate", Clientparam, customerIdparam, AccountExecutive, wioStartDateparam, wioEndDateparam);
             return logs;
         }
+
+        /// <summary>
+        /// Term changes awaiting approval (active, not yet approved) with their invoice, client
+        /// and customer, oldest request first.
+        /// </summary>
+        public IEnumerable<TermChangeApprovalListModel> GetTermChangeApprovalList()
+        {
+            return (from term in Entities.Set<InvoiceTermChange>()
+                    join inv in Entities.Set<Invoice>() on term.InvoiceId equals inv.Id
+                    join customer in Entities.Set<CustomerDetail>() on inv.CustomerId equals customer.Id
+                    join client in Entities.Set<ClientDetail>() on term.ClientId equals client.Id
+                    where term.IsActive && !term.IsApproved
+                    orderby term.DateRequested
+                    select new TermChangeApprovalListModel
+                    {
+                        Id = term.Id,
+                        InvoiceId = term.InvoiceId,
+                        ClientName = client.CompanyName,
+                        DueDate = term.DueDate,
+                        RevisedDueDate = term.RequestedDueDate,
+                        DateRequested = term.DateRequested,
+                        InvoiceNo = inv.InvoiceNo,
+                        InvoiceAmount = inv.InvoiceAmount,
+                        CustomerName = customer.CustomerName,
+                        CustomerNo = customer.CustomerNo,
+                        Notes = term.Notes,
+                        NoteString = term.Notes == null ? "" : "View Notes"
+                    }).ToList();
+        }
     }
 }

@@ -75,7 +75,7 @@ namespace JALRINEX.Repository
             try
             {
                 // Not approved assignments won't be considered here.
-                int assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.Assignment_Approved);
+                int assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.AssignmentApproved);
 
                 // AsEnumerable pulls matching invoices into memory, so the joins, grouping and
                 // ordering below run in process, not in SQL.
@@ -106,6 +106,43 @@ namespace JALRINEX.Repository
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// Open invoices of the client and customer whose due date may be changed: the same set
+        /// as getInvoiceNoLookup (approved assignment, unpaid, outside any charge-back, no term
+        /// change still awaiting approval). A non-empty invoice number narrows it to that invoice.
+        /// </summary>
+        public IEnumerable<TermChangeListModel> GetInvoiceforTermChanges(int clientId, int customerId, string invoiceNo = "")
+        {
+            int assignmentapprovedId = Convert.ToInt32(GlobalEnums.WorkFlowRule.AssignmentApproved);
+            var pendingTermChanges = Entities.Set<InvoiceTermChange>().Where(t => t.IsActive && !t.IsApproved);
+            var invoices = from invoice in Entities.Set<Invoice>().AsNoTracking()
+                           join assignment in Entities.Set<Assignment>().AsNoTracking() on invoice.AssignmentId equals (int?)assignment.Id
+                           join customer in Entities.Set<CustomerDetail>().AsNoTracking() on invoice.CustomerId equals customer.Id
+                           where invoice.IsActive && !invoice.IsPaid && !invoice.IsChargeBack && invoice.ChargeBackId == null
+                                 && assignment.IsActive && !assignment.IsArchive && assignment.WorkFlowRuleId == assignmentapprovedId
+                                 && assignment.ClientId == clientId && invoice.CustomerId == customerId
+                                 && !pendingTermChanges.Any(t => t.InvoiceId == invoice.Id)
+                           select new { invoice, customer };
+            if (!string.IsNullOrEmpty(invoiceNo))
+            {
+                invoices = invoices.Where(x => x.invoice.InvoiceNo.Trim() == invoiceNo.Trim());
+            }
+
+            return invoices.OrderBy(x => x.invoice.InvoiceNo).AsEnumerable().Select(x => new TermChangeListModel
+            {
+                Id = x.invoice.Id,
+                InvoiceId = x.invoice.Id,
+                CustomerId = x.customer.Id,
+                CustomerName = x.customer.CustomerName,
+                InvoiceNo = x.invoice.InvoiceNo,
+                PONumber = x.invoice.PONumber,
+                InvoiceDate = x.invoice.InvoiceDate,
+                DueDate = x.invoice.InvoiceDueDate,
+                GrossAmount = x.invoice.GrossAmount ?? 0,
+                Status = x.invoice.IsEligible ? "Eligible" : "Ineligible"
+            }).ToList();
         }
     }
 }

@@ -40,5 +40,24 @@ namespace JALRINEX.Repository
                 return transctionList;
             }
         }
+
+        /// <summary>
+        /// Updates the transaction type when it has an id, otherwise inserts it.
+        /// </summary>
+        public void Save(TransactionType transactionType)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities))
+            {
+                if (transactionType.Id > 0)
+                {
+                    Update(transactionType, true);
+                }
+                else
+                {
+                    Create(transactionType);
+                }
+                unitOfWork.SaveChanges();
+            }
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace JALRINEX.Business.Batch_Process
         public GetOrderDecision()
         {
             this.Repository = new CreditDecisionRepository();
-            orderDecision = new CreditDecision(this.Repository);
+            orderDecision = new CreditDecisionBusiness(this.Repository);
         }
 
         public void DownloadAndUpdateOrderDecision()

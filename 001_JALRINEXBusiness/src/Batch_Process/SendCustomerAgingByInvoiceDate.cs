@@ -14,13 +14,6 @@ namespace JALRINEX.Business.Batch_Process
 {
     #region Send Customer Aging By Invoice Date
 
-    #region Interface
-    public interface ISendCustomerAgingByInvoiceDate
-    {
-        ICustomerAgingInvoiceDateReport CustomerAgingInvoiceDateReport { get; set; }
-        IInvoiceDateAgingRepository Repository { get; set; }
-    }
-    #endregion
 
 
     #region Class

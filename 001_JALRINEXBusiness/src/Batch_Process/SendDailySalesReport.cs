@@ -15,13 +15,6 @@ namespace JALRINEX.Business.Batch_Process
 {
     #region Daily Sales Report
 
-    #region Interface
-    public interface ISendDailySalesReport
-    {
-        IDailySalesReport DailySalesReport { get; set; }
-        IDailySalesReportRepository DailySalesReportRepository { get; set; }
-    }
-    #endregion
 
 
     #region Class

@@ -21,7 +21,7 @@ namespace JALRINEX.Business.Batch_Process
         public SendOrderToIXRERIA()
         {
             Repository = new OrderRepository();
-            order = new Order(Repository);
+            order = new OrderBusiness(Repository);
         }
         public void GenerateAndUploadOrderFile()
         {

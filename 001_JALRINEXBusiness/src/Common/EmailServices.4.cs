@@ -11,7 +11,7 @@ namespace JALRINEX.Business.Common
     /// <summary>
     /// Sending email.
     /// </summary>
-    public class EmailServices
+    public partial class EmailServices
     {
         /// <summary>
         /// Sends the user credentials email.

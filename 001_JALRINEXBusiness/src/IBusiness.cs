@@ -1,0 +1,9 @@
+namespace JALRINEX.Business
+{
+    /// <summary>
+    /// Marker for business services; it asks for no members.
+    /// </summary>
+    public interface IBusiness
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace JALRINEX.Models
+{
+    /// <summary>
+    /// A workflow user group. Only its table is named in the context; no member is read by this
+    /// code.
+    /// </summary>
+    public class WorkFlowUserGroup : BaseEntity
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JALRINEX.Common
+{
+    /// <summary>
+    /// Named by "using static JALRINEX.Common.CommonConstants;" (EmailServices.5.cs); no member is used.
+    /// </summary>
+    public static class CommonConstants
+    {
+    }
+}

@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Runs the start with a batch process name, e.g. scripts/run.sh SendDailySalesReport (no name: the list).
+set -euo pipefail
+ROOT=$(cd "$(dirname "$0")/.." && pwd)
+cd "$ROOT"
+export LANG=en_US.UTF-8 MONO_IOMAP=all
+dotnet build 005_JALRINEXBatch/JALRINEX.Batch.csproj -v q -nologo >/dev/null
+exec mono 005_JALRINEXBatch/bin/Debug/net48/JALRINEX.Batch.exe "$@"

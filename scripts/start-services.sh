@@ -1,0 +1,40 @@
+#!/usr/bin/env bash
+# Starts what the program needs on this machine, idempotently: PostgreSQL 15 on 127.0.0.1:55432 with a fresh
+# database "jalrinex" loaded from 003_JALRINEXRepository/Database/*.sql, the SMTP server (aiosmtpd into
+# .local/maildir) on 127.0.0.1:2525, the SFTP server on 127.0.0.1:2222, and the folders the settings name.
+set -euo pipefail
+ROOT=$(cd "$(dirname "$0")/.." && pwd)
+LOCAL=$ROOT/.local
+PGBIN=/usr/lib/postgresql/15/bin
+PGPORT=55432
+mkdir -p "$LOCAL"/files/{local,creditdecision,creditline,verifiedinvoice,orders,ixreriaaging,aximaging,reports,statements,logs} "$LOCAL"/maildir/{tmp,new,cur}
+
+# PostgreSQL runs as the postgres user when this script runs as root.
+as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
+PGDATA=$LOCAL/pg
+if [ ! -f "$PGDATA/PG_VERSION" ]; then
+  mkdir -p "$PGDATA"; [ "$(id -u)" = 0 ] && chown postgres "$PGDATA"
+  chmod 755 "$ROOT" "$LOCAL" 2>/dev/null || true
+  as_pg "$PGBIN/initdb" -D "$PGDATA" -U postgres -A trust -E UTF8 --locale=C.UTF-8 >/dev/null
+fi
+if ! as_pg "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; then
+  as_pg "$PGBIN/pg_ctl" -D "$PGDATA" -l "$PGDATA/server.log" -w \
+    -o "-p $PGPORT -k /tmp -c listen_addresses=127.0.0.1 -c max_prepared_transactions=20" start >/dev/null
+fi
+PSQL=(psql -h 127.0.0.1 -p $PGPORT -U postgres -v ON_ERROR_STOP=1 -q)
+"${PSQL[@]}" -d postgres -c "DROP DATABASE IF EXISTS jalrinex WITH (FORCE)" \
+  -c "DO \$\$BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname='jalrinex') THEN CREATE ROLE jalrinex LOGIN SUPERUSER PASSWORD 'jalrinex'; END IF; END\$\$" \
+  -c "CREATE DATABASE jalrinex OWNER jalrinex"
+for f in "$ROOT"/003_JALRINEXRepository/Database/*.sql; do
+  [ -e "$f" ] && PGOPTIONS='--client-min-messages=warning' "${PSQL[@]}" -U jalrinex -d jalrinex -f "$f"
+done
+
+# SMTP server delivering into a Maildir.
+if ! { [ -f "$LOCAL/smtp.pid" ] && kill -0 "$(cat "$LOCAL/smtp.pid")" 2>/dev/null; }; then
+  nohup python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$LOCAL/maildir" >"$LOCAL/smtp.log" 2>&1 &
+  echo $! >"$LOCAL/smtp.pid"
+fi
+
+# SFTP server (partner servers).
+"$ROOT/scripts/sftp-server.sh" start
+echo "services up: PostgreSQL 127.0.0.1:$PGPORT, SMTP 127.0.0.1:2525, SFTP 127.0.0.1:2222"
