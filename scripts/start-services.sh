@@ -22,7 +22,7 @@ if ! as_pg "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; then
     -o "-p $PGPORT -k /tmp -c listen_addresses=127.0.0.1 -c max_prepared_transactions=20" start >/dev/null
 fi
 PSQL=(psql -h 127.0.0.1 -p $PGPORT -U postgres -v ON_ERROR_STOP=1 -q)
-"${PSQL[@]}" -d postgres -c "DROP DATABASE IF EXISTS jalrinex WITH (FORCE)" \
+"${PSQL[@]}" -d postgres -c "SET client_min_messages=warning" -c "DROP DATABASE IF EXISTS jalrinex WITH (FORCE)" \
   -c "DO \$\$BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname='jalrinex') THEN CREATE ROLE jalrinex LOGIN SUPERUSER PASSWORD 'jalrinex'; END IF; END\$\$" \
   -c "CREATE DATABASE jalrinex OWNER jalrinex"
 for f in "$ROOT"/003_JALRINEXRepository/Database/*.sql; do
@@ -37,4 +37,4 @@ fi
 
 # SFTP server (partner servers).
 "$ROOT/scripts/sftp-server.sh" start
-echo "services up: PostgreSQL 127.0.0.1:$PGPORT, SMTP 127.0.0.1:2525, SFTP 127.0.0.1:2222"
+echo "services up: PostgreSQL 127.0.0.1:$PGPORT, SMTP 127.0.0.1:2525, SFTP 127.0.0.1:22"
