@@ -31,7 +31,7 @@ done
 
 # SMTP server delivering into a Maildir.
 if ! { [ -f "$LOCAL/smtp.pid" ] && kill -0 "$(cat "$LOCAL/smtp.pid")" 2>/dev/null; }; then
-  nohup python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$LOCAL/maildir" >"$LOCAL/smtp.log" 2>&1 &
+  nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$LOCAL/maildir" >"$LOCAL/smtp.log" 2>&1 &
   echo $! >"$LOCAL/smtp.pid"
 fi
 

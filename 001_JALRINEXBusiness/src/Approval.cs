@@ -34,6 +34,8 @@ namespace JALRINEX.Business
             // that this class keeps, so both share one instance.
             Repository.WorkFlowRepository = WorkFlowRepository = workFlowrepository;
             SubLoanSetupRepository = Repository.SubLoanSetupRepository = subLoanSetupRepository;
+            // The sub-loan approval writes its workflow rows through the sub-loan repository.
+            subLoanSetupRepository.WorkFlowRepository = workFlowrepository;
             ClientTransferRepository = clientTransferRepository;
             TransactionReportRepository = transactionReportRepository;
             ChargeBackApprovalRepository = chargeBackApprovalRepository;

@@ -114,7 +114,7 @@ namespace JALRINEX.Business
                 // EmailServices takes a list of dynamic messages, each with To and Attachments.
                 // One message goes to all contacts together.
                 dynamic Email = new System.Dynamic.ExpandoObject();
-                Email.To = toEmailAddresses;
+                Email.Email = toEmailAddresses;
                 Email.Attachments = new string[] { filepath };
                 List<dynamic> lstemails = new List<dynamic>();
                 lstemails.Add(Email);

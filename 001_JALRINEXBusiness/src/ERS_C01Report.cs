@@ -229,7 +229,7 @@ namespace JALRINEX.Business
                 pdfDoc.Open();
 
                 //insert logo
-                Image jpg = Image.GetInstance(ConfigurationManager.AppSettings["Logo"]);
+                Image jpg = Image.GetInstance(System.IO.Path.GetFullPath(ConfigurationManager.AppSettings["Logo"]));
                 // ScaleToFit keeps the logo's aspect ratio within a 240 by 220 point box.
                 jpg.ScaleToFit(240f, 220f);
                 jpg.SpacingBefore = 10;

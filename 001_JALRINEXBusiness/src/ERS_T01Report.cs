@@ -214,7 +214,7 @@ namespace JALRINEX.Business
 
                 // The logo path comes from the "Logo" app setting, which must point to a readable
                 // image file.
-                Image png = iTextSharp.text.Image.GetInstance(ConfigurationManager.AppSettings["Logo"]);
+                Image png = iTextSharp.text.Image.GetInstance(System.IO.Path.GetFullPath(ConfigurationManager.AppSettings["Logo"]));
                 png.ScaleToFit(240f, 220f);
                 png.SpacingBefore = 10f;
                 png.SpacingAfter = 1f;

@@ -156,7 +156,7 @@ namespace JALRINEX.Business
                 pdfDoc.Open();
 
                 // Adding logo image in pdf
-                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(ConfigurationManager.AppSettings["Logo"]);
+                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(System.IO.Path.GetFullPath(ConfigurationManager.AppSettings["Logo"]));
                 gif.ScaleToFit(240f, 220f);
                 gif.SpacingBefore = 10f;
                 gif.SpacingAfter = 1f;

@@ -248,7 +248,7 @@ namespace JALRINEX.Business
                 pdfDoc.Open();
                 // The logo path or URL comes from the "Logo" app setting. If that setting is
                 // absent, GetInstance receives null.
-                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(ConfigurationManager.AppSettings["Logo"]);
+                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(System.IO.Path.GetFullPath(ConfigurationManager.AppSettings["Logo"]));
                 gif.ScaleToFit(240f, 220f);
                 gif.SpacingBefore = 10f;
                 gif.SpacingAfter = 1f;

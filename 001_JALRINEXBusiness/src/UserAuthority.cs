@@ -95,9 +95,9 @@ namespace JALRINEX.Business
                 MFARepository.insertMFADetails(modelUser);
                 var obj = new
                 {
-                    userName = userLiteModel.UserName,
-                    password = userLiteModel.Password,
-                    ClientContactName = userLiteModel.Name,
+                    UserId = userLiteModel.UserName,
+                    Password = userLiteModel.Password,
+                    RecipientsName = userLiteModel.Name,
                     Email = userLiteModel.Email
                 };
                 var emailServices = new JALRINEX.Business.Common.EmailServices();

@@ -67,7 +67,7 @@ namespace JALRINEX.Repository
         /// </summary>
         public void Save(IEnumerable<AuditTrail> auditTrail)
         {
-            using (IUnitOfWork uow = new UnitOfWork(Entities))
+            using (IUnitOfWork uow = new UnitOfWork(Entities, true))
             {
                 foreach (var item in auditTrail)
                 {
@@ -350,7 +350,7 @@ namespace JALRINEX.Repository
 
         public SystemMaintenance GetSystemMaintenanceValue(SystemMaintenance systemMaintenance)
         {
-            using (IUnitOfWork uow = new UnitOfWork(Entities))
+            using (IUnitOfWork uow = new UnitOfWork(Entities, true))
             {
                 return Entities.Set<SystemMaintenance>().Where(x => x.Id == systemMaintenance.Id).FirstOrDefault();
             }
@@ -399,7 +399,7 @@ namespace JALRINEX.Repository
 
         public Terms GetTermsValue(Terms term)
         {
-            using (IUnitOfWork uow = new UnitOfWork(Entities))
+            using (IUnitOfWork uow = new UnitOfWork(Entities, true))
             {
                 return Entities.Set<Terms>().Where(x => x.Id == term.Id).FirstOrDefault();
             }

@@ -36,8 +36,28 @@ namespace JALRINEX.Repository
                     this.Create(MasterClientSetupDetail);
                 }
                 unitOfWork.SaveChanges();
-                return MasterClientSetupDetail.Id;
             }
+            // The client's master loan (the sub-loan assignments post to) follows the setup: its
+            // number is the client number and its type the master loan type.
+            if (SubLoanSetupRepository != null)
+            {
+                SubLoanSetupRepository.SaveMasterLoan(new SubLoanSetup
+                {
+                    ClientId = MasterClientSetupDetail.ClientId,
+                    SubLoanNo = MasterClientSetupDetail.ClientNo,
+                    SubLoanType = MasterClientSetupDetail.MasterLoanType.GetValueOrDefault((int)GlobalEnums.SubLoanType.Receivable),
+                    AdvanceRate = MasterClientSetupDetail.AdvanceRate,
+                    LineCreditLimit = MasterClientSetupDetail.ClientCreditLimit,
+                    ContractDate = MasterClientSetupDetail.ContractDate,
+                    MaturityDate = MasterClientSetupDetail.MaturityDate,
+                    ParticipantId = 0,
+                    IsMasterLoan = true,
+                    IsActive = true,
+                    CreatedBy = MasterClientSetupDetail.CreatedBy.GetValueOrDefault(),
+                    CreatedOn = System.DateTimeOffset.Now
+                });
+            }
+            return MasterClientSetupDetail.Id;
         }
 
         /// <summary>

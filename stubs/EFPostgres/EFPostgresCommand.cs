@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
-using System.Text;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -78,7 +77,32 @@ namespace EFPostgres
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             Build();
-            return new EFPostgresDataReader(inner.ExecuteReader(behavior), CopyOutputs);
+            var reader = inner.ExecuteReader(behavior);
+            // A procedure with several result sets is a function returning (holdable) refcursors: hand out the cursors' rows
+            // as the result sets, in order (EF reads the next ones through NextResult), and close the cursors afterwards.
+            if (reader.FieldCount == 1 && reader.GetDataTypeName(0) == "refcursor")
+            {
+                var names = new List<string>();
+                while (reader.Read())
+                    names.Add("\"" + reader.GetString(0).Replace("\"", "\"\"") + "\"");
+                reader.Dispose();
+                if (names.Count > 0)
+                {
+                    var fetch = new NpgsqlCommand(string.Join("; ", names.Select(n => "FETCH ALL IN " + n)), inner.Connection, inner.Transaction);
+                    var closed = false;
+                    return new EFPostgresDataReader(fetch.ExecuteReader(behavior & ~CommandBehavior.CloseConnection), () =>
+                    {
+                        if (closed)
+                            return;
+                        closed = true;
+                        CopyOutputs();
+                        using (var close = new NpgsqlCommand(string.Join("; ", names.Select(n => "CLOSE " + n)), inner.Connection, inner.Transaction))
+                            close.ExecuteNonQuery();
+                    });
+                }
+                reader = inner.ExecuteReader(behavior);
+            }
+            return new EFPostgresDataReader(reader, CopyOutputs);
         }
 
         private void Build()

@@ -139,17 +139,26 @@ namespace JALRINEX.Business.Common
                     }
                 }
                 //adding smtp client
-                using (SmtpClient smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SMTPServer"].ToString(), Convert.ToInt32(ConfigurationManager.AppSettings["SMTPPort"].ToString())))
+                // Sent through MailKit: Mono's System.Net.Mail writes a malformed multipart when a
+                // message has both an HTML view with linked resources and attachments.
+                using (MailKit.Net.Smtp.SmtpClient smtpClient = new MailKit.Net.Smtp.SmtpClient())
                 {
 
                     smtpClient.Timeout = 10000; //10 Second Timeout 
+                    smtpClient.Connect(ConfigurationManager.AppSettings["SMTPServer"].ToString(), Convert.ToInt32(ConfigurationManager.AppSettings["SMTPPort"].ToString()), MailKit.Security.SecureSocketOptions.None);
                                                 //// add credential to smtp server
                     NetworkCredential networkCredential = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["SMTPUserId"].ToString(), ConfigurationManager.AppSettings["SMTPPassword"].ToString());
-                    smtpClient.Credentials = networkCredential;
+                    if (smtpClient.Capabilities.HasFlag(MailKit.Net.Smtp.SmtpCapabilities.Authentication))
+                    {
+                        smtpClient.Authenticate(networkCredential);
+                    }
 
                     //SMTP sending email
-                    smtpClient.Send(mailMessage);
+                    smtpClient.Send(MimeKit.MimeMessage.CreateFromMailMessage(mailMessage));
+                    smtpClient.Disconnect(true);
                 }
+                // Releases the attached files, which the message holds open.
+                mailMessage.Attachments.Dispose();
 
             }
 

@@ -1,0 +1,510 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JALRINEX.Business;
+using JALRINEX.Models;
+using JALRINEX.Repository;
+using Xunit;
+
+namespace JALRINEX.Tests
+{
+    /// <summary>Assignments, invoices, funding and approvals: jobs 49-61 (issue 13).</summary>
+    public class AssignmentFundingTests
+    {
+        private static readonly Random Rnd = new Random();
+
+        private static JALRINEXEntities Db()
+        {
+            return new JALRINEXEntities();
+        }
+
+        /// <summary>A staff user made through IUserAuthority.Save; its id is read back by login name.</summary>
+        private static int NewUser()
+        {
+            string login = TestEnvironment.Unique("u");
+            ResponseModel saved = TestEnvironment.Get<IUserAuthority>().Save(new UserLiteModel
+            {
+                Name = "Staff " + login, UserName = login, Password = "Pa55word!x", Email = login + "@example.com",
+                Phone = "512-555-0199", CreatedBy = 1
+            });
+            Assert.Equal(1, saved.Status);
+            using (var db = Db())
+            {
+                return db.Set<User>().Single(x => x.LoginName == login).Id;
+            }
+        }
+
+        /// <summary>
+        /// An approved client (IClientDetail.Save, IMasterClientSetup.Save, IApproval.SaveFinal), as
+        /// how-to-make-a-client.md describes; the master client setup also makes the master loan.
+        /// </summary>
+        private static int NewClient(out int masterLoanId, bool approve = true, int underWriter = 1)
+        {
+            string name = TestEnvironment.Unique("Client");
+            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
+            {
+                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
+                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
+                Source = 1, UnderWriter = underWriter, BDOId = 1, IsActive = true, CreatedBy = 1
+            });
+            Assert.Equal(1, saved.Status);
+            int clientId = saved.Id;
+            Assert.Equal(1, TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
+            {
+                ClientId = clientId, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
+                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
+                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m, Industry = 1, TaxGaurd = 0,
+                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
+                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m, ClientNo = name.Substring(name.Length - 8).ToUpper(),
+                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12,
+                RenewalNotice = 60, IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = 1
+            }).Status);
+            if (approve)
+            {
+                TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { Ids = new[] { clientId }, CreatedBy = 1, IsActive = true });
+            }
+            using (var db = Db())
+            {
+                masterLoanId = db.Set<SubLoanSetup>().Single(x => x.ClientId == clientId && x.IsMasterLoan).Id;
+            }
+            return clientId;
+        }
+
+        /// <summary>A customer made through ICustomerDetail.Save (how-to-make-a-customer.md).</summary>
+        private static int NewCustomer()
+        {
+            var model = new CustomerDetailModel
+            {
+                CustomerName = TestEnvironment.Unique("Cust "), Address1 = "1 Main Street", City = "Dallas", State = "TX",
+                Zip = "75001", Phone = "214-" + Rnd.Next(100, 999) + "-" + Rnd.Next(1000, 9999), CreatedBy = 1, IsActive = true
+            };
+            model.CreditInsurance.CreatedBy = 1;
+            ResponseModel saved = TestEnvironment.Get<ICustomerDetail>().Save(model);
+            Assert.Equal(1, saved.Status);
+            return saved.Id;
+        }
+
+        /// <summary>
+        /// An assignment at AssignmentPendingReview with one document (IAssignment.SubmitAssignment) and one
+        /// eligible invoice of the amount given (IInvoice.InsertInvoice).
+        /// </summary>
+        private static int NewAssignment(int clientId, int customerId, decimal amount, out int invoiceId, string number = null)
+        {
+            ResponseModel saved = TestEnvironment.Get<IAssignment>().SubmitAssignment(new AssignmentModel
+            {
+                ClientId = clientId, AssignmentNumber = number ?? TestEnvironment.Unique("A"), AssignmentDate = DateTimeOffset.Now.Date,
+                WorkflowRuleId = (int)GlobalEnums.WorkFlowRule.AssignmentPendingReview, TotalAmount = amount, InvoiceSum = amount,
+                EligibleSum = amount, Notes = "schedule", CreatedBy = 1,
+                AssignmentDocumentList = new List<DocumentGridModel> { new DocumentGridModel { FileName = "schedule.pdf", FileData = "data:application/pdf;base64," + Convert.ToBase64String(new byte[] { 37, 80, 68, 70 }) } }
+            });
+            Assert.Equal(1, saved.Status);
+            ResponseModel invoice = TestEnvironment.Get<IInvoice>().InsertInvoice(new InvoiceModel
+            {
+                ClientId = clientId, AssignmentId = saved.Id, CustomerId = customerId, DocumentType = (int)GlobalEnums.AssignmentDocType.I,
+                InvoiceNo = TestEnvironment.Unique("INV"), InvoiceDate = DateTimeOffset.Now.Date, DueDate = DateTimeOffset.Now.Date.AddDays(30),
+                PONumber = "PO1", IsEligible = true, InvoiceAmount = amount, GrossAmount = amount, DiscountAmount = 0m, CreatedBy = 1
+            });
+            Assert.Equal(1, invoice.Status);
+            invoiceId = invoice.Id;
+            return saved.Id;
+        }
+
+        private static string ClientNo(int clientId)
+        {
+            using (var db = Db())
+            {
+                return db.Set<MasterClientSetup>().Single(x => x.ClientId == clientId).ClientNo;
+            }
+        }
+
+        /// <summary>A funding request on the master loan through IClientMaintenance.Save (FundingPhase1); returns the ClientFunding id.</summary>
+        private static int RequestFunding(int clientId, int masterLoanId, decimal amount)
+        {
+            var model = new ClientMaintenanceModel { MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.Funding, ClientId = clientId, ClientNo = ClientNo(clientId), SubLoanSetupId = masterLoanId, IsActive = true, CreatedBy = 1 };
+            model.ClientFunding = new ClientFundingModel { FeeType = (int)GlobalEnums.ClientMaintenanceFeeType.Wire, AvailableAmount = 90000m, FundingAmount = amount, FeeAmount = 25m, IsEmail = true, Notes = "payroll" };
+            ResponseModel saved = TestEnvironment.Get<IClientMaintenance>().Save(model);
+            Assert.Equal(1, saved.Status);
+            using (var db = Db())
+            {
+                return db.Set<ClientFunding>().Single(x => x.MaintenanceId == saved.Id).Id;
+            }
+        }
+
+        /// <summary>A client maintenance request on the master loan through IClientMaintenance.Save; returns the maintenance id.</summary>
+        private static int Maintain(int clientId, int masterLoanId, GlobalEnums.ClientMaintenanceType type, int user, Action<ClientMaintenanceModel> fill)
+        {
+            var model = new ClientMaintenanceModel { MaintenanceTypeId = (int)type, ClientId = clientId, ClientNo = ClientNo(clientId), SubLoanSetupId = masterLoanId, IsActive = true, CreatedBy = user };
+            fill(model);
+            ResponseModel saved = TestEnvironment.Get<IClientMaintenance>().Save(model);
+            Assert.True(saved.Status == 1, saved.Message);
+            return saved.Id;
+        }
+
+        private static ResponseModel Act(int assignmentId, string flag, int user)
+        {
+            return TestEnvironment.Get<IAssignment>().SubmitApproverActionForAssignment(new AssignmentApproverActionModel { AssignmentId = assignmentId, Flag = flag, ActionBy = user });
+        }
+
+        /// <summary>An assignment approved by two different users, so its collateral is posted.</summary>
+        private static int ApprovedAssignment(int clientId, int customerId, decimal amount, out int invoiceId)
+        {
+            int first = NewUser(), second = NewUser();
+            int assignmentId = NewAssignment(clientId, customerId, amount, out invoiceId);
+            Assert.Equal(1, Act(assignmentId, "Approved", first).Status);
+            Assert.Equal(1, Act(assignmentId, "Approved", second).Status);
+            return assignmentId;
+        }
+
+        [Fact]
+        public void Job49_AssignmentIsSubmittedWithItsDocumentApprovedByTwoUsersAndPostsItsCollateral()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int first = NewUser(), second = NewUser();
+            string number = TestEnvironment.Unique("A");
+            int assignmentId = NewAssignment(clientId, NewCustomer(), 1500m, out int invoiceId, number);
+
+            AssignmentModel stored = TestEnvironment.Get<IAssignment>().GetAssignmentById(assignmentId, "Edit");
+            Assert.Equal("schedule.pdf", stored.AssignmentDocumentList.Single().FileName);
+            Assert.Equal(invoiceId, stored.InvoiceList.Single().Id);
+            Assert.Contains(TestEnvironment.Get<IAssignment>().GetAssignmentApprovalList(), x => x.AssignmentId == assignmentId);
+            Assert.Equal(0, TestEnvironment.Get<IAssignment>().SubmitAssignment(new AssignmentModel { ClientId = clientId, AssignmentNumber = number, AssignmentDocumentList = new List<DocumentGridModel>() }).Status);
+
+            Assert.Equal("Assignment inital Approval done Successfully", Act(assignmentId, "Approved", first).Message);
+            Assert.Equal(0, Act(assignmentId, "Approved", first).Status);
+            Assert.Equal("Assignment Approved Successfully", Act(assignmentId, "Approved", second).Message);
+
+            using (var db = Db())
+            {
+                Assignment assignment = db.Set<Assignment>().Single(x => x.Id == assignmentId);
+                Assert.Equal((int)GlobalEnums.WorkFlowRule.AssignmentApproved, assignment.WorkFlowRuleId);
+                Transaction posted = db.Set<Transaction>().Single(x => x.Id == assignment.TransactionId);
+                Assert.Equal(1500m, posted.CollateralAmount);
+                Assert.Equal(masterLoanId, posted.SubLoanSetupId);
+            }
+            Assert.Equal(2, TestEnvironment.Get<IAssignment>().GetAssignmentDetails(assignmentId).Data is AssignmentLiteModel lite ? lite.ApproverDetail.Count() : -1);
+        }
+
+        [Fact]
+        public void Job49_VerificationMustCompleteBeforeApprovalAndDeleteArchives()
+        {
+            int clientId = NewClient(out _);
+            int user = NewUser();
+            int assignmentId = NewAssignment(clientId, NewCustomer(), 100m, out _);
+            Assert.Equal(1, Act(assignmentId, "Verification", user).Status);
+            Assert.Equal("Verification must be Completed prior to Approval", Act(assignmentId, "Approved", user).Message);
+            Assert.Equal(1, Act(assignmentId, "VerificationComplete", user).Status);
+            Assert.Equal((int)GlobalEnums.WorkFlowRule.AssignmentVerificationComplete, TestEnvironment.Get<IAssignment>().GetAssignmentDetail(assignmentId).StatusId);
+            Assert.Equal(0, Act(assignmentId, "Unknown", user).Status);
+            Assert.Equal(2, Act(assignmentId, "Delete", user).Status);
+            using (var db = Db())
+            {
+                Assert.True(db.Set<Assignment>().Single(x => x.Id == assignmentId).IsArchive);
+            }
+        }
+
+        [Fact]
+        public void Job50_ArchivedAssignmentIsListedDeletedWithItsInvoicesAndRestored()
+        {
+            int clientId = NewClient(out _);
+            int assignmentId = NewAssignment(clientId, NewCustomer(), 700m, out int invoiceId);
+            Act(assignmentId, "Delete", 1);
+
+            AssignmentArchiveListModel row = TestEnvironment.Get<IAssignmentArchiveList>().getAssignmentArchiveFilteredList(new AssignmentArchiveSearchModel { ClientId = clientId }).Single();
+            Assert.Equal(assignmentId, row.Id);
+            Assert.Equal(700m, row.Amount);
+            Assert.Empty(TestEnvironment.Get<IAssignmentArchiveList>().getAssignmentArchiveFilteredList(new AssignmentArchiveSearchModel { ClientId = clientId, FromDollar = 701m }));
+
+            TestEnvironment.Get<IAssignmentArchiveList>().deleteAssignmentsArchiveList(new DeleteBaseModel { Ids = new[] { assignmentId }, DeletedBy = 1 });
+            using (var db = Db())
+            {
+                Assert.False(db.Set<Assignment>().Single(x => x.Id == assignmentId).IsActive);
+                Assert.False(db.Set<Invoice>().Single(x => x.Id == invoiceId).IsActive);
+            }
+            TestEnvironment.Get<IAssignmentArchiveList>().restoreAssignmentsArchiveList(new RestoreModel { Id = new[] { assignmentId }, restoredBy = 1 });
+            using (var db = Db())
+            {
+                Assignment restored = db.Set<Assignment>().Single(x => x.Id == assignmentId);
+                Assert.True(restored.IsActive);
+                Assert.False(restored.IsArchive);
+            }
+        }
+
+        [Fact]
+        public void Job51_InvoiceOfAnApprovedAssignmentIsLookedUpRefusedTwiceAndDeleted()
+        {
+            int clientId = NewClient(out _);
+            int customerId = NewCustomer();
+            int assignmentId = ApprovedAssignment(clientId, customerId, 250m, out int invoiceId);
+            string invoiceNo;
+            using (var db = Db())
+            {
+                invoiceNo = db.Set<Invoice>().Single(x => x.Id == invoiceId).InvoiceNo;
+            }
+            Assert.Equal(customerId.ToString(), TestEnvironment.Get<IInvoice>().getCustomerLookUpforInvoiceEligibility(clientId).Single().value);
+            Assert.Equal(250m, TestEnvironment.Get<IInvoice>().getInvoiceListForClientMaintenance(new InvoiceEligibilityModel { ClientId = clientId, CustomerId = customerId }).Single().GrossAmount);
+            Assert.Equal(invoiceId, TestEnvironment.Get<IInvoice>().getInvoiceLookup(invoiceNo).Single().value);
+            Assert.NotNull(TestEnvironment.Get<IInvoice>().getInvoiceDetails(invoiceId).CustomerName);
+            Assert.Equal(0, TestEnvironment.Get<IInvoice>().InsertInvoice(new InvoiceModel { ClientId = clientId, AssignmentId = assignmentId, CustomerId = customerId, InvoiceNo = invoiceNo.ToLower(), IsEligible = true, CreatedBy = 1 }).Status);
+
+            Assert.Equal(1, TestEnvironment.Get<IInvoice>().DeleteInvoice(invoiceId).Status);
+            using (var db = Db())
+            {
+                Assert.False(db.Set<Invoice>().Any(x => x.Id == invoiceId));
+            }
+        }
+
+        [Fact]
+        public void Job52_NonFactoredCashIsListedByInvoiceAndSummedByCustomer()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int customerId = NewCustomer();
+            TestEnvironment.Get<ICustomerClientRelationship>().SaveCustClientRelationship(new CustomerClientRelationshipModel { ClientId = clientId, CustomerId = customerId.ToString(), CreatedBy = 1, IsActive = true });
+            foreach (decimal amount in new[] { 150m, 50m })
+            {
+                Maintain(clientId, masterLoanId, GlobalEnums.ClientMaintenanceType.CashApplication, 1, m => m.ClientCash = new ClientCashModel
+                {
+                    ClientId = clientId, CustomerId = customerId, CheckNo = TestEnvironment.Unique("CHK"), CheckAmount = amount, NonFactoredCash = amount,
+                    InvoiceList = new List<ClientCashInvoiceModel>(),
+                    DocumentList = new List<DocumentGridModel> { new DocumentGridModel { FileName = "check.pdf", FileData = "data:application/pdf;base64,JVBERg==" } }
+                });
+            }
+
+            var search = new NonFactoredInvoiceModel { ClientId = clientId };
+            Assert.Equal(new[] { 50m, 150m }, TestEnvironment.Get<INonFactoredInvoice>().GetNonFactoredFilteredInvoiceList(search).Select(x => x.NonFactoredAmount ?? 0).OrderBy(x => x));
+            Assert.Equal(200m, TestEnvironment.Get<INonFactoredInvoice>().GetNonFactoredFilteredCustomerList(search).Single().NonFactoredAmount);
+            Assert.Empty(TestEnvironment.Get<INonFactoredInvoice>().GetNonFactoredFilteredInvoiceList(new NonFactoredInvoiceModel { ClientId = clientId, Paid_FromDate = DateTimeOffset.Now.AddDays(1) }));
+            Assert.Equal(customerId, TestEnvironment.Get<INonFactoredInvoice>().GetCustomerNameList(clientId).Single().value);
+        }
+
+        [Fact]
+        public void Job53_NoteIsSavedAndListedWithItsAuthor()
+        {
+            int user = NewUser();
+            int typeValue = Rnd.Next(1000000, 2000000);
+            Assert.Equal(1, TestEnvironment.Get<INotesHistory>().SaveNotes(new NotesHistoryModel { TypeId = (int)GlobalEnums.NotesType.ClientCash, TypeValue = typeValue, Notes = "called the client", CreatedBy = user }).Status);
+            NotesHistoryListModel note = TestEnvironment.Get<INotesHistory>().GetNotesHistoryList((int)GlobalEnums.NotesType.ClientCash, typeValue).Single();
+            Assert.Equal("called the client", note.Notes);
+            Assert.StartsWith("Staff ", note.CreatedByName);
+        }
+
+        [Fact]
+        public void Job54_FundingIsApprovedTwiceMailedAndPostedAsAnAdvance()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            string company;
+            using (var db = Db())
+            {
+                company = db.Set<ClientDetail>().Single(x => x.Id == clientId).CompanyName;
+            }
+            TestEnvironment.Get<IClientContact>().Save(new ClientContactModel { ClientId = clientId, FirstName = "Dana", LastName = "Lee", Email = "dana@example.com", IsActive = true, CreatedBy = 1 });
+            int approver = NewUser();
+            int fundingId = RequestFunding(clientId, masterLoanId, 5000m);
+
+            ClientFundingApprovalModel queued = TestEnvironment.Get<IClientFunding>().GetFundingforApprovalI().Single(x => x.Id == fundingId);
+            Assert.Equal(company, queued.ClientName);
+            Assert.Equal("Wire", queued.FeeTypeName);
+            Assert.Equal(5000m, queued.FundingAmount);
+
+            Assert.Equal(1, TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { fundingId }, CreatedBy = approver }).Status);
+            Assert.Equal(0, TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { fundingId }, CreatedBy = approver }).Status);
+            string mail = TestEnvironment.MailsWith(company).Single();
+            Assert.Contains("funding@jalrinex.local", mail);
+            Assert.Contains("$5,000.00", mail);
+            Assert.DoesNotContain(TestEnvironment.Get<IClientFunding>().GetFundingforApprovalI(), x => x.Id == fundingId);
+            Assert.StartsWith("Staff ", TestEnvironment.Get<IClientFunding>().GetFundingforApprovalII().Single(x => x.Id == fundingId).ApprovarName);
+
+            Assert.Equal(1, TestEnvironment.Get<IClientFunding>().FundingApprovalII(new[] { new ClientFundingApprovalIIModel { Id = fundingId, AmountFunded = 4800m, FundDate = DateTimeOffset.Now.Date, ReferenceNo = "WIRE42", CreatedBy = approver } }).Status);
+            using (var db = Db())
+            {
+                Transaction advance = db.Set<Transaction>().Single(x => x.TypeId == (int)GlobalEnums.TransactionType.ClientFunding && x.TypeValue == fundingId);
+                Assert.Equal(4800m, advance.ClientAdvances);
+                Assert.Equal(25m, advance.Fees);
+                Assert.Equal(masterLoanId, advance.SubLoanSetupId);
+            }
+            FundingHistoryListModel history = TestEnvironment.Get<IClientFunding>().GetClientFundingHistory(new FundingHistorySearchModel { ClientId = clientId }).Single();
+            Assert.Equal(4800m, history.AmountApproved);
+            Assert.Equal("WIRE42", history.ReferenceNumber);
+        }
+
+        [Fact]
+        public void Job55_FundingApprovalQueueShowsEachStage()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int waiting = RequestFunding(clientId, masterLoanId, 100m);
+            int approved = RequestFunding(clientId, masterLoanId, 200m);
+            TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { approved }, CreatedBy = 1 });
+
+            FundingApprovalModel queue = TestEnvironment.Get<IFundingApproval>().GetFundingApprovalList();
+            Assert.Contains(queue.ClientFundingApprovalI, x => x.Id == waiting && x.ClientId == clientId);
+            Assert.DoesNotContain(queue.ClientFundingApprovalI, x => x.Id == approved);
+            Assert.Equal(200m, queue.ClientFundingApprovalII.Single(x => x.Id == approved).FundingAmount);
+            Assert.NotNull(queue.ParticipantFundingApprovalI);
+            Assert.Contains(TestEnvironment.Get<IFundingApproval>().GetFundingforApprovalII(), x => x.Id == approved);
+        }
+
+        [Fact]
+        public void Job56_NewClientPassesPhaseIPhaseIIAndFinalApprovalOrIsDeleted()
+        {
+            int underwriterUser = NewUser();
+            Assert.Equal(1, TestEnvironment.Get<IUnderWriter>().Save(new UnderWriterModel { UserId = underwriterUser, CreatedBy = 1 }).Status);
+            int underWriter = TestEnvironment.Get<IUnderWriter>().GetUnderWriterList().Single(x => x.UserId == underwriterUser).Id;
+            int clientId = NewClient(out _, approve: false, underWriter: underWriter);
+            int dropped = NewClient(out _, approve: false);
+            IApproval Approval() { return TestEnvironment.Get<IApproval>(); }
+
+            Assert.Contains(Approval().GetApprovalPhaseIList(), x => x.Id == clientId);
+            Approval().Save(new ApprovalModel { Ids = new[] { clientId, dropped }, CreatedBy = 1 });
+            Assert.StartsWith("Staff ", Approval().GetApprovalPhaseIIList().Single(x => x.Id == clientId).Underwriter);
+            Approval().SaveApprovalII(new ApprovalModel { Ids = new[] { clientId, dropped }, CreatedBy = 1 });
+            FinalApprovalModel final = Approval().GetFinalApprovalList().Single(x => x.ClientId == clientId);
+            Assert.Equal("Master Client", final.ClientType);
+            Assert.Equal("Receivable", final.LoanType);
+            Assert.Equal(250000m, final.CreditLimit);
+
+            Approval().SaveFinal(new ApprovalModel { Ids = new[] { clientId }, CreatedBy = 1 });
+            Approval().DeleteFinalApproval(new ApprovalModel { Ids = new[] { dropped }, CreatedBy = 1 });
+            using (var db = Db())
+            {
+                ClientDetail approved = db.Set<ClientDetail>().Single(x => x.Id == clientId);
+                Assert.Equal((int)GlobalEnums.WorkFlowRule.ClientApproved, approved.WorkFlowRuleId);
+                Assert.NotNull(approved.UnderwriterClearedOn);
+                Assert.False(db.Set<ClientDetail>().Single(x => x.Id == dropped).IsActive);
+            }
+            Assert.DoesNotContain(Approval().GetFinalApprovalList(), x => x.ClientId == clientId || x.ClientId == dropped);
+        }
+
+        [Fact]
+        public void Job57_ChargeBackIsRefusedToItsRequesterAndApprovedByAnotherUser()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int customerId = NewCustomer(), requester = NewUser(), approver = NewUser();
+            ApprovedAssignment(clientId, customerId, 600m, out int invoiceId);
+            string code = TestEnvironment.Unique("CB");
+            TestEnvironment.Get<IChargeBackCode>().Save(new ChargeBackCodeModel { ChargeBackCode = code, IsActive = true, CreatedBy = 1 });
+            int codeId = TestEnvironment.Get<IChargeBackCode>().GetChargeBackCodeList().Single(x => x.ChargeBackCode == code).Id;
+            Maintain(clientId, masterLoanId, GlobalEnums.ClientMaintenanceType.ChargeBackDilutive, requester, m => m.ClientChargeBack = new ClientChargeBackModel
+            {
+                ClientId = clientId, CustomerId = customerId, ChargeBackCodeId = codeId, Notes = "short shipped",
+                ChargeBackInvoiceList = new[] { new ClientCashInvoiceModel { Id = invoiceId, CustomerId = customerId, InvoiceAmount = 600m } }
+            });
+
+            ChargeBackApprovalOverallListModel pending = TestEnvironment.Get<IApproval>().GetChargeBackApprovalOverallList((int)GlobalEnums.WorkFlowRule.ClientChargeBackPhase1).Single(x => x.ClientName != null && x.InvoiceId == invoiceId);
+            Assert.Equal(600m, pending.InvoiceAmountTotal);
+            Assert.Equal("Dilutive", pending.ChargeBackType);
+            var selection = new List<ChargeBackApprovalSelectedListModel> { new ChargeBackApprovalSelectedListModel { Id = pending.Id, InvoiceId = invoiceId, CurrentWorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.ClientChargeBackPhase1 } };
+
+            Assert.Equal(0, TestEnvironment.Get<IApproval>().AppOrDelClientChargeBacks(new ChargeBackApproveDeleteModel { selectedChargeBacks = selection, UserId = requester, IsActive = true, IsApproved = true }).Status);
+            Assert.Equal(1, TestEnvironment.Get<IApproval>().AppOrDelClientChargeBacks(new ChargeBackApproveDeleteModel { selectedChargeBacks = selection, UserId = approver, IsActive = true, IsApproved = true }).Status);
+            using (var db = Db())
+            {
+                Assert.True(db.Set<Invoice>().Single(x => x.Id == invoiceId).IsChargeBack);
+                Assert.Equal(-600m, db.Set<Transaction>().Single(x => x.TypeId == (int)GlobalEnums.TransactionType.ChargeBackDilutive && x.TypeValue == pending.Id).CollateralAmount);
+            }
+        }
+
+        [Fact]
+        public void Job58_ClientTransferIsRefusedToItsRequesterAndApprovedIntoTwoAdvances()
+        {
+            int fromClient = NewClient(out int fromLoan);
+            int toClient = NewClient(out int toLoan);
+            int requester = NewUser(), approver = NewUser();
+            Maintain(fromClient, fromLoan, GlobalEnums.ClientMaintenanceType.Transfer, requester, m => m.ClientTransfer = new ClientTransferModel { ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" });
+
+            ClientTransferListModel pending = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient);
+            Assert.Equal(300m, pending.TransferAmount);
+            Assert.Equal("Receivable", pending.SubLoanType);
+            var record = new List<OtherApprovalRecord> { new OtherApprovalRecord { Id = pending.Id, FromClientId = fromClient, FromSubLoanSetupId = fromLoan, ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" } };
+
+            Assert.Equal(0, TestEnvironment.Get<IApproval>().AppOrDelClientTransfer(new OtherApprovalUpdateModel { selctedClientTransfers = record, UserId = requester, IsActive = true, IsApproved = true }).Status);
+            Assert.Equal(1, TestEnvironment.Get<IApproval>().AppOrDelClientTransfer(new OtherApprovalUpdateModel { selctedClientTransfers = record, UserId = approver, IsActive = true, IsApproved = true }).Status);
+            using (var db = Db())
+            {
+                Assert.Equal(300m, db.Set<Transaction>().Single(x => x.TypeValue == pending.Id && x.ClientId == fromClient).ClientAdvances);
+                Assert.Equal(-300m, db.Set<Transaction>().Single(x => x.TypeValue == pending.Id && x.ClientId == toClient).ClientAdvances);
+            }
+            Assert.DoesNotContain(TestEnvironment.Get<IApproval>().GetClientTransferList(), x => x.Id == pending.Id);
+        }
+
+        [Fact]
+        public void Job59_TermChangeIsListedAndItsApprovalMovesTheDueDate()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int customerId = NewCustomer();
+            ApprovedAssignment(clientId, customerId, 400m, out int invoiceId);
+            DateTimeOffset revised = DateTimeOffset.Now.Date.AddDays(60);
+            Maintain(clientId, masterLoanId, GlobalEnums.ClientMaintenanceType.TermChange, 1, m => m.TermChange = new TermChangeModel
+            {
+                ClientId = clientId, CustomerId = customerId, DueDate = revised, Notes = "extended", CreatedBy = 1,
+                selectedinvoices = new List<ClientTermChangeInvoiceModel> { new ClientTermChangeInvoiceModel { InvoiceId = invoiceId, DueDate = DateTimeOffset.Now.Date.AddDays(30) } }
+            });
+
+            TermChangeApprovalListModel pending = TestEnvironment.Get<IApproval>().GetTermChangeApprovalList().Single(x => x.InvoiceId == invoiceId);
+            Assert.Equal(revised, pending.RevisedDueDate);
+            Assert.Equal(400m, pending.InvoiceAmount);
+            var record = new List<TermsChangeRecord> { new TermsChangeRecord { Id = (int)pending.Id, InvoiceId = invoiceId, RevisedDueDate = revised } };
+            Assert.Equal(1, TestEnvironment.Get<IApproval>().AppOrDelTermsChange(new TermsChangeUpdateModel { selctedTermChanges = record, UserId = 1, IsActive = true, IsApproved = true }).Status);
+            using (var db = Db())
+            {
+                Assert.Equal(revised, db.Set<Invoice>().Single(x => x.Id == invoiceId).InvoiceDueDate);
+            }
+            Assert.DoesNotContain(TestEnvironment.Get<IApproval>().GetTermChangeApprovalList(), x => x.InvoiceId == invoiceId);
+        }
+
+        [Fact]
+        public void Job60_ContingentLiabilityIsIssuedWithItsPdfLetterAndApprovedByAnotherUser()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int requester = NewUser(), approver = NewUser();
+            BaseLookup type = TestEnvironment.Get<IContingentLiability>().getLiabilityTypeLookUp().First();
+            string control = TestEnvironment.Unique("CTL");
+            Func<ContingentLiabilityModel> liability = () => new ContingentLiabilityModel
+            {
+                ClientId = clientId, ClientName = "Acme", LiabilityTypeId = int.Parse(type.value), LiabilityTypeName = type.text, ControlNumber = control,
+                Beneficiary = "Port Authority", Collateral = "Receivables", LiabilityAmount = 10000m, IssuanceFee = 100m, DocumentationFee = 50m,
+                AmendmentFee = 0m, TotalFee = 150m, IssueDate = DateTimeOffset.Now.Date, ExpirationDate = DateTimeOffset.Now.Date.AddYears(1),
+                SupportingDocumentList = new List<DocumentGridModel>()
+            };
+            int maintenanceId = Maintain(clientId, masterLoanId, GlobalEnums.ClientMaintenanceType.ContingentLiability, requester, m => m.ContingentLiability = liability());
+
+            Assert.True(TestEnvironment.Get<IContingentLiability>().IsControlNumberPresent(0, control));
+            var refused = new ClientMaintenanceModel { MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.ContingentLiability, ClientId = clientId, ClientNo = ClientNo(clientId), SubLoanSetupId = masterLoanId, CreatedBy = requester, ContingentLiability = liability() };
+            Assert.Equal(0, TestEnvironment.Get<IClientMaintenance>().Save(refused).Status);
+            ContingentLiabilityQueueModel queued = TestEnvironment.Get<IContingentLiability>().getContingentQueueList().Single(x => x.ControlNumber == control);
+            Assert.Equal(10000m, queued.LiabilityAmount);
+            using (var db = Db())
+            {
+                byte[] letter = db.Set<Document>().Single(x => x.DocumentTypeId == (int)GlobalEnums.DocumentType.ContingentLiabilityDocument && x.Description == "Contingent Liability Generated Documents" && x.DocumentTypeValue == queued.Id).FileData;
+                Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(letter, 0, 4));
+            }
+
+            // The model's constructor is private: the web host's model binder makes it by reflection.
+            Func<int, List<int>, ContingentLiabilityApprovalModel> approval = (user, ids) =>
+            {
+                var model = (ContingentLiabilityApprovalModel)Activator.CreateInstance(typeof(ContingentLiabilityApprovalModel), true);
+                model.Flag = "Approve";
+                model.CreatedBy = user;
+                model.ContingentLiabilities = ids;
+                return model;
+            };
+            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval(requester, new List<int> { queued.Id })).Status);
+            Assert.Equal(1, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval(approver, new List<int> { queued.Id })).Status);
+            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval(approver, new List<int>())).Status);
+            Assert.DoesNotContain(TestEnvironment.Get<IContingentLiability>().getContingentQueueList(), x => x.Id == queued.Id);
+        }
+
+        [Fact]
+        public void Job61_BeginningCollateralIsTheCollateralPostedOnTheSubLoanAndLookupsListTheTypes()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            Assert.Equal(0m, TestEnvironment.Get<IClientCollateralAdjustment>().GetBeginningCollateralAdjustment(clientId, masterLoanId));
+            ApprovedAssignment(clientId, NewCustomer(), 900m, out _);
+            ApprovedAssignment(clientId, NewCustomer(), 100m, out _);
+            Assert.Equal(1000m, TestEnvironment.Get<IClientCollateralAdjustment>().GetBeginningCollateralAdjustment(clientId, masterLoanId));
+
+            Assert.Contains(TestEnvironment.Get<IClientLoanAdjustment>().GetAdjustmentTypeLookup(), x => x.text == "FeeAdjustment" && x.value == "1");
+            List<BaseLookup> fees = TestEnvironment.Get<IClientLoanAdjustment>().GetFeeTypeLookup((int)GlobalEnums.AdjustmentType.FeeAdjustment).ToList();
+            Assert.Contains(fees, x => x.text == "Annual Fees");
+            Assert.DoesNotContain(fees, x => x.text == "Factoring Charge");
+        }
+    }
+}

@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ClosedXML.Excel;
+using JALRINEX.Business;
+using JALRINEX.Business.Common;
+using JALRINEX.Models;
+using MimeKit;
+using Xunit;
+
+namespace JALRINEX.Tests
+{
+    /// <summary>
+    /// Issue 18: the report batches (jobs 102-119) run by name through the start, the e-mail service (121),
+    /// the document store (122) and the RDLC rendering (123). A batch's mail is read back from the Maildir.
+    /// </summary>
+    public class ReportBatchTests
+    {
+        private const int User = 1;
+        private const string ReportsAddress = "reports@jalrinex.local";
+
+        /// <summary>Runs a batch by name and returns the one message it delivered with that subject.</summary>
+        private static MimeMessage RunBatch(string batchName, string subject)
+        {
+            string maildir = Path.Combine(TestEnvironment.Root, ".local", "maildir", "new");
+            HashSet<string> before = new HashSet<string>(Directory.Exists(maildir) ? Directory.GetFiles(maildir) : new string[0]);
+            JALRINEX.Batch.Program.BatchProcesses[batchName]();
+            List<MimeMessage> mails = Directory.GetFiles(maildir).Where(f => !before.Contains(f))
+                .Select(f => MimeMessage.Load(f)).Where(m => m.Subject.Trim() == subject.Trim()).ToList();
+            Assert.Single(mails);
+            Assert.Equal(ReportsAddress, mails[0].To.Mailboxes.Single().Address);
+            return mails[0];
+        }
+
+        /// <summary>The attached workbooks of a message, by file name, each as its first sheet's used rows.</summary>
+        private static Dictionary<string, List<string[]>> Workbooks(MimeMessage message)
+        {
+            Dictionary<string, List<string[]>> books = new Dictionary<string, List<string[]>>();
+            foreach (MimePart part in message.Attachments.OfType<MimePart>())
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    part.Content.DecodeTo(stream);
+                    stream.Position = 0;
+                    using (XLWorkbook workbook = new XLWorkbook(stream))
+                    {
+                        IXLWorksheet sheet = workbook.Worksheets.First();
+                        int columns = sheet.LastColumnUsed() == null ? 0 : sheet.LastColumnUsed().ColumnNumber();
+                        books[part.FileName] = sheet.RowsUsed().Select(r => Enumerable.Range(1, columns).Select(c => r.Cell(c).GetString()).ToArray()).ToList();
+                    }
+                }
+            }
+            return books;
+        }
+
+        private static int CreateClient(string name, decimal creditLimit)
+        {
+            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
+            {
+                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
+                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
+                Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = User
+            });
+            Assert.Equal(1, saved.Status);
+            ResponseModel setup = TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
+            {
+                ClientId = saved.Id, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
+                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
+                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = creditLimit, Industry = 1, TaxGaurd = 0,
+                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
+                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m,
+                ClientNo = "CLT" + (Convert.ToInt64(name.Substring(name.Length - 8), 16) % 100000).ToString("D5") + "-1",
+                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12,
+                RenewalNotice = 60, IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = User
+            });
+            Assert.Equal(1, setup.Status);
+            return saved.Id;
+        }
+
+        /// <summary>A client, a customer and one invoice of an approved assignment posted today, dated daysOld days ago.</summary>
+        private static void AddInvoice(string clientName, string customerName, string invoiceNo, decimal amount, int daysOld)
+        {
+            int clientId = CreateClient(clientName, 100000m);
+            CustomerDetailModel customer = new CustomerDetailModel
+            {
+                CustomerName = customerName, Address1 = "1 Main Street", City = "Dallas", State = "TX", Zip = "75001",
+                Phone = "214-" + new Random().Next(100, 999) + "-" + new Random().Next(1000, 9999), CreatedBy = User, IsActive = true
+            };
+            customer.CreditInsurance.CreatedBy = User;
+            ResponseModel saved = TestEnvironment.Get<ICustomerDetail>().Save(customer);
+            Assert.Equal(1, saved.Status);
+            using (JALRINEXEntities db = new JALRINEXEntities())
+            {
+                Assignment assignment = new Assignment
+                {
+                    ClientId = clientId, WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.AssignmentApproved, AssignmentNumber = invoiceNo,
+                    AssignmentDate = DateTimeOffset.Now, ApprovedDate = DateTimeOffset.Now, IsActive = true, TotalAmount = amount,
+                    CreatedBy = User, CreatedOn = DateTimeOffset.Now
+                };
+                db.Set<Assignment>().Add(assignment);
+                db.SaveChanges();
+                db.Set<Invoice>().Add(new Invoice
+                {
+                    CustomerId = saved.Id, AssignmentId = assignment.Id, DocumentType = 10, InvoiceNo = invoiceNo,
+                    InvoiceDate = DateTimeOffset.Now.AddDays(-daysOld), InvoiceDueDate = DateTimeOffset.Now.AddDays(30 - daysOld),
+                    InvoiceAmount = amount, GrossAmount = amount, IsEligible = true, IsActive = true, CreatedBy = User, CreatedOn = DateTimeOffset.Now
+                });
+                db.SaveChanges();
+            }
+        }
+
+        private static string[] RowWith(List<string[]> rows, string column, string value)
+        {
+            return rows.Single(r => r[Array.IndexOf(rows[0], column)] == value);
+        }
+
+        private static decimal Amount(List<string[]> rows, string[] row, string column)
+        {
+            return decimal.Parse(row[Array.IndexOf(rows[0], column)].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Jobs 105, 109 and 115 on an invoice posted today: the sales row, the AR balance and the invoice-date bucket.</summary>
+        [Fact]
+        public void Jobs105_109_115_ListAnInvoicePostedToday()
+        {
+            string client = TestEnvironment.Unique("Client"), customer = TestEnvironment.Unique("Cust "), invoiceNo = TestEnvironment.Unique("INV");
+            AddInvoice(client, customer, invoiceNo, 1234.5m, 45);
+
+            List<string[]> sales = Workbooks(RunBatch("SendDailySalesReport", "Daily Sales Report")).Values.Single();
+            string[] sale = RowWith(sales, "InvoiceNumber", invoiceNo);
+            Assert.Equal(client, sale[Array.IndexOf(sales[0], "ClientName")]);
+            Assert.Equal(customer, sale[Array.IndexOf(sales[0], "CustomerName")]);
+            Assert.Equal(1234.5m, Amount(sales, sale, "InvoiceAmount"));
+
+            List<string[]> arAging = Workbooks(RunBatch("SendMonthlyARandCustomerAgingReport", "Monthly Aging Reports"))
+                .Single(b => b.Key.StartsWith("MonthlyARAgingReport")).Value;
+            Assert.Equal(1234.5m, Amount(arAging, RowWith(arAging, "ClientName", client), "Balance"));
+
+            List<string[]> byInvoiceDate = Workbooks(RunBatch("SendCustomerAgingByInvoiceDate", "Customer Summary Aging - by Invoice Date")).Values.Single();
+            string[] aged = byInvoiceDate.Single(r => r.Contains(customer));
+            Assert.Equal(1234.5m, Amount(byInvoiceDate, aged, "Days_31_60"));
+            Assert.Equal(1234.5m, Amount(byInvoiceDate, aged, "Total"));
+        }
+
+        /// <summary>
+        /// Jobs 105-118 (and 102-104): each batch builds its workbook(s) from its procedure and mails them to
+        /// the configured address with the logo inline; every attachment opens and has its header row.
+        /// </summary>
+        [Theory]
+        [InlineData("SendClientReports", "Daily Reports", 4)]
+        [InlineData("SendMonthlyClientReport", "Monthly Client Reports", 2)]
+        [InlineData("SendTransSummaryReport", "Transaction Summary Report", 1)]
+        [InlineData("SendDailySalesReport", "Daily Sales Report", 1)]
+        [InlineData("SendMonthlySalesReport", "Monthly Sales Report", 1)]
+        [InlineData("SendGLTrialBalanceReport", "GL Trial Balance Report", 1)]
+        [InlineData("SendMonthlyGLTrialBalanceReport", "Monthly GL Trial Balance Report", 1)]
+        [InlineData("SendMonthlyARandCustomerAgingReport", "Monthly Aging Reports", 2)]
+        [InlineData("SendMonthlyDebtorReviewReport", "Monthly Debtor Review Report", 1)]
+        [InlineData("SendMonthlyLoanBalanceComparisonReport", "Monthly Loan Balance Comparison Report", 1)]
+        [InlineData("SendMonthlyVerificationReport", "Monthly Verification Reports", 1)]
+        [InlineData("SendVerificationAnalysisReport", "Verification Analysis Report", 1)]
+        [InlineData("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report", 1)]
+        [InlineData("SendCustomerAgingByInvoiceDate", "Customer Summary Aging - by Invoice Date", 1)]
+        [InlineData("SendZALVOLORReport", "JALRINEX BBC Extract", 1)]
+        [InlineData("SendZALVOLORMonthlyReport", "JALRINEX BBC Extract - Monthly", 1)]
+        [InlineData("SendZALVOLORDebtorReport", "Debtor Aging Top 100", 1)]
+        public void Jobs102to118_BatchMailsItsWorkbooks(string batchName, string subject, int files)
+        {
+            MimeMessage mail = RunBatch(batchName, subject);
+            Assert.Contains(mail.BodyParts.OfType<MimePart>(), p => p.ContentId == "myLogo");
+            Assert.Contains("cid:myLogo", mail.HtmlBody);
+            Dictionary<string, List<string[]>> books = Workbooks(mail);
+            Assert.Equal(files, books.Count);
+            Assert.All(books.Values, rows => Assert.NotEmpty(rows[0].Where(h => h.Length > 0)));
+        }
+
+        /// <summary>Job 114 on a client made by the client save jobs: its credit line and zero balances are in the sheet.</summary>
+        [Fact]
+        public void Job114_WeeklyCreditLineDataListsTheClientWithItsCreditLine()
+        {
+            string name = TestEnvironment.Unique("Client");
+            CreateClient(name, 250000m);
+            List<string[]> rows = Workbooks(RunBatch("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report")).Values.Single();
+            int nameColumn = Array.IndexOf(rows[0], "ClientName");
+            int limitColumn = Array.IndexOf(rows[0], "CreditLineLimit");
+            string[] row = rows.Single(r => r[nameColumn] == name);
+            Assert.Equal(250000m, decimal.Parse(row[limitColumn].Replace("$", "").Replace(",", "")));
+            Assert.Equal(0m, decimal.Parse(row[Array.IndexOf(rows[0], "FundsEmployed")].Replace("$", "").Replace(",", "")));
+        }
+
+        /// <summary>Job 119: a statement customer without contacts is logged and gets no statement.</summary>
+        [Fact]
+        public void Job119_CustomerStatementsSkipACustomerWithoutContacts()
+        {
+            string customerName = TestEnvironment.Unique("Cust ");
+            CustomerDetailModel customer = new CustomerDetailModel
+            {
+                CustomerName = customerName, Address1 = "1 Main Street", City = "Dallas", State = "TX", Zip = "75001",
+                Phone = "214-" + new Random().Next(100, 999) + "-" + new Random().Next(1000, 9999), CreatedBy = User, IsActive = true
+            };
+            customer.CreditInsurance.CreatedBy = User;
+            ResponseModel saved = TestEnvironment.Get<ICustomerDetail>().Save(customer);
+            JALRINEX.Batch.Program.BatchProcesses["SendCustomerStatments"]();
+            string log = File.ReadAllText(Path.Combine(TestEnvironment.Root, ".local", "files", "logs", "CustomerStatementLog.txt"));
+            Assert.Contains("No Customer Contacts to send Statments for Customer : " + customerName + " with CustomerId : " + saved.Id, log);
+            Assert.Empty(Directory.GetFiles(Path.Combine(TestEnvironment.Root, ".local", "files", "statements"), customerName + "*"));
+        }
+
+        /// <summary>Job 121: a notification fills its template's placeholders (HTML-encoded) and goes to the address given.</summary>
+        [Fact]
+        public void Job121_EmailServiceFillsTheTemplatePlaceholders()
+        {
+            string userId = TestEnvironment.Unique("user");
+            dynamic user = new System.Dynamic.ExpandoObject();
+            user.Email = "staff@jalrinex.local";
+            user.RecipientsName = "Pat <Doe>";
+            user.UserId = userId;
+            user.Password = "S3cret&1";
+            new EmailServices().SendUserCredentialsEmail(user);
+            string raw = TestEnvironment.MailsWith(userId).Single();
+            MimeMessage mail = MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(raw)));
+            Assert.Equal("Login Credentials", mail.Subject);
+            Assert.Equal("staff@jalrinex.local", mail.To.Mailboxes.Single().Address);
+            Assert.Contains("Pat &lt;Doe&gt;", mail.HtmlBody);
+            Assert.Contains("S3cret&amp;1", mail.HtmlBody);
+            Assert.DoesNotContain("{{", mail.HtmlBody);
+        }
+
+        /// <summary>Job 122: a document saved from a data URL is read back, listed under its type and deleted; bad base64 is refused.</summary>
+        [Fact]
+        public void Job122_DocumentStoreSavesListsReadsAndDeletes()
+        {
+            int owner = new Random().Next(100000, 900000);
+            byte[] bytes = { 1, 2, 3, 250 };
+            ResponseModel saved = TestEnvironment.Get<IDocument>().Save(new DocumentModel
+            {
+                DocumentTypeId = (int)GlobalEnums.DocumentType.ClientDocument, DocumentTypeValue = owner, Description = "contract",
+                FileName = "contract.pdf", FileDataString = "data:application/pdf;base64," + Convert.ToBase64String(bytes), CreatedBy = User
+            });
+            Assert.Equal(1, saved.Status);
+            DocumentLiteModel read = TestEnvironment.Get<IDocument>().GetDocumentbyId(saved.Id);
+            Assert.Equal("contract.pdf", read.FileName);
+            Assert.Equal(bytes, read.FileData);
+            Assert.Equal(new[] { saved.Id }, TestEnvironment.Get<IDocument>().GetDocumentList(owner, (int)GlobalEnums.DocumentType.ClientDocument).Select(d => d.Id).ToArray());
+            TestEnvironment.Get<IDocument>().Delete(new DeleteBaseModel { Ids = new[] { saved.Id }, DeletedBy = User });
+            Assert.Empty(TestEnvironment.Get<IDocument>().GetDocumentList(owner, (int)GlobalEnums.DocumentType.ClientDocument));
+            Assert.Throws<FormatException>(() => TestEnvironment.Get<IDocument>().Save(new DocumentModel { FileName = "x", FileDataString = "not base64!", CreatedBy = User }));
+        }
+
+        /// <summary>Job 123: a report is rendered from its .rdlc with the data set's rows; a report without its .rdlc writes nothing.</summary>
+        [Fact]
+        public void Job123_ReportGeneratorRendersTheDataAndSkipsAMissingReport()
+        {
+            string dir = Path.Combine(TestEnvironment.Root, ".local", "files", "reports");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, TestEnvironment.Unique("rdlc") + ".xls");
+            ReportExportModel model = new ReportExportModel
+            {
+                ReportName = "rptCustomerAging.rdlc", ReportType = "Excel", DataSetName = "dsCustomerAgingDataSet",
+                ReportData = new List<MonthlyCustomerAgingReportListModel> { new MonthlyCustomerAgingReportListModel { CustomerName = "Acme", Balance = 12.5m } }
+            };
+            ReportGenerator.generateReportInPath(model, file);
+            using (FileStream stream = File.OpenRead(file))
+            using (XLWorkbook workbook = new XLWorkbook(stream))
+            {
+                IXLWorksheet sheet = workbook.Worksheet("dsCustomerAgingDataSet");
+                Assert.Equal("CustomerName", sheet.Cell(1, 1).GetString());
+                Assert.Equal("Acme", sheet.Cell(2, 1).GetString());
+                Assert.Equal(12.5, sheet.Cell(2, 2).GetDouble());
+            }
+            string missing = Path.Combine(dir, TestEnvironment.Unique("rdlc") + ".xls");
+            model.ReportName = "rptNoSuchReport.rdlc";
+            ReportGenerator.generateReportInPath(model, missing);
+            Assert.False(File.Exists(missing));
+        }
+    }
+}
