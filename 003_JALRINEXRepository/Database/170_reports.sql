@@ -7,8 +7,9 @@
 --   Balance = InvoiceAmount - PaidAmount.
 -- * Aging buckets: by days past the due date (as-of date minus InvoiceDueDate): Current_ <= 0, 1-30, 31-60,
 --   61-90, 91-120, above 120. The invoice-date aging uses days since InvoiceDate with the same limits.
--- * Loan ledger arithmetic from Transaction rows (active ones; a reversal adds a negated copy):
---   collateral change = CollateralAmount - CollectedAmount - Discounts - WriteOff,
+-- * Loan ledger arithmetic from Transaction rows (active ones; a reversal adds a negated copy), as the posting code writes
+--   them (an assignment posts +collateral, a cash application -invoice amounts as collateral and the cash as CollectedAmount,
+--   a short pay the shortage back as collateral): collateral change = CollateralAmount,
 --   funds employed change = ClientAdvances + Fees - CollectedAmount, reserves = collateral - funds employed.
 -- * A NULL or '' (SQL Server's empty date) as-of date means today. Id filters: 0 (or NULL) means all;
 --   the -1 defaults of the search models (eligibility, recourse, status) mean all.
@@ -172,10 +173,9 @@ CREATE OR REPLACE FUNCTION dbo.r_tx() RETURNS SETOF dbo.r_txrow LANGUAGE sql STA
          coalesce(t."DateApproved", t."CreatedOn"), t."DateReversed",
          coalesce(t."CollateralAmount", 0), coalesce(t."Discounts", 0), coalesce(t."Fees", 0), coalesce(t."CollectedAmount", 0),
          coalesce(t."ClientAdvances", 0), coalesce(t."WriteOff", 0),
-         sum(coalesce(t."CollateralAmount", 0) - coalesce(t."CollectedAmount", 0) - coalesce(t."Discounts", 0) - coalesce(t."WriteOff", 0)) OVER w,
+         sum(coalesce(t."CollateralAmount", 0)) OVER w,
          sum(coalesce(t."ClientAdvances", 0) + coalesce(t."Fees", 0) - coalesce(t."CollectedAmount", 0)) OVER w,
-         sum(coalesce(t."CollateralAmount", 0) - coalesce(t."CollectedAmount", 0) - coalesce(t."Discounts", 0) - coalesce(t."WriteOff", 0)
-             - coalesce(t."ClientAdvances", 0) - coalesce(t."Fees", 0) + coalesce(t."CollectedAmount", 0)) OVER w,
+         sum(coalesce(t."CollateralAmount", 0) - coalesce(t."ClientAdvances", 0) - coalesce(t."Fees", 0) + coalesce(t."CollectedAmount", 0)) OVER w,
          t."FeeType", coalesce(f."FeeTypeName", pf."FeeTypeName")::text, t."SubType", lt."Type"::text, t."RemittanceAdvice"::text,
          t."Notes"::text, t."IsArchive", coalesce(m."Recourse", 0), coalesce(m."GroupCode", 0), coalesce(m."AccExecutive", 0),
          lower(regexp_replace(coalesce(f."FeeTypeName", pf."FeeTypeName", ''), '[^A-Za-z]', '', 'g'))
@@ -353,10 +353,10 @@ LANGUAGE sql STABLE AS $$
   WITH r AS (SELECT * FROM dbo.r_txfilter(p_client, p_subloan, 0, 0, p_incpart, 0, 0, false, '', NULL, NULL, NULL, p_end, p_recourse, -1) r
              WHERE coalesce(p_subloantype, 0) <= 0 OR r.subloan_type = p_subloantype),
        d AS (SELECT r.tx_date::date AS day,
-                sum(r.collateral) FILTER (WHERE r.type_id = 1) AS sales, sum(r.collected + r.discounts) AS receipts, sum(r.discounts) AS disc,
+                sum(r.collateral) FILTER (WHERE r.type_id = 1) AS sales, sum(r.collected) AS receipts, sum(r.discounts) AS disc,
                 sum(r.collateral) FILTER (WHERE r.type_id = 10) AS cbd, sum(r.collateral) FILTER (WHERE r.type_id = 11) AS cbn,
-                sum(r.advances) AS adv, sum(r.collected) AS net, sum(r.fees) AS fees, sum(r.writeoff) AS wo,
-                sum(r.collateral - r.collected - r.discounts - r.writeoff) AS dcol, sum(r.advances + r.fees - r.collected) AS dfe
+                sum(r.advances) AS adv, sum(r.collected - r.discounts) AS net, sum(r.fees) AS fees, sum(r.writeoff) AS wo,
+                sum(r.collateral) AS dcol, sum(r.advances + r.fees - r.collected) AS dfe
              FROM r GROUP BY 1),
        b AS (SELECT d.*, sum(d.dcol) OVER (ORDER BY d.day) AS tc, sum(d.dfe) OVER (ORDER BY d.day) AS fe FROM d)
   SELECT (row_number() OVER (ORDER BY b.day))::int, b.day::timestamptz, coalesce(b.sales, 0), b.receipts, b.disc, coalesce(b.cbd, 0),
@@ -380,7 +380,7 @@ CREATE OR REPLACE FUNCTION dbo.r_status(p_asof timestamptz) RETURNS SETOF dbo.r_
          s."ParticipantId", p."ParticipantName"::text, coalesce(m."AccExecutive", 0), u."Name"::text, coalesce(m."Recourse", 0),
          m."GroupCode", coalesce(s."LineCreditLimit", 0), coalesce(s."AdvanceRate", m."AdvanceRate", 0),
          CASE WHEN s."SubLoanType" = 1 THEN coalesce(ar.gross, 0)
-              ELSE coalesce((SELECT sum(t.collateral - t.collected - t.discounts - t.writeoff) FROM tx t WHERE t.subloan_id = s."Id"), 0) END,
+              ELSE coalesce((SELECT sum(t.collateral) FROM tx t WHERE t.subloan_id = s."Id"), 0) END,
          CASE WHEN s."SubLoanType" = 1 THEN coalesce(ar.inel, 0) ELSE 0 END,
          coalesce((SELECT sum(t.advances + t.fees - t.collected) FROM tx t WHERE t.subloan_id = s."Id"), 0),
          coalesce((SELECT e."EstimatedFee" FROM dbo."ClientEstimatedFee" e WHERE e."SubLoanSetupId" = s."Id"

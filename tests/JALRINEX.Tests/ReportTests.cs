@@ -17,18 +17,23 @@ namespace JALRINEX.Tests
     ///   B 2,000 eligible, 45 days past due (31-60), dated 75 days ago (61-90);
     ///   C   500 ineligible, 100 days past due (91-120), dated 130 days ago (above 120).
     /// The approval posts 3,500 collateral to the master loan (advance rate 80 %).
+    /// Cash (a second client, for the paid and open-discount reports): one invoice D of 1,000 due in 10 days, dated 5 days
+    /// ago, approved, then a cash application paying 900 of it: a short pay (over the 5 % short-pay rule) that leaves a
+    /// follow-up invoice of 100 open as an open discount.
     /// </summary>
     public class ReportData
     {
-        private static readonly Lazy<ReportData> Shared = new Lazy<ReportData>(() => new ReportData());
+        private static readonly Lazy<ReportData> Shared = new Lazy<ReportData>(() => new ReportData(false));
+        private static readonly Lazy<ReportData> SharedCash = new Lazy<ReportData>(() => new ReportData(true));
         private static readonly Random Rnd = new Random();
         public static ReportData Get { get { return Shared.Value; } }
+        public static ReportData Cash { get { return SharedCash.Value; } }
 
         public readonly DateTimeOffset Today = new DateTimeOffset(DateTime.Now.Date);
         public int ClientId, CustomerId, MasterLoanId, AssignmentId;
-        public string ClientName, CustomerName, InvoiceA, InvoiceB, InvoiceC;
+        public string ClientName, CustomerName, InvoiceA, InvoiceB, InvoiceC, InvoiceD;
 
-        private ReportData()
+        private ReportData(bool cash)
         {
             ClientName = TestEnvironment.Unique("RptClient");
             ResponseModel client = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
@@ -77,12 +82,44 @@ namespace JALRINEX.Tests
             });
             Assert.Equal(1, assignment.Status);
             AssignmentId = assignment.Id;
+            if (cash)
+            {
+                InvoiceD = Invoice(1000m, Today.AddDays(-5), Today.AddDays(10), true);
+                Assert.Equal(1, Approve(NewUser()).Status);
+                Assert.Equal(1, Approve(NewUser()).Status);
+                int invoiceId;
+                using (var db = new JALRINEXEntities())
+                {
+                    invoiceId = db.Set<Invoice>().Single(x => x.InvoiceNo == InvoiceD).Id;
+                }
+                ResponseModel applied = TestEnvironment.Get<IClientMaintenance>().Save(new ClientMaintenanceModel
+                {
+                    MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.CashApplication, ClientId = ClientId, ClientNo = ClientNo(),
+                    SubLoanSetupId = MasterLoanId, CreatedBy = 1, IsActive = true,
+                    ClientCash = new ClientCashModel
+                    {
+                        ClientId = ClientId, CustomerId = CustomerId, CheckNo = "CHK-" + InvoiceD, CheckAmount = 900m, ReceivedFrom = 2,
+                        DocumentList = new List<DocumentGridModel>(),
+                        InvoiceList = new List<ClientCashInvoiceModel> { new ClientCashInvoiceModel { Id = invoiceId, InvoiceAmount = 1000m, PaidAmount = 900m } }
+                    }
+                });
+                Assert.True(applied.Status == 1, applied.Message);
+                return;
+            }
             InvoiceA = Invoice(1000m, Today.AddDays(-20), Today.AddDays(10), true);
             InvoiceB = Invoice(2000m, Today.AddDays(-75), Today.AddDays(-45), true);
             InvoiceC = Invoice(500m, Today.AddDays(-130), Today.AddDays(-100), false);
             Assert.Equal(1, Approve(NewUser()).Status);
             Assert.Equal(1, Approve(NewUser()).Status);
             Advance(1000m);
+        }
+
+        public string ClientNo()
+        {
+            using (var db = new JALRINEXEntities())
+            {
+                return db.Set<MasterClientSetup>().Where(x => x.ClientId == ClientId).Select(x => x.ClientNo).First();
+            }
         }
 
         private string Invoice(decimal amount, DateTimeOffset date, DateTimeOffset due, bool eligible)
@@ -120,14 +157,9 @@ namespace JALRINEX.Tests
         /// <summary>A loan adjustment (advance) on the master loan; returns its transaction id.</summary>
         public int Advance(decimal amount)
         {
-            string clientNo;
-            using (var db = new JALRINEXEntities())
-            {
-                clientNo = db.Set<MasterClientSetup>().Where(x => x.ClientId == ClientId).Select(x => x.ClientNo).First();
-            }
             ResponseModel saved = TestEnvironment.Get<IClientMaintenance>().Save(new ClientMaintenanceModel
             {
-                MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment, ClientId = ClientId, ClientNo = clientNo,
+                MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment, ClientId = ClientId, ClientNo = ClientNo(),
                 SubLoanSetupId = MasterLoanId, CreatedBy = 1,
                 LoanAdjustment = new ClientLoanAdjustMentModel { AdjustmentTypeId = 4, LoanAdjustmentAmount = amount }
             });
@@ -289,6 +321,29 @@ namespace JALRINEX.Tests
         private readonly ReportData d = ReportData.Get;
 
         [Fact]
+        public void Job81_OpenDiscountAgesTheShortPayRemainder()
+        {
+            ReportData c = ReportData.Cash;
+            ResultModel result = TestEnvironment.Get<IOpenDiscount>().GetOpenDiscountReport(new OpenDiscountSearchModel { ClientId = c.ClientId });
+            OpenDiscountReportListModel client = ReportData.Rows<OpenDiscountReportListModel>(result, "ClientList").Single();
+            Assert.Equal(new[] { 100m, 100m, 0m }, new[] { client.Subtotal, client.Current_, client.Days_1_30 });
+            OpenDiscountReportListModel invoice = TestEnvironment.Get<IOpenDiscount>().GetInvoiceListOnFilter(new OpenDiscountSearchModel { ClientId = c.ClientId }).Single();
+            Assert.StartsWith(c.InvoiceD, invoice.InvoiceNo);
+            Assert.NotEqual(c.InvoiceD, invoice.InvoiceNo);
+            Assert.Empty(TestEnvironment.Get<IOpenDiscount>().GetInvoiceListOnFilter(new OpenDiscountSearchModel { ClientId = c.ClientId, InvoiceNo = "NO-SUCH" }));
+        }
+
+        [Fact]
+        public void Job85_PaidInvoiceReportShowsThePaymentAndTheDeduction()
+        {
+            ReportData c = ReportData.Cash;
+            ReportExportModel export = TestEnvironment.Get<IPaidInvoice>().ExportPaidInvoiceReport(new PaidInvoiceModel());
+            PaidInvoiceModel paid = ((IEnumerable<PaidInvoiceModel>)export.ReportData).Single(x => x.ClientId == c.ClientId);
+            Assert.Equal(new object[] { c.InvoiceD, 1000m, 900m, 100m }, new object[] { paid.InvoiceNo, paid.GrossAmount, paid.CollectedAmount, paid.InvoiceDeductions });
+            Assert.Equal("PaidInvoice.rdlc", export.ReportName);
+        }
+
+        [Fact]
         public void Job82_NOAReportShowsTheRelationshipsNoticeAsNotSent()
         {
             List<NOAReportListModel> rows = TestEnvironment.Get<INOAReport>().GetNOAReportList(
@@ -314,16 +369,14 @@ namespace JALRINEX.Tests
         {
             // invoice A moves from due in 10 days to due in 20 days: still current for the other reports
             int invoiceId;
-            string clientNo;
             using (var db = new JALRINEXEntities())
             {
                 invoiceId = db.Set<Invoice>().Single(x => x.InvoiceNo == d.InvoiceA).Id;
-                clientNo = db.Set<MasterClientSetup>().Where(x => x.ClientId == d.ClientId).Select(x => x.ClientNo).First();
             }
             DateTimeOffset revised = d.Today.AddDays(20);
             Assert.Equal(1, TestEnvironment.Get<IClientMaintenance>().Save(new ClientMaintenanceModel
             {
-                MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.TermChange, ClientId = d.ClientId, ClientNo = clientNo,
+                MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.TermChange, ClientId = d.ClientId, ClientNo = d.ClientNo(),
                 SubLoanSetupId = d.MasterLoanId, IsActive = true, CreatedBy = 1,
                 TermChange = new TermChangeModel
                 {
