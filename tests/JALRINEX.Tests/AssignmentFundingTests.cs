@@ -307,12 +307,6 @@ namespace JALRINEX.Tests
 
             Assert.Equal(1, TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { fundingId }, CreatedBy = approver }).Status);
             Assert.Equal(0, TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { fundingId }, CreatedBy = approver }).Status);
-            using (var db = Db())
-            {
-                var c = db.Set<ClientContact>().Where(x => x.ClientId == clientId).ToList();
-                var f = db.Set<ClientFunding>().Single(x => x.Id == fundingId);
-                Assert.True(TestEnvironment.MailsWith(company).Count == 1, "contacts=" + c.Count + " active=" + c.Count(x => x.IsActive && x.IsEmail) + " fundEmail=" + f.IsEmail + " notEmail=" + db.Set<ClientDetail>().Single(x => x.Id == clientId).IsNotEmail + " rule=" + f.WorkFlowRuleId + " mails=" + TestEnvironment.MailsWith("Funding Notification").Count);
-            }
             string mail = TestEnvironment.MailsWith(company).Single();
             Assert.Contains("funding@jalrinex.local", mail);
             Assert.Contains("$5,000.00", mail);

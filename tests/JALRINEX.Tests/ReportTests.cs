@@ -18,8 +18,8 @@ namespace JALRINEX.Tests
     ///   C   500 ineligible, 100 days past due (91-120), dated 130 days ago (above 120).
     /// The approval posts 3,500 collateral to the master loan (advance rate 80 %).
     /// Cash (a second client, for the paid and open-discount reports): one invoice D of 1,000 due in 10 days, dated 5 days
-    /// ago, approved, then a cash application paying 900 of it: a short pay (over the 5 % short-pay rule) that leaves a
-    /// follow-up invoice of 100 open as an open discount.
+    /// ago, approved, then a cash application paying 900 of it: a short pay (less than the client's short-pay rule, 95 % of
+    /// the invoice) that leaves a follow-up invoice of 100 open as an open discount.
     /// </summary>
     public class ReportData
     {
@@ -49,7 +49,7 @@ namespace JALRINEX.Tests
                 ClientId = ClientId, PreviousFactor = "none", LOI = 1, UCCDate = Today, UCCExpirationDate = Today.AddYears(5),
                 Verification = "Full", Volume = 1000000m, FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m,
                 Industry = 1, TaxGaurd = 0, TaxGaurdAmount = 0m, TaxGaurdDate = Today, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
-                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m, ClientNo = "RPT" + Rnd.Next(10000, 99999) + "-1",
+                AdvanceRate = 80m, ShortPayRule = cash ? 95m : 5m, Ineligibility = 0m, ClientNo = "RPT" + Rnd.Next(10000, 99999) + "-1",
                 ContractDate = Today, MaturityDate = Today.AddYears(1), Term = 12, RenewalNotice = 60, IndexRefID = "IDX",
                 UniqueID = ClientName, IsActive = true, CreatedBy = 1
             }).Status);
@@ -99,7 +99,7 @@ namespace JALRINEX.Tests
                     ClientCash = new ClientCashModel
                     {
                         ClientId = ClientId, CustomerId = CustomerId, CheckNo = "CHK-" + InvoiceD, CheckAmount = 900m, ReceivedFrom = 2,
-                        DocumentList = new List<DocumentGridModel>(),
+                        DocumentList = new List<DocumentGridModel> { new DocumentGridModel { FileName = "check.pdf", FileData = "data:application/pdf;base64," + Convert.ToBase64String(new byte[] { 37, 80, 68, 70 }) } },
                         InvoiceList = new List<ClientCashInvoiceModel> { new ClientCashInvoiceModel { Id = invoiceId, InvoiceAmount = 1000m, PaidAmount = 900m } }
                     }
                 });
