@@ -292,7 +292,7 @@ RETURNS SETOF dbo.r_txsumrow LANGUAGE sql STABLE AS $$
              FROM dbo.r_txfilter(p_client, p_subloan, 0, p_participant, p_incpart, 0, 0, false, '', NULL, NULL, p_start, p_end, p_recourse, p_group) r
              WHERE coalesce(p_subloantype, 0) <= 0 OR r.subloan_type = p_subloantype)
   SELECT (row_number() OVER (ORDER BY min(r.client_name), min(r.subloan_no), r.me))::int, r.client_id, min(r.participant_id), r.subloan_id,
-         max(r.tx_date), min(r.client_name), min(r.subloan_no), sum(r.collateral) FILTER (WHERE r.type_id <> 1), sum(r.discounts),
+         max(r.tx_date), min(r.client_name), min(r.subloan_no), coalesce(sum(r.collateral) FILTER (WHERE r.type_id <> 1), 0), sum(r.discounts),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'achorwirefees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'annualfees'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'auditfees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'averageinvoicesurcharge'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'bankfees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'collateralmanagementfee'), 0),

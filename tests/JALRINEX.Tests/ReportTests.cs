@@ -252,6 +252,9 @@ namespace JALRINEX.Tests
                 new[] { row.GrossCollateral, row.Ineligibles, row.NetCollateral, row.LoanBalance, row.Availability, row.SalesMTD });
             ClientAgingSummaryModel aging = ReportData.Rows<ClientAgingSummaryModel>(result, "ClientSummaryAgingDetailList").Single();
             Assert.Equal(new decimal?[] { 3500m, 1000m, 2000m, 500m }, new[] { aging.TotalReceivables, aging.Current_, aging.Days_31_60, aging.Days_91_120 });
+            ReportExportModel export = TestEnvironment.Get<IManagementDashBoard>().ExportManagementDashBoardReport(new ManagementDashboardSearchModel { ClientId = d.ClientId, Date = d.Today });
+            ManagementDashboardExportModel line = ((IEnumerable<ManagementDashboardExportModel>)export.ReportData).Single(x => x.ClientId == d.ClientId);
+            Assert.Equal(new decimal?[] { 3500m, 2000m }, new[] { line.GrossCollateral, line.Days_31_60 });
         }
 
         [Fact]
@@ -271,6 +274,15 @@ namespace JALRINEX.Tests
             TransactionListModel last = TestEnvironment.Get<ITransactionReport>().GetTransactionReportList(filter).OrderBy(x => x.Id).Last();
             Assert.Equal(-300m, last.ClientAdvances);
             Assert.Equal(1000m, last.FundsEmployed);
+
+            TransactionSummaryListModel summary = TestEnvironment.Get<ITransactionReport>().GetTransactionSummaryReport(
+                new TransactionSummarySearchModel { ClientId = d.ClientId, StartDate = d.Today, EndDate = DateTimeOffset.Now }).Single();
+            Assert.Equal(new[] { 3500m, 1000m }, new[] { summary.Assignment, summary.ClientAdvances });
+            ReportExportModel details = TestEnvironment.Get<ITransactionReport>().ExportClientTransactionDetails(
+                new ClientTransactionSummarySearchModel { ClientId = d.ClientId, StartDate = d.Today, EndDate = DateTimeOffset.Now });
+            Assert.Equal(1000m, ((IEnumerable<ClientTransactionSummaryListModel>)details.ReportData).Single().ClientAdvances);
+            DataTable pdf = TestEnvironment.Get<ITransactionReport>().ExportTransactionReportDT(new TransactionFilterModel { ClientId = d.ClientId, reportType = "PDF" });
+            Assert.Contains(pdf.Rows.Cast<DataRow>(), r => r.ItemArray.Contains("$3,500.00"));
         }
 
         [Fact]
