@@ -3,7 +3,7 @@
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 cd "$ROOT"
-export LANG=en_US.UTF-8 MONO_IOMAP=all
 "$ROOT/scripts/start-services.sh"
+export LANG=en_US.UTF-8 MONO_IOMAP=all
 dotnet build JALRINEX.sln -v q -nologo
 dotnet test tests/JALRINEX.Tests/JALRINEX.Tests.csproj --no-build -nologo "$@"

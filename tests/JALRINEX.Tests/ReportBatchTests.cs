@@ -47,7 +47,7 @@ namespace JALRINEX.Tests
                     {
                         IXLWorksheet sheet = workbook.Worksheets.First();
                         int columns = sheet.LastColumnUsed() == null ? 0 : sheet.LastColumnUsed().ColumnNumber();
-                        books[part.FileName] = sheet.RowsUsed().Select(r => Enumerable.Range(1, columns).Select(c => r.Cell(c).GetString()).ToArray()).ToList();
+                        books[part.FileName] = sheet.RowsUsed().Select(r => Enumerable.Range(1, columns).Select(c => r.Cell(c).HasFormula ? r.Cell(c).FormulaA1 : r.Cell(c).GetString()).ToArray()).ToList();
                     }
                 }
             }
