@@ -10,7 +10,10 @@
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 DIR=$ROOT/.local/sftp-server
-DATA=$ROOT/.local/sftp
+# sshd chroots only into a folder whose every parent is root's and writable by no one else, which
+# a checkout (e.g. under /tmp) need not be: the served folder is /srv/jalrinex-sftp, and
+# .local/sftp points at it.
+DATA=/srv/jalrinex-sftp
 PORT=22
 USER_NAME=jalrinexsftp
 PIDFILE=$DIR/sshd.pid
@@ -27,6 +30,7 @@ fingerprint() {
 
 start() {
   mkdir -p "$DIR" "$DATA"
+  [ -L "$ROOT/.local/sftp" ] || { rm -rf "$ROOT/.local/sftp"; ln -s "$DATA" "$ROOT/.local/sftp"; }
   chmod 700 "$DIR"
   install -m 600 "$ROOT/scripts/sftp/ssh_host_ed25519_key" "$DIR/ssh_host_ed25519_key"
   install -m 644 "$ROOT/scripts/sftp/ssh_host_ed25519_key.pub" "$DIR/ssh_host_ed25519_key.pub"
@@ -37,8 +41,9 @@ start() {
     fingerprint
     return 0
   fi
-  # sshd wants the chroot folder and every folder above it owned by root and writable by no one else.
   chown root:root "$DATA"; chmod 755 "$DATA"
+  # A new start serves empty folders, as the database starts fresh.
+  rm -rf "$DATA/inbox" "$DATA/outbox" "$DATA/aximoutbox"
   mkdir -p "$DATA/inbox" "$DATA/outbox" "$DATA/aximoutbox" /run/sshd
   chown "$USER_NAME" "$DATA/inbox" "$DATA/outbox" "$DATA/aximoutbox"
   cat >"$DIR/sshd_config" <<CONF

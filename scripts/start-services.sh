@@ -11,10 +11,15 @@ mkdir -p "$LOCAL"/files/{local,creditdecision,creditline,verifiedinvoice,orders,
 
 # PostgreSQL runs as the postgres user when this script runs as root.
 as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
+chmod 755 "$ROOT" "$LOCAL" 2>/dev/null || true
 PGDATA=$LOCAL/pg
+if [ "$(id -u)" = 0 ] && ! runuser -u postgres -- test -x "$LOCAL"; then
+  # A parent folder of this checkout is closed to the postgres user: the cluster lives under /var/tmp.
+  PGDATA=/var/tmp/jalrinex-pg-$(echo "$ROOT" | cksum | cut -d' ' -f1)
+fi
+echo "$PGDATA" >"$LOCAL/pgdata"
 if [ ! -f "$PGDATA/PG_VERSION" ]; then
   mkdir -p "$PGDATA"; [ "$(id -u)" = 0 ] && chown postgres "$PGDATA"
-  chmod 755 "$ROOT" "$LOCAL" 2>/dev/null || true
   as_pg "$PGBIN/initdb" -D "$PGDATA" -U postgres -A trust -E UTF8 --locale=C.UTF-8 >/dev/null
 fi
 if ! as_pg "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; then

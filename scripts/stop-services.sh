@@ -3,7 +3,7 @@
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 LOCAL=$ROOT/.local
 as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
-[ -f "$LOCAL/pg/PG_VERSION" ] && as_pg /usr/lib/postgresql/15/bin/pg_ctl -D "$LOCAL/pg" -m fast stop >/dev/null 2>&1
+[ -f "$LOCAL/pgdata" ] && as_pg /usr/lib/postgresql/15/bin/pg_ctl -D "$(cat "$LOCAL/pgdata")" -m fast stop >/dev/null 2>&1
 [ -f "$LOCAL/smtp.pid" ] && kill "$(cat "$LOCAL/smtp.pid")" 2>/dev/null && rm -f "$LOCAL/smtp.pid"
 "$ROOT/scripts/sftp-server.sh" stop
 true
