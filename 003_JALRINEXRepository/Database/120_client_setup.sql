@@ -9,6 +9,7 @@
 -- master loan (the sub-loan saved with the master client setup, which assignments post to).
 
 -- Balance of one sub-loan's client ledger up to (and excluding) a moment; NULL moment = all rows.
+-- Kept apart from dbo.r18_fundsemployed (180) and r_status (170): client rows of one sub-loan only, WriteOff counted, archived rows out.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_fn_subloanbalance(p_subloansetupid integer, p_before timestamptz)
 RETURNS numeric LANGUAGE sql STABLE AS $$
     SELECT COALESCE(SUM(COALESCE(t."Fees", 0) + COALESCE(t."ClientAdvances", 0) + COALESCE(t."WriteOff", 0)

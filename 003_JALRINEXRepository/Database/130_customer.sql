@@ -11,6 +11,7 @@
 --     MasterClientSetup.ClientNo.
 
 -- Open invoices with their client, balance and bucket (helper of the functions below).
+-- Kept apart from r_inv (170) and r18_openinvoices (180): today only, every paid invoice closed, charge-backs open, credit memos negative.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_customeropeninvoices()
 RETURNS TABLE("InvoiceId" int, "ClientId" int, "CustomerId" int, "AssignmentId" int, "Balance" numeric,
               "DueDays" int, "IsCredit" bool)
@@ -26,6 +27,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- Open AR of each customer (optionally within one client) in the aging buckets.
+-- Buckets not through dbo.r_b (170): an invoice with no date stays out of every bucket here, r_b puts it above 120.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_customeraging()
 RETURNS TABLE("ClientId" int, "CustomerId" int, "Total" numeric, "Current" numeric, "Days_1_30" numeric,
               "Days_31_60" numeric, "Days_61_90" numeric, "Days_91_120" numeric, "Days_above120" numeric,

@@ -274,6 +274,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- Open (active, unpaid, not charged back) invoice balances with their days past due, for the agings.
+-- Kept apart from jalrinex_customeropeninvoices (130): any assignment, approved or not, GrossAmount first, charge-backs out.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_open_invoices()
 RETURNS TABLE(invoice_id integer, customer_id integer, client_id integer, balance numeric, days_past_due integer)
 LANGUAGE sql STABLE AS $$

@@ -51,6 +51,7 @@ LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.jalrinex_fundings_at_rule(18) $$;
 -- one decimal): the collateral balance the next collateral adjustment starts from, i.e. the sum of
 -- the collateral posted by the active transactions of that client on that sub-loan (sales, cash,
 -- charge-backs and earlier adjustments alike).
+-- Not dbo.jalrinex_fn_subloancollateral (120): archived and participant rows count here.
 CREATE OR REPLACE FUNCTION dbo.JALRINEX_SP_GetBeginningCollateralAdjustmentAmount(p_clientid integer, p_subloansetupid integer)
 RETURNS TABLE("BeginningCollateralAmount" numeric)
 LANGUAGE sql STABLE AS $$

@@ -71,6 +71,7 @@ END $$;
 
 -- Funds employed and latest estimated fee of each active participant sub-loan (helper of the two status
 -- procedures): the participant's active sub-loans at active, unarchived clients.
+-- Not dbo.jalrinex_fn_subloanbalance (120): that one sums the client rows, this the participant's.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_participantloanstatus(p_participantid integer)
 RETURNS TABLE("ParticipantId" integer, "ClientId" integer, "CompanyName" text, "LoanTypeId" integer, "FundsEmployed" numeric, "EstimatedFees" numeric)
 LANGUAGE sql STABLE AS $$

@@ -43,6 +43,7 @@ CREATE TYPE dbo.r_invrow AS (inv_id int, client_id int, client_name text, client
     surcharge boolean, days_due int, days_inv int, asof timestamptz,
     is_open boolean, open_discount boolean, paid_amount numeric, paid_date timestamptz, relationship_id int);
 
+-- Kept apart from r18_openinvoices (180): approval by ApprovedDate too, charge-backs closed, compared by day, not by moment.
 -- every invoice of an approved assignment (is_open: unpaid and not charged back as of the date)
 CREATE OR REPLACE FUNCTION dbo.r_invall(p_asof timestamptz) RETURNS SETOF dbo.r_invrow LANGUAGE sql STABLE AS $$
   SELECT i."Id", a."ClientId", c."CompanyName"::text, m."ClientNo"::text, i."CustomerId", cu."CustomerName"::text,
@@ -372,6 +373,7 @@ CREATE TYPE dbo.r_statusrow AS (client_id int, client_name text, client_no text,
     loan_type text, participant_id int, participant_name text, acc_exec int, acc_exec_name text, recourse int, group_code int,
     credit_limit numeric, advance_rate numeric, gross numeric, ineligible numeric, loan_balance numeric, estimated_fee numeric,
     sales_mtd numeric, collections_mtd numeric, chargeback_mtd numeric, fees_mtd numeric, advances_mtd numeric, asof timestamptz);
+-- loan_balance is not dbo.jalrinex_fn_subloanbalance (120): WriteOff left out, archived and participant rows in, by day.
 CREATE OR REPLACE FUNCTION dbo.r_status(p_asof timestamptz) RETURNS SETOF dbo.r_statusrow LANGUAGE sql STABLE AS $$
   WITH tx AS (SELECT * FROM dbo.r_tx() r WHERE r.tx_date::date <= dbo.r_day(p_asof)),
        ar AS (SELECT client_id, sum(balance) AS gross, coalesce(sum(balance) FILTER (WHERE NOT is_eligible), 0) AS inel

@@ -27,6 +27,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- Funds employed of each client as of a date.
+-- Not dbo.jalrinex_fn_subloanbalance (120): per client, participant rows in, WriteOff and reversed rows out, p_asof included.
 CREATE OR REPLACE FUNCTION dbo.r18_fundsemployed(p_asof timestamptz)
 RETURNS TABLE("ClientId" int, "FundsEmployed" numeric, "Fees" numeric)
 LANGUAGE sql STABLE AS $$
