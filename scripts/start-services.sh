@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts what the program needs on this machine, idempotently: PostgreSQL 15 on 127.0.0.1:55432 with a fresh
 # database "jalrinex" loaded from 003_JALRINEXRepository/Database/*.sql, the SMTP server (aiosmtpd into
-# .local/maildir) on 127.0.0.1:2525, the SFTP server on 127.0.0.1:2222, and the folders the settings name.
+# .local/maildir) on 127.0.0.1:2525, the SFTP server on 127.0.0.1:22, and the folders the settings name.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 LOCAL=$ROOT/.local
@@ -36,7 +36,7 @@ done
 
 # SMTP server delivering into a Maildir.
 if ! { [ -f "$LOCAL/smtp.pid" ] && kill -0 "$(cat "$LOCAL/smtp.pid")" 2>/dev/null; }; then
-  nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$LOCAL/maildir" >"$LOCAL/smtp.log" 2>&1 &
+  setsid nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$LOCAL/maildir" >"$LOCAL/smtp.log" 2>&1 </dev/null &
   echo $! >"$LOCAL/smtp.pid"
 fi
 

@@ -189,10 +189,19 @@ namespace JALRINEX.Tests
             Assert.Equal(0m, decimal.Parse(row[Array.IndexOf(rows[0], "FundsEmployed")].Replace("$", "").Replace(",", "")));
         }
 
-        /// <summary>Job 119: a statement customer without contacts is logged and gets no statement.</summary>
+        /// <summary>
+        /// Job 119: a statement customer with an e-mail contact and open invoices gets its statement PDF written and
+        /// mailed to the contact; a statement customer without contacts is logged and gets none.
+        /// </summary>
         [Fact]
-        public void Job119_CustomerStatementsSkipACustomerWithoutContacts()
+        public void Job119_CustomerStatementsGoToTheContactsAndSkipACustomerWithoutContacts()
         {
+            ReportData d = ReportData.Get;
+            string email = TestEnvironment.Unique("ap") + "@example.com";
+            Assert.Equal(1, TestEnvironment.Get<IMasterCustomerContacts>().SaveContact(new MasterCustomerContactsModel
+            {
+                CustomerId = d.CustomerId, ContactName = "Accounts Payable", Email = email, IsEmail = true, CreatedBy = User
+            }).Status);
             string customerName = TestEnvironment.Unique("Cust ");
             CustomerDetailModel customer = new CustomerDetailModel
             {
@@ -202,9 +211,22 @@ namespace JALRINEX.Tests
             customer.CreditInsurance.CreatedBy = User;
             ResponseModel saved = TestEnvironment.Get<ICustomerDetail>().Save(customer);
             JALRINEX.Batch.Program.BatchProcesses["SendCustomerStatments"]();
+
+            string statements = Path.Combine(TestEnvironment.Root, ".local", "files", "statements");
+            string file = Directory.GetFiles(statements, d.CustomerName + "_CustomerStatement_*.pdf").Single();
+            MimeMessage mail = MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(TestEnvironment.MailsWith(email).Single())));
+            Assert.EndsWith(d.CustomerName, mail.Subject);
+            MimePart attached = mail.Attachments.OfType<MimePart>().Single();
+            Assert.Equal(Path.GetFileName(file), attached.FileName);
+            MemoryStream pdf = new MemoryStream();
+            attached.Content.DecodeTo(pdf);
+            Assert.Equal(File.ReadAllBytes(file), pdf.ToArray());
+            string page = System.Text.Encoding.ASCII.GetString(new iTextSharp.text.pdf.PdfReader(pdf.ToArray()).GetPageContent(1));
+            Assert.All(new[] { d.InvoiceA, d.InvoiceB, d.InvoiceC }, invoice => Assert.Contains("(" + invoice + ")Tj", page));
+
             string log = File.ReadAllText(Path.Combine(TestEnvironment.Root, ".local", "files", "logs", "CustomerStatementLog.txt"));
             Assert.Contains("No Customer Contacts to send Statments for Customer : " + customerName + " with CustomerId : " + saved.Id, log);
-            Assert.Empty(Directory.GetFiles(Path.Combine(TestEnvironment.Root, ".local", "files", "statements"), customerName + "*"));
+            Assert.Empty(Directory.GetFiles(statements, customerName + "*"));
         }
 
         /// <summary>Job 121: a notification fills its template's placeholders (HTML-encoded) and goes to the address given.</summary>
