@@ -140,6 +140,32 @@ namespace JALRINEX.Tests
             return saved.Id;
         }
 
+        /// <summary>
+        /// A participant (IParticipantSetup.Save) and an approved participation sub-loan of it at each client given
+        /// (the row sub-loan setup and its approval leave, as CashParticipantTests makes it).
+        /// </summary>
+        private static int NewParticipant(out int[] subLoanIds, params int[] clientIds)
+        {
+            ResponseModel saved = TestEnvironment.Get<IParticipantSetup>().Save(new ParticipantSetupModel
+            {
+                CreatedBy = 1, Participant = new ParticipantModel { ParticipantName = TestEnvironment.Unique("Participant "), City = "Houston", State = "TX" },
+                participantContactList = new List<ParticipantContactModel>()
+            });
+            Assert.Equal(1, saved.Status);
+            using (var db = Db())
+            {
+                List<SubLoanSetup> loans = clientIds.Select(clientId => db.Set<SubLoanSetup>().Add(new SubLoanSetup
+                {
+                    ClientId = clientId, SubLoanType = (int)GlobalEnums.SubLoanType.Participation, ParticipantId = saved.Id,
+                    ParticipantLoanTypeId = (int)GlobalEnums.SubLoanType.Receivable, ParticipantLoanNo = TestEnvironment.Unique("PL"), SubLoanNo = TestEnvironment.Unique("SL"),
+                    IsActive = true, WorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.SubLoanApproved, CreatedBy = 1, CreatedOn = DateTimeOffset.Now
+                })).ToList();
+                db.SaveChanges();
+                subLoanIds = loans.Select(x => x.Id).ToArray();
+            }
+            return saved.Id;
+        }
+
         private static ResponseModel Act(int assignmentId, string flag, int user)
         {
             return TestEnvironment.Get<IAssignment>().SubmitApproverActionForAssignment(new AssignmentApproverActionModel { AssignmentId = assignmentId, Flag = flag, ActionBy = user });
@@ -423,6 +449,28 @@ namespace JALRINEX.Tests
                 Assert.Equal(-300m, db.Set<Transaction>().Single(x => x.TypeValue == pending.Id && x.ClientId == toClient).ClientAdvances);
             }
             Assert.DoesNotContain(TestEnvironment.Get<IApproval>().GetClientTransferList(), x => x.Id == pending.Id);
+
+            int participantId = NewParticipant(out int[] loans, fromClient, toClient);
+            Assert.Equal(1, TestEnvironment.Get<IParticipantMaintenance>().Save(new ParticipantMaintenanceModel
+            {
+                ParticipantMaintenanceTypeId = (int)GlobalEnums.Participant_MaintenanceTypes.Transfer, ParticipantId = participantId, ClientId = fromClient,
+                SubLoanSetupId = loans[0], TransactionDate = DateTimeOffset.Now, CreatedBy = requester,
+                ParticipantTransfer = new ParticipantTransferModel { ToClientId = toClient, ToSubLoanSetupId = loans[1], TransferAmount = 120m, Notes = "share" }
+            }).Status);
+            ParticipantApprovalModel share = TestEnvironment.Get<IApproval>().GetParticipantApprovalList().Single(x => x.participantId == participantId);
+            Assert.Equal(120m, share.TransferAmount);
+            Assert.Equal("Participation", share.SubLoanType);
+            var shares = new List<OtherApprovalRecord> { new OtherApprovalRecord { Id = share.Id, FromClientId = fromClient, FromSubLoanSetupId = loans[0], ToClientId = toClient, ToSubLoanSetupId = loans[1], TransferAmount = 120m, Notes = "share", participantId = participantId } };
+
+            Assert.Equal(0, TestEnvironment.Get<IApproval>().AppOrDelParticipantTransfer(new OtherApprovalUpdateModel { selectedParticipantTransfers = shares, UserId = requester, IsActive = true, IsApproved = true }).Status);
+            Assert.Equal(1, TestEnvironment.Get<IApproval>().AppOrDelParticipantTransfer(new OtherApprovalUpdateModel { selectedParticipantTransfers = shares, UserId = approver, IsActive = true, IsApproved = true }).Status);
+            using (var db = Db())
+            {
+                List<Transaction> posted = db.Set<Transaction>().Where(x => x.TypeId == (int)GlobalEnums.TransactionType.ParticipantTransfer && x.TypeValue == share.Id && x.ParticipantId == participantId).ToList();
+                Assert.Equal(120m, posted.Single(x => x.ClientId == fromClient && x.SubLoanSetupId == loans[0]).ClientAdvances);
+                Assert.Equal(-120m, posted.Single(x => x.ClientId == toClient && x.SubLoanSetupId == loans[1]).ClientAdvances);
+            }
+            Assert.DoesNotContain(TestEnvironment.Get<IApproval>().GetParticipantApprovalList(), x => x.Id == share.Id);
         }
 
         [Fact]
@@ -451,10 +499,10 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job60_ContingentLiabilityIsIssuedWithItsPdfLetterAndApprovedByAnotherUser()
+        public void Job60_ContingentLiabilityIsIssuedWithItsPdfLetterThenReleasedAndClosedByTwoOtherUsers()
         {
             int clientId = NewClient(out int masterLoanId);
-            int requester = NewUser(), approver = NewUser();
+            int requester = NewUser(), approver = NewUser(), closer = NewUser();
             BaseLookup type = TestEnvironment.Get<IContingentLiability>().getLiabilityTypeLookUp().First();
             string control = TestEnvironment.Unique("CTL");
             Func<ContingentLiabilityModel> liability = () => new ContingentLiabilityModel
@@ -478,18 +526,31 @@ namespace JALRINEX.Tests
             }
 
             // The model's constructor is private: the web host's model binder makes it by reflection.
-            Func<int, List<int>, ContingentLiabilityApprovalModel> approval = (user, ids) =>
+            Func<string, int, List<int>, ContingentLiabilityApprovalModel> approval = (flag, user, ids) =>
             {
                 var model = (ContingentLiabilityApprovalModel)Activator.CreateInstance(typeof(ContingentLiabilityApprovalModel), true);
-                model.Flag = "Approve";
+                model.Flag = flag;
                 model.CreatedBy = user;
                 model.ContingentLiabilities = ids;
                 return model;
             };
-            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval(requester, new List<int> { queued.Id })).Status);
-            Assert.Equal(1, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval(approver, new List<int> { queued.Id })).Status);
-            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval(approver, new List<int>())).Status);
+            // Release and close: each step is refused to the user who stamped the step before.
+            Assert.Contains(TestEnvironment.Get<IContingentLiability>().getContingentReleaseList(), x => x.Id == queued.Id);
+            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval("Release", requester, new List<int> { queued.Id })).Status);
+            Assert.Equal(1, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval("Release", approver, new List<int> { queued.Id })).Status);
             Assert.DoesNotContain(TestEnvironment.Get<IContingentLiability>().getContingentQueueList(), x => x.Id == queued.Id);
+            Assert.StartsWith("Staff ", TestEnvironment.Get<IContingentLiability>().getContingentQueueReleaseAndCloseInitiatedList().Single(x => x.Id == queued.Id).CreatedByName);
+
+            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval("Approve", approver, new List<int> { queued.Id })).Status);
+            Assert.Equal(1, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval("Approve", closer, new List<int> { queued.Id })).Status);
+            Assert.Equal(0, TestEnvironment.Get<IContingentLiability>().ContingentLiabilityApproval(approval("Approve", approver, new List<int>())).Status);
+            Assert.DoesNotContain(TestEnvironment.Get<IContingentLiability>().getContingentQueueReleaseAndCloseInitiatedList(), x => x.Id == queued.Id);
+            using (var db = Db())
+            {
+                Assert.Equal((int)GlobalEnums.WorkFlowRule.ContingentReleaseAndCloseApproved, db.Set<ContingentLiability>().Single(x => x.Id == queued.Id).WorkFlowRuleId);
+                Assert.Equal(new[] { (int)GlobalEnums.WorkFlowRule.ContingentReleaseAndCloseInitiated, (int)GlobalEnums.WorkFlowRule.ContingentReleaseAndCloseApproved },
+                    db.Set<WorkFlowTransaction>().Where(x => x.WorkFlowId == (int)GlobalEnums.WorkFlow.ContingentLiability && x.WorkFlowForId == queued.Id).OrderBy(x => x.Id).Select(x => x.WorkFlowRuleId).ToArray());
+            }
         }
 
         [Fact]
