@@ -292,6 +292,9 @@ $f$;
 
 -- JALRINEX_SP_GetMenuListwithAccessability @UserId (ScreenAccessRepository.GetScreenAccessbyUser): one row, one
 -- column per MenuAccessLiteModel flag, 1 where the user has an access row for that active menu entry, else 0.
+-- PostgreSQL cuts names at 63 characters: a flag with a longer name is returned under its first 54 characters,
+-- '_' and the first 8 hex digits of the MD5 of the full name, the short form under which the provider's data
+-- reader finds it (EFPostgresDataReader.GetOrdinal).
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getmenulistwithaccessability(p_userid integer)
 RETURNS TABLE(
     "Home" integer,
@@ -543,7 +546,16 @@ RETURNS TABLE(
     "Maintenance_ParticipantMaintenance_Funding_Save" integer,
     "Maintenance_ParticipantMaintenance_CashApplication_Save" integer,
     "Maintenance_ParticipantMaintenance_LoanAdjustment_Save" integer,
-    "Maintenance_ParticipantMaintenance_Transfer_Save" integer
+    "Maintenance_ParticipantMaintenance_Transfer_Save" integer,
+    "Home_FundingApproval_ParticipantFundingsRequiring2ndAp_6c8081bd" integer,
+    "Home_FundingApproval_ParticipantFundingsRequiring2ndAp_b5047f66" integer,
+    "Home_FundingApproval_ParticipantApprovedWiresACHstobes_f0a5eaa5" integer,
+    "ClientList_EditClientSetup_ClientContact_SelectDeselec_d1c44731" integer,
+    "ParticipantList_ParticipantInformation_BankInformation_5ccd3130" integer,
+    "Maintenance_RefactorMaintenance_IXRERIACreditLinesRece_25359ab0" integer,
+    "Maintenance_RefactorMaintenance_CBCandRefactorCustomer_36a68a72" integer,
+    "Maintenance_RefactorMaintenance_IXRERIACreditLinesRece_60244d42" integer,
+    "Maintenance_RefactorMaintenance_IXRERIACreditLineChang_a80fce76" integer
 )
 LANGUAGE sql STABLE AS $f$
     WITH g AS (
@@ -801,7 +813,16 @@ LANGUAGE sql STABLE AS $f$
         count(*) FILTER (WHERE g.path = 'Maintenance_ParticipantMaintenance_Funding_Save')::integer,
         count(*) FILTER (WHERE g.path = 'Maintenance_ParticipantMaintenance_CashApplication_Save')::integer,
         count(*) FILTER (WHERE g.path = 'Maintenance_ParticipantMaintenance_LoanAdjustment_Save')::integer,
-        count(*) FILTER (WHERE g.path = 'Maintenance_ParticipantMaintenance_Transfer_Save')::integer
+        count(*) FILTER (WHERE g.path = 'Maintenance_ParticipantMaintenance_Transfer_Save')::integer,
+        count(*) FILTER (WHERE g.path = 'Home_FundingApproval_ParticipantFundingsRequiring2ndApproval_Save')::integer,
+        count(*) FILTER (WHERE g.path = 'Home_FundingApproval_ParticipantFundingsRequiring2ndApproval_Delete')::integer,
+        count(*) FILTER (WHERE g.path = 'Home_FundingApproval_ParticipantApprovedWiresACHstobesent_Delete')::integer,
+        count(*) FILTER (WHERE g.path = 'ClientList_EditClientSetup_ClientContact_SelectDeselectforCreditEmail')::integer,
+        count(*) FILTER (WHERE g.path = 'ParticipantList_ParticipantInformation_BankInformation_SaveUpdate')::integer,
+        count(*) FILTER (WHERE g.path = 'Maintenance_RefactorMaintenance_IXRERIACreditLinesReceiveFileandUpdate')::integer,
+        count(*) FILTER (WHERE g.path = 'Maintenance_RefactorMaintenance_CBCandRefactorCustomerNoCrossReferenceTable')::integer,
+        count(*) FILTER (WHERE g.path = 'Maintenance_RefactorMaintenance_IXRERIACreditLinesReceiveFileandUpdate_RunandUpdate')::integer,
+        count(*) FILTER (WHERE g.path = 'Maintenance_RefactorMaintenance_IXRERIACreditLineChanges_EditMasterCustomer')::integer
     FROM g;
 $f$;
 

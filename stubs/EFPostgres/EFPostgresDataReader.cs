@@ -6,6 +6,8 @@ using System.Collections;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
 using Npgsql;
 
 namespace EFPostgres
@@ -74,7 +76,18 @@ namespace EFPostgres
         }
 
         public override string GetName(int ordinal) { return inner.GetName(ordinal); }
-        public override int GetOrdinal(string name) { return inner.GetOrdinal(name); }
+        // PostgreSQL cuts names at 63 characters, so a function returns a longer column under its first 54
+        // characters, '_' and the first 8 hex digits of the MD5 of the full name: it is found by either name.
+        public override int GetOrdinal(string name) { return inner.GetOrdinal(name.Length > 63 ? ShortName(name) : name); }
+
+        private static string ShortName(string name)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(name));
+                return name.Substring(0, 54) + "_" + BitConverter.ToString(hash, 0, 4).Replace("-", "").ToLowerInvariant();
+            }
+        }
         public override string GetDataTypeName(int ordinal) { return inner.GetDataTypeName(ordinal); }
         public override bool IsDBNull(int ordinal) { return inner.IsDBNull(ordinal); }
         public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }

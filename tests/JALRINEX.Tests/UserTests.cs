@@ -178,11 +178,15 @@ namespace JALRINEX.Tests
             long administration = screens.Single(s => s.ScreenName == "Administration").Id;
             long country = screens.Single(s => s.ScreenName == "Country" && s.ParentId == administration).Id;
             long state = screens.Single(s => s.ScreenName == "State" && s.ParentId == administration).Id;
+            long runAndUpdate = screens.Single(s => s.ScreenName == "RunandUpdate").Id;
 
-            Get<IScreenAccess>().SetScreenAccess(new List<long> { administration, country, state }, user.Id);
-            Assert.Equal(new[] { administration, country, state }.OrderBy(x => x), Get<IScreenAccess>().GetScreenIdbyUser(user.Id).OrderBy(x => x));
+            Get<IScreenAccess>().SetScreenAccess(new List<long> { administration, country, state, runAndUpdate }, user.Id);
+            Assert.Equal(new[] { administration, country, state, runAndUpdate }.OrderBy(x => x), Get<IScreenAccess>().GetScreenIdbyUser(user.Id).OrderBy(x => x));
             MenuAccessLiteModel flags = Get<IScreenAccess>().GetScreenAccessbyUser(user.Id);
             Assert.Equal(new[] { 1, 1, 1, 0, 0 }, new[] { flags.Administration, flags.Administration_Country, flags.Administration_State, flags.Home, flags.Administration_Terms });
+            // Flags whose names are longer than PostgreSQL's 63 characters, and alike in their first 63.
+            Assert.Equal(1, flags.Maintenance_RefactorMaintenance_IXRERIACreditLinesReceiveFileandUpdate_RunandUpdate);
+            Assert.Equal(0, flags.Maintenance_RefactorMaintenance_IXRERIACreditLinesReceiveFileandUpdate);
             Assert.Equal(1, Get<IScreenAccess>().GetScreenAccessTopListbyUser(user.Id).Administration);
             Assert.Equal("State", Get<IScreenAccess>().GetFirstAccessMenu("Administration", user.Id));
             Assert.Null(Get<IScreenAccess>().GetFirstAccessMenu("Home", user.Id));
