@@ -18,55 +18,12 @@ namespace JALRINEX.Tests
             return new JALRINEXEntities();
         }
 
-        /// <summary>A staff user made through IUserAuthority.Save; its id is read back by login name.</summary>
-        private static int NewUser()
-        {
-            string login = TestEnvironment.Unique("u");
-            ResponseModel saved = TestEnvironment.Get<IUserAuthority>().Save(new UserLiteModel
-            {
-                Name = "Staff " + login, UserName = login, Password = "Pa55word!x", Email = login + "@example.com",
-                Phone = "512-555-0199", CreatedBy = 1
-            });
-            Assert.Equal(1, saved.Status);
-            using (var db = Db())
-            {
-                return db.Set<User>().Single(x => x.LoginName == login).Id;
-            }
-        }
-
-        /// <summary>
-        /// An approved client (IClientDetail.Save, IMasterClientSetup.Save, IApproval.SaveFinal), as
-        /// how-to-make-a-client.md describes; the master client setup also makes the master loan.
-        /// </summary>
+        /// <summary>A client through the client setup jobs (TestEnvironment.NewClient), with its master loan.</summary>
         private static int NewClient(out int masterLoanId, bool approve = true, int underWriter = 1)
         {
             string name = TestEnvironment.Unique("Client");
-            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
-                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
-                Source = 1, UnderWriter = underWriter, BDOId = 1, IsActive = true, CreatedBy = 1
-            });
-            Assert.Equal(1, saved.Status);
-            int clientId = saved.Id;
-            Assert.Equal(1, TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = clientId, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
-                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
-                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m, Industry = 1, TaxGaurd = 0,
-                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
-                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m, ClientNo = name.Substring(name.Length - 8).ToUpper(),
-                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12,
-                RenewalNotice = 60, IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = 1
-            }).Status);
-            if (approve)
-            {
-                TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { Ids = new[] { clientId }, CreatedBy = 1, IsActive = true });
-            }
-            using (var db = Db())
-            {
-                masterLoanId = db.Set<SubLoanSetup>().Single(x => x.ClientId == clientId && x.IsMasterLoan).Id;
-            }
+            int clientId = TestEnvironment.NewClient(name, name.Substring(name.Length - 8).ToUpper(), approve, underWriter);
+            masterLoanId = TestEnvironment.MasterLoanId(clientId);
             return clientId;
         }
 
@@ -174,7 +131,7 @@ namespace JALRINEX.Tests
         /// <summary>An assignment approved by two different users, so its collateral is posted.</summary>
         private static int ApprovedAssignment(int clientId, int customerId, decimal amount, out int invoiceId)
         {
-            int first = NewUser(), second = NewUser();
+            int first = TestEnvironment.NewUser().Id, second = TestEnvironment.NewUser().Id;
             int assignmentId = NewAssignment(clientId, customerId, amount, out invoiceId);
             Assert.Equal(1, Act(assignmentId, "Approved", first).Status);
             Assert.Equal(1, Act(assignmentId, "Approved", second).Status);
@@ -185,7 +142,7 @@ namespace JALRINEX.Tests
         public void Job49_AssignmentIsSubmittedWithItsDocumentApprovedByTwoUsersAndPostsItsCollateral()
         {
             int clientId = NewClient(out int masterLoanId);
-            int first = NewUser(), second = NewUser();
+            int first = TestEnvironment.NewUser().Id, second = TestEnvironment.NewUser().Id;
             string number = TestEnvironment.Unique("A");
             int assignmentId = NewAssignment(clientId, NewCustomer(), 1500m, out int invoiceId, number);
 
@@ -214,7 +171,7 @@ namespace JALRINEX.Tests
         public void Job49_VerificationMustCompleteBeforeApprovalAndDeleteArchives()
         {
             int clientId = NewClient(out _);
-            int user = NewUser();
+            int user = TestEnvironment.NewUser().Id;
             int assignmentId = NewAssignment(clientId, NewCustomer(), 100m, out _);
             Assert.Equal(1, Act(assignmentId, "Verification", user).Status);
             Assert.Equal("Verification must be Completed prior to Approval", Act(assignmentId, "Approved", user).Message);
@@ -305,7 +262,7 @@ namespace JALRINEX.Tests
         [Fact]
         public void Job53_NoteIsSavedAndListedWithItsAuthor()
         {
-            int user = NewUser();
+            int user = TestEnvironment.NewUser().Id;
             int typeValue = Rnd.Next(1000000, 2000000);
             Assert.Equal(1, TestEnvironment.Get<INotesHistory>().SaveNotes(new NotesHistoryModel { TypeId = (int)GlobalEnums.NotesType.ClientCash, TypeValue = typeValue, Notes = "called the client", CreatedBy = user }).Status);
             NotesHistoryListModel note = TestEnvironment.Get<INotesHistory>().GetNotesHistoryList((int)GlobalEnums.NotesType.ClientCash, typeValue).Single();
@@ -323,7 +280,7 @@ namespace JALRINEX.Tests
                 company = db.Set<ClientDetail>().Single(x => x.Id == clientId).CompanyName;
             }
             TestEnvironment.Get<IClientContact>().Save(new ClientContactModel { ClientId = clientId, FirstName = "Dana", LastName = "Lee", Email = "dana@example.com", IsActive = true, CreatedBy = 1 });
-            int approver = NewUser();
+            int approver = TestEnvironment.NewUser().Id;
             int fundingId = RequestFunding(clientId, masterLoanId, 5000m);
 
             ClientFundingApprovalModel queued = TestEnvironment.Get<IClientFunding>().GetFundingforApprovalI().Single(x => x.Id == fundingId);
@@ -371,7 +328,7 @@ namespace JALRINEX.Tests
         [Fact]
         public void Job56_NewClientPassesPhaseIPhaseIIAndFinalApprovalOrIsDeleted()
         {
-            int underwriterUser = NewUser();
+            int underwriterUser = TestEnvironment.NewUser().Id;
             Assert.Equal(1, TestEnvironment.Get<IUnderWriter>().Save(new UnderWriterModel { UserId = underwriterUser, CreatedBy = 1 }).Status);
             int underWriter = TestEnvironment.Get<IUnderWriter>().GetUnderWriterList().Single(x => x.UserId == underwriterUser).Id;
             int clientId = NewClient(out _, approve: false, underWriter: underWriter);
@@ -403,7 +360,7 @@ namespace JALRINEX.Tests
         public void Job57_ChargeBackIsRefusedToItsRequesterAndApprovedByAnotherUser()
         {
             int clientId = NewClient(out int masterLoanId);
-            int customerId = NewCustomer(), requester = NewUser(), approver = NewUser();
+            int customerId = NewCustomer(), requester = TestEnvironment.NewUser().Id, approver = TestEnvironment.NewUser().Id;
             ApprovedAssignment(clientId, customerId, 600m, out int invoiceId);
             string code = TestEnvironment.Unique("CB");
             TestEnvironment.Get<IChargeBackCode>().Save(new ChargeBackCodeModel { ChargeBackCode = code, IsActive = true, CreatedBy = 1 });
@@ -433,7 +390,7 @@ namespace JALRINEX.Tests
         {
             int fromClient = NewClient(out int fromLoan);
             int toClient = NewClient(out int toLoan);
-            int requester = NewUser(), approver = NewUser();
+            int requester = TestEnvironment.NewUser().Id, approver = TestEnvironment.NewUser().Id;
             Maintain(fromClient, fromLoan, GlobalEnums.ClientMaintenanceType.Transfer, requester, m => m.ClientTransfer = new ClientTransferModel { ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" });
 
             ClientTransferListModel pending = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient);
@@ -502,7 +459,7 @@ namespace JALRINEX.Tests
         public void Job60_ContingentLiabilityIsIssuedWithItsPdfLetterThenReleasedAndClosedByTwoOtherUsers()
         {
             int clientId = NewClient(out int masterLoanId);
-            int requester = NewUser(), approver = NewUser(), closer = NewUser();
+            int requester = TestEnvironment.NewUser().Id, approver = TestEnvironment.NewUser().Id, closer = TestEnvironment.NewUser().Id;
             BaseLookup type = TestEnvironment.Get<IContingentLiability>().getLiabilityTypeLookUp().First();
             string control = TestEnvironment.Unique("CTL");
             Func<ContingentLiabilityModel> liability = () => new ContingentLiabilityModel

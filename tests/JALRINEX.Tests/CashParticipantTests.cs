@@ -27,30 +27,10 @@ namespace JALRINEX.Tests
             return row;
         }
 
-        /// <summary>
-        /// An approved client through IClientDetail.Save, IMasterClientSetup.Save (ClientNo = its last 8 characters) and
-        /// IApproval.SaveFinal.
-        /// </summary>
+        /// <summary>An approved client (TestEnvironment.NewClient); ClientNo = its last 8 characters.</summary>
         private static int CreateClient(string name)
         {
-            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = name, ContactName = "Pat Doe", Address = "1 Main St", City = "Austin", State = "TX", Zip = "78701",
-                Phone = "512-555-0100", Email = "pat@example.com", Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, saved.Status);
-            ResponseModel setup = TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = saved.Id, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date, UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5),
-                Verification = "Full", Volume = 1000000m, FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m, Industry = 1,
-                TaxGaurd = 0, TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
-                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m, ClientNo = name.Substring(name.Length - 8).ToUpper(),
-                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12, RenewalNotice = 60,
-                IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, setup.Status);
-            TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { Ids = new[] { saved.Id }, CreatedBy = User, IsActive = true });
-            return saved.Id;
+            return TestEnvironment.NewClient(name, name.Substring(name.Length - 8).ToUpper(), true);
         }
 
         /// <summary>A customer through ICustomerDetail.Save, linked to the client through ICustomerClientRelationship.</summary>

@@ -12,37 +12,9 @@ namespace JALRINEX.Tests
     {
         private const int User = 1;
 
-        /// <summary>
-        /// A client made through the code's own save jobs: the master record (IClientDetail.Save),
-        /// the master client setup (IMasterClientSetup.Save) and, when asked, the final approval
-        /// (IApproval.SaveFinal), which sets WorkFlowRuleId 7 (ClientApproved).
-        /// </summary>
         private static int CreateClient(string name, bool approve = true, int masterLoanType = (int)GlobalEnums.SubLoanType.Receivable)
         {
-            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
-                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
-                Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, saved.Status);
-            int clientId = saved.Id;
-            ResponseModel setup = TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = clientId, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
-                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
-                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m, Industry = 1, TaxGaurd = 0,
-                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = masterLoanType,
-                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m, ClientNo = ClientNo(name),
-                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12,
-                RenewalNotice = 60, IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, setup.Status);
-            if (approve)
-            {
-                TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { Ids = new[] { clientId }, CreatedBy = User, IsActive = true });
-            }
-            return clientId;
+            return TestEnvironment.NewClient(name, ClientNo(name), approve, masterLoanType: masterLoanType);
         }
 
         /// <summary>The client number the helper gives a client: "CLT" + 5 digits + "-1" (the code cuts it at 3, 5 and 9).</summary>
@@ -288,14 +260,6 @@ namespace JALRINEX.Tests
             return TestEnvironment.Get<IClientMaintenance>().Save(model);
         }
 
-        private static int MasterLoan(int clientId)
-        {
-            using (var db = Db())
-            {
-                return db.Set<SubLoanSetup>().Single(x => x.ClientId == clientId && x.IsMasterLoan).Id;
-            }
-        }
-
         [Fact]
         public void Job27_ClientListShowsApprovedClientsAndSubLoansWithTheirBalances()
         {
@@ -304,7 +268,7 @@ namespace JALRINEX.Tests
             int inventory = CreateSubLoan(clientId, ClientNo(name), (int)GlobalEnums.SubLoanType.Inventory);
             int unapproved = CreateClient(TestEnvironment.Unique("Client"), approve: false);
             // An advance of 1,000 on the master loan (loan adjustment type 4 posts to advances).
-            Assert.Equal(1, Maintain(clientId, ClientNo(name), MasterLoan(clientId), (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment,
+            Assert.Equal(1, Maintain(clientId, ClientNo(name), TestEnvironment.MasterLoanId(clientId), (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment,
                 m => m.LoanAdjustment = new ClientLoanAdjustMentModel { AdjustmentTypeId = 4, FeeTypeId = 0, LoanAdjustmentAmount = 1000m, Notes = "advance" }).Status);
 
             ResultModel result = TestEnvironment.Get<IClientList>().GetClientList(0, 0, 0);
@@ -327,7 +291,7 @@ namespace JALRINEX.Tests
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name);
             int inventory = CreateSubLoan(clientId, ClientNo(name), (int)GlobalEnums.SubLoanType.Inventory);
-            int master = MasterLoan(clientId);
+            int master = TestEnvironment.MasterLoanId(clientId);
             // Collateral 10,000 on the master loan, 4,000 on the inventory loan; 2,000 advanced on the master loan; set-aside 500.
             Maintain(clientId, ClientNo(name), master, (int)GlobalEnums.ClientMaintenanceType.CollateralAdjustment, m => m.CollateralAdjustment = new ClientCollateralAdjustmentModel { AdjustmentPlusAmt = 10000m, AdjustmentMinusAmt = 0m });
             Maintain(clientId, ClientNo(name), inventory, (int)GlobalEnums.ClientMaintenanceType.CollateralAdjustment, m => m.CollateralAdjustment = new ClientCollateralAdjustmentModel { AdjustmentPlusAmt = 4000m, AdjustmentMinusAmt = 0m });
@@ -382,7 +346,7 @@ namespace JALRINEX.Tests
         {
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name);
-            int master = MasterLoan(clientId);
+            int master = TestEnvironment.MasterLoanId(clientId);
             TestEnvironment.Get<IClientPricing>().Save(new ClientPricingModel { ClientId = clientId, InterestRate = 36m, InterestCalcDays = 360, FactCommissionRate = 0m, EffectiveDate = DateTimeOffset.Now.Date.AddMonths(-1), CreatedBy = User });
 
             ResponseModel posted = Maintain(clientId, ClientNo(name), master, (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment,
@@ -409,7 +373,7 @@ namespace JALRINEX.Tests
             Assert.Equal(0, Maintain(clientId, ClientNo(name), master, 99, m => { }).Status);
             Assert.Equal(0, Maintain(clientId, "ZZZ99999-9", master, (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment, m => { }).Status);
             int other = CreateClient(TestEnvironment.Unique("Client"));
-            ResponseModel wrongLoan = Maintain(clientId, ClientNo(name), MasterLoan(other), (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment, m => { });
+            ResponseModel wrongLoan = Maintain(clientId, ClientNo(name), TestEnvironment.MasterLoanId(other), (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment, m => { });
             Assert.Equal("Subloan is invalid.", wrongLoan.Message);
         }
     }

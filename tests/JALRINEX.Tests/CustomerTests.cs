@@ -53,25 +53,7 @@ namespace JALRINEX.Tests
         /// <summary>A client with its master setup (client number of 8 characters), as the client setup jobs make it.</summary>
         private static int NewClient(string name)
         {
-            ResponseModel saved = Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
-                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
-                Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, saved.Status);
-            ResponseModel setup = Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = saved.Id, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
-                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
-                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m, Industry = 1, TaxGaurd = 0,
-                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = 1,
-                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m, ClientNo = name.Substring(name.Length - 8).ToUpper(),
-                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12,
-                RenewalNotice = 60, IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, setup.Status);
-            return saved.Id;
+            return TestEnvironment.NewClient(name, name.Substring(name.Length - 8).ToUpper(), false);
         }
 
         private static int Link(int customerId, int clientId, decimal creditLine = 5000m)
@@ -327,16 +309,15 @@ namespace JALRINEX.Tests
         [Fact]
         public void Job37_NotesAreAddedAndListedWithTheirAuthor()
         {
-            string login = TestEnvironment.Unique("u");
-            Assert.Equal(1, Get<IUserAuthority>().Save(new UserLiteModel { Name = "Name " + login, UserName = login, Password = "Pw!" + login, Email = login + "@example.test", CreatedBy = 1 }).Status);
-            int userId = Get<IUserAuthority>().GetUserList().Single(u => u.UserName == login).Id;
+            UserLiteModel user = TestEnvironment.NewUser();
+            int userId = user.Id;
             int id = NewCustomer(TestEnvironment.Unique("Notes Cust "));
 
             ResponseModel saved = Get<IMasterCustomerNotes>().AddNotesForCustomer(new MasterCustomerNotesModel { CustomerId = id, ActionBy = userId, Notes = "Called about invoice 42" });
             Assert.Equal(1, saved.Status);
             MasterCustomerNotesModel note = Assert.Single(Get<IMasterCustomerNotes>().GetCustomerNotesList(id));
             Assert.Equal("Called about invoice 42", note.Notes);
-            Assert.Equal("Name " + login, note.ActionByName);
+            Assert.Equal(user.Name, note.ActionByName);
         }
 
         [Fact]

@@ -21,26 +21,8 @@ namespace JALRINEX.Tests
         private static int NewClient(out string clientNo)
         {
             string name = TestEnvironment.Unique("Client");
-            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
-                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
-                Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = 1
-            });
-            Assert.Equal(1, saved.Status);
             clientNo = name.Substring(name.Length - 8).ToUpper();
-            ResponseModel setup = TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = saved.Id, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
-                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
-                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m, Industry = 1, TaxGaurd = 0,
-                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = 1, AdvanceRate = 80m,
-                ShortPayRule = 5m, Ineligibility = 0m, ClientNo = clientNo, ContractDate = DateTimeOffset.Now.Date,
-                MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12, RenewalNotice = 60, IndexRefID = "IDX",
-                UniqueID = name, IsActive = true, CreatedBy = 1
-            });
-            Assert.Equal(1, setup.Status);
-            return saved.Id;
+            return TestEnvironment.NewClient(name, clientNo, false);
         }
 
         /// <summary>A new customer, linked to the client (with a refactor client limit) when one is given.</summary>

@@ -20,14 +20,6 @@ namespace JALRINEX.Tests
             return TestEnvironment.Unique(prefix);
         }
 
-        /// <summary>A staff user made through the user-administration job, for the jobs that name one.</summary>
-        private static UserLiteModel NewUser()
-        {
-            string login = Unique("ref");
-            Assert.Equal(1, Get<IUserAuthority>().Save(new UserLiteModel { Name = "Name " + login, UserName = login, Password = "Pw!" + login, Email = login + "@example.test", CreatedBy = 1 }).Status);
-            return Get<IUserAuthority>().GetUserList().Single(u => u.UserName == login);
-        }
-
         private static void AssertRefused(ResponseModel response, string message)
         {
             Assert.Equal(0, response.Status);
@@ -131,7 +123,7 @@ namespace JALRINEX.Tests
         [Fact]
         public void UnderWriter_SavesAUserOnceEditsAndListsItsName()
         {
-            UserLiteModel user = NewUser(), other = NewUser();
+            UserLiteModel user = TestEnvironment.NewUser(), other = TestEnvironment.NewUser();
             Assert.Equal(1, Get<IUnderWriter>().Save(new UnderWriterModel { UserId = user.Id, CreatedBy = 1 }).Status);
             UnderWriterModel saved = Assert.Single(Get<IUnderWriter>().GetUnderWriterList(), u => u.UserId == user.Id);
             Assert.Equal(user.Name, saved.Name);
@@ -145,7 +137,7 @@ namespace JALRINEX.Tests
         [Fact]
         public void AccountExecutive_SavesAUserOnceEditsAndListsItsName()
         {
-            UserLiteModel user = NewUser(), other = NewUser();
+            UserLiteModel user = TestEnvironment.NewUser(), other = TestEnvironment.NewUser();
             Assert.Equal(1, Get<IAccountExecutive>().Save(new AccountExecutiveModel { UserId = user.Id, CreatedBy = 1 }).Status);
             AccountExecutiveModel saved = Assert.Single(Get<IAccountExecutive>().GetAccountExecutiveList(), u => u.UserId == user.Id);
             Assert.Equal(user.Name, saved.Name);

@@ -56,26 +56,7 @@ namespace JALRINEX.Tests
 
         private static int CreateClient(string name, decimal creditLimit)
         {
-            ResponseModel saved = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = name, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
-                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
-                Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, saved.Status);
-            ResponseModel setup = TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = saved.Id, PreviousFactor = "none", LOI = 1, UCCDate = DateTimeOffset.Now.Date,
-                UCCExpirationDate = DateTimeOffset.Now.Date.AddYears(5), Verification = "Full", Volume = 1000000m,
-                FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = creditLimit, Industry = 1, TaxGaurd = 0,
-                TaxGaurdAmount = 0m, TaxGaurdDate = DateTimeOffset.Now.Date, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
-                AdvanceRate = 80m, ShortPayRule = 5m, Ineligibility = 0m,
-                ClientNo = "CLT" + (Convert.ToInt64(name.Substring(name.Length - 8), 16) % 100000).ToString("D5") + "-1",
-                ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1), Term = 12,
-                RenewalNotice = 60, IndexRefID = "IDX", UniqueID = name, IsActive = true, CreatedBy = User
-            });
-            Assert.Equal(1, setup.Status);
-            return saved.Id;
+            return TestEnvironment.NewClient(name, "CLT" + (Convert.ToInt64(name.Substring(name.Length - 8), 16) % 100000).ToString("D5") + "-1", false, creditLimit: creditLimit);
         }
 
         /// <summary>A client, a customer and one invoice of an approved assignment posted today, dated daysOld days ago.</summary>

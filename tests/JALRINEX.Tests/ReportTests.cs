@@ -36,28 +36,8 @@ namespace JALRINEX.Tests
         private ReportData(bool cash)
         {
             ClientName = TestEnvironment.Unique("RptClient");
-            ResponseModel client = TestEnvironment.Get<IClientDetail>().Save(new ClientDetailModel
-            {
-                CompanyName = ClientName, ContactName = "Pat Doe", Designation = "CFO", Address = "1 Main St", City = "Austin",
-                State = "TX", Zip = "78701", Phone = "512-555-0100", Email = "pat@example.com",
-                Source = 1, UnderWriter = 1, BDOId = 1, IsActive = true, CreatedBy = 1
-            });
-            Assert.Equal(1, client.Status);
-            ClientId = client.Id;
-            Assert.Equal(1, TestEnvironment.Get<IMasterClientSetup>().Save(new MasterClientSetupModel
-            {
-                ClientId = ClientId, PreviousFactor = "none", LOI = 1, UCCDate = Today, UCCExpirationDate = Today.AddYears(5),
-                Verification = "Full", Volume = 1000000m, FFRiskRating = 3m, AvgInvSize = 5000m, ClientCreditLimit = 250000m,
-                Industry = 1, TaxGaurd = 0, TaxGaurdAmount = 0m, TaxGaurdDate = Today, MasterLoanType = (int)GlobalEnums.SubLoanType.Receivable,
-                AdvanceRate = 80m, ShortPayRule = cash ? 95m : 5m, Ineligibility = 0m, ClientNo = "RPT" + Rnd.Next(10000, 99999) + "-1",
-                ContractDate = Today, MaturityDate = Today.AddYears(1), Term = 12, RenewalNotice = 60, IndexRefID = "IDX",
-                UniqueID = ClientName, IsActive = true, CreatedBy = 1
-            }).Status);
-            TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { Ids = new[] { ClientId }, CreatedBy = 1, IsActive = true });
-            using (var db = new JALRINEXEntities())
-            {
-                MasterLoanId = db.Set<SubLoanSetup>().Single(x => x.ClientId == ClientId && x.IsMasterLoan).Id;
-            }
+            ClientId = TestEnvironment.NewClient(ClientName, "RPT" + Rnd.Next(10000, 99999) + "-1", true, shortPayRule: cash ? 95m : 5m);
+            MasterLoanId = TestEnvironment.MasterLoanId(ClientId);
 
             CustomerName = TestEnvironment.Unique("RptCust ");
             var customer = new CustomerDetailModel
@@ -85,8 +65,8 @@ namespace JALRINEX.Tests
             if (cash)
             {
                 InvoiceD = Invoice(1000m, Today.AddDays(-5), Today.AddDays(10), true);
-                Assert.Equal(1, Approve(NewUser()).Status);
-                Assert.Equal(1, Approve(NewUser()).Status);
+                Assert.Equal(1, Approve(TestEnvironment.NewUser().Id).Status);
+                Assert.Equal(1, Approve(TestEnvironment.NewUser().Id).Status);
                 int invoiceId;
                 using (var db = new JALRINEXEntities())
                 {
@@ -109,8 +89,8 @@ namespace JALRINEX.Tests
             InvoiceA = Invoice(1000m, Today.AddDays(-20), Today.AddDays(10), true);
             InvoiceB = Invoice(2000m, Today.AddDays(-75), Today.AddDays(-45), true);
             InvoiceC = Invoice(500m, Today.AddDays(-130), Today.AddDays(-100), false);
-            Assert.Equal(1, Approve(NewUser()).Status);
-            Assert.Equal(1, Approve(NewUser()).Status);
+            Assert.Equal(1, Approve(TestEnvironment.NewUser().Id).Status);
+            Assert.Equal(1, Approve(TestEnvironment.NewUser().Id).Status);
             Advance(1000m);
         }
 
@@ -133,19 +113,6 @@ namespace JALRINEX.Tests
             });
             Assert.Equal(1, saved.Status);
             return number;
-        }
-
-        private static int NewUser()
-        {
-            string login = TestEnvironment.Unique("u");
-            Assert.Equal(1, TestEnvironment.Get<IUserAuthority>().Save(new UserLiteModel
-            {
-                Name = "Staff " + login, UserName = login, Password = "Pa55word!x", Email = login + "@example.com", Phone = "512-555-0199", CreatedBy = 1
-            }).Status);
-            using (var db = new JALRINEXEntities())
-            {
-                return db.Set<User>().Single(x => x.LoginName == login).Id;
-            }
         }
 
         private ResponseModel Approve(int user)
