@@ -16,11 +16,18 @@ namespace JALRINEX.Common
         /// </summary>
         public static void DownloadFile(string remotePath, string localPath, string logPath)
         {
+            DownloadFile(GetSessionOptions, remotePath, localPath, logPath);
+        }
+
+        /// <summary>The download from the server the options name (ServerFileProcessorWinSCP hands its own); they
+        /// are read inside the logged attempt.</summary>
+        internal static void DownloadFile(Func<SessionOptions> sessionOptions, string remotePath, string localPath, string logPath)
+        {
             try
             {
                 using (Session session = new Session())
                 {
-                    session.Open(GetSessionOptions());
+                    session.Open(sessionOptions());
                     session.GetFiles(remotePath, localPath).Check();
                 }
                 WriteToFile("Downloaded " + remotePath + " to " + localPath, logPath);

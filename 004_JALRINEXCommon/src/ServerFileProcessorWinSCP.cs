@@ -17,30 +17,22 @@ namespace JALRINEX.Common
         /// </summary>
         public static void DownloadFile(string remotePath, string localPath, string logPath)
         {
-            try
+            FileProcessorWinSCP.DownloadFile(GetSessionOptions, remotePath, localPath, logPath);
+        }
+
+        private static SessionOptions GetSessionOptions()
+        {
+            string port = ConfigurationManager.AppSettings["ServerPort"];
+            return new SessionOptions
             {
-                string port = ConfigurationManager.AppSettings["ServerPort"];
-                SessionOptions sessionOptions = new SessionOptions
-                {
-                    Protocol = Protocol.Sftp,
-                    HostName = ConfigurationManager.AppSettings["ServerHostName"],
-                    PortNumber = string.IsNullOrEmpty(port) ? 0 : Convert.ToInt32(port),
-                    UserName = ConfigurationManager.AppSettings["ServerUserName"],
-                    Password = ConfigurationManager.AppSettings["ServerPassword"],
-                    SshHostKeyFingerprint = ConfigurationManager.AppSettings["ServerSshHostKeyFingerprint"],
-                    SshPrivateKeyPath = ConfigurationManager.AppSettings["ServerSshPrivateKeyPath"]
-                };
-                using (Session session = new Session())
-                {
-                    session.Open(sessionOptions);
-                    session.GetFiles(remotePath, localPath).Check();
-                }
-                FileProcessor.WriteToFile("Downloaded " + remotePath + " to " + localPath, logPath);
-            }
-            catch (Exception ex)
-            {
-                FileProcessor.WriteToFile("Error downloading " + remotePath + ": " + ex.Message, logPath);
-            }
+                Protocol = Protocol.Sftp,
+                HostName = ConfigurationManager.AppSettings["ServerHostName"],
+                PortNumber = string.IsNullOrEmpty(port) ? 0 : Convert.ToInt32(port),
+                UserName = ConfigurationManager.AppSettings["ServerUserName"],
+                Password = ConfigurationManager.AppSettings["ServerPassword"],
+                SshHostKeyFingerprint = ConfigurationManager.AppSettings["ServerSshHostKeyFingerprint"],
+                SshPrivateKeyPath = ConfigurationManager.AppSettings["ServerSshPrivateKeyPath"]
+            };
         }
     }
 }
