@@ -20,25 +20,15 @@ PIDFILE=$DIR/sshd.pid
 
 running() { [ -f "$PIDFILE" ] && kill -0 "$(cat "$PIDFILE")" 2>/dev/null; }
 
-fingerprint() {
-  # "256 SHA256:abc... comment (ED25519)" -> "ssh-ed25519 255 abc..."
-  local fp
-  fp=$(ssh-keygen -l -E sha256 -f "$DIR/ssh_host_ed25519_key.pub" | awk '{print $2}')
-  echo "ssh-ed25519 255 ${fp#SHA256:}" >"$DIR/fingerprint"
-  echo "SFTP host key fingerprint: $(cat "$DIR/fingerprint")"
-}
-
 start() {
   mkdir -p "$DIR" "$DATA"
   [ -L "$ROOT/.local/sftp" ] || { rm -rf "$ROOT/.local/sftp"; ln -s "$DATA" "$ROOT/.local/sftp"; }
   chmod 700 "$DIR"
   install -m 600 "$ROOT/scripts/sftp/ssh_host_ed25519_key" "$DIR/ssh_host_ed25519_key"
-  install -m 644 "$ROOT/scripts/sftp/ssh_host_ed25519_key.pub" "$DIR/ssh_host_ed25519_key.pub"
   id "$USER_NAME" >/dev/null 2>&1 || useradd -M -d / -s /usr/sbin/nologin "$USER_NAME"
   echo "$USER_NAME:jalrinexsftp" | chpasswd
   if running; then
     echo "SFTP server already running (pid $(cat "$PIDFILE")) on 127.0.0.1:$PORT"
-    fingerprint
     return 0
   fi
   chown root:root "$DATA"; chmod 755 "$DATA"
@@ -69,7 +59,6 @@ CONF
   for _ in $(seq 50); do
     if running && (exec 3<>/dev/tcp/127.0.0.1/$PORT) 2>/dev/null; then
       echo "SFTP server started (pid $(cat "$PIDFILE")) on 127.0.0.1:$PORT, user $USER_NAME, folder $DATA"
-      fingerprint
       return 0
     fi
     sleep 0.1
