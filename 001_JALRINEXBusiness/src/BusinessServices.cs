@@ -127,6 +127,8 @@ namespace JALRINEX.Business
             kernel.Bind<IAuditTrailExport>().To<AuditTrailExport>();
             kernel.Bind<IVerificationReport>().To<VerificationReport>();
             kernel.Bind<IVerificationDetail>().To<VerificationDetail>();
+            kernel.Bind<IUserValidation>().To<UserValidation>();
+            kernel.Bind<System.Data.Entity.DbContext>().To<JALRINEX.Models.JALRINEXEntities>();
         }
     }
 }

@@ -48,7 +48,7 @@ namespace JALRINEX.Business
             return new ResponseModel
             {
                 Id = compType.Id,
-                Message = "Company Type " + (CompType.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated),
+                Message = "Company Type " + (compType.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated),
                 Status = 1
             };
         }

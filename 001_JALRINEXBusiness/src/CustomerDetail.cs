@@ -191,7 +191,7 @@ namespace JALRINEX.Business
             {
                 var checkCompareAddress = customerDetail.AsQueryable().Where(x => x.CustomerName.Contains(cleanedAddress.CustomerName) && x.Address1.Contains(cleanedAddress.Address1)
                  && x.Address2.Contains(cleanedAddress.Address2));
-                if (checkCompareAddress != null)//Name and Address is same - Existing customer
+                if (checkCompareAddress.Any())//Name and Address is same - Existing customer
                 {
                     // Uses the first customer found with this phone.
                     var customer = this.Repository.GetById(customerDetail.FirstOrDefault().CustomerId.Value);
@@ -205,7 +205,7 @@ namespace JALRINEX.Business
                     #region DBA Ref Customer Search
 
                     var cleanCust = customerDetail.FirstOrDefault();
-                    var customer = Repository.GetById(cleanCust.Id);
+                    var customer = Repository.GetById(cleanCust.CustomerId.Value);
                     // Only DBA customers carry a ReferenceId, and they are compared through the
                     // customer they refer to. A non-DBA or missing customer yields 0.
                     var refId = customer != null ? customer.IsDBA ? customer.ReferenceId.Value : 0 : 0;

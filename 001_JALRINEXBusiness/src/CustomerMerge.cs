@@ -5,7 +5,7 @@ using JALRINEX.Repository;
 namespace JALRINEX.Business
 {
     /// <summary>
-    /// Business layer for customer merge; currently only looks up customer details.
+    /// Business layer for customer merge: looks up customer details and merges a duplicate into the primary.
     /// </summary>
     public class CustomerMerge : BaseBusiness, ICustomerMerge
     {
@@ -27,11 +27,12 @@ namespace JALRINEX.Business
         }
 
         /// <summary>
-        /// Always returns null; callers must handle a null response.
+        /// Merges the duplicate customer into the primary one through the repository.
         /// </summary>
         public ResponseModel MergeCustomer(CustomerMergeModel model)
         {
-            return null;
+            var result = this.Repository.MergeCustomer(model);
+            return new ResponseModel { Message = result.Contains("Error") ? result : "Customers Merged Successfully", Status = result.Contains("Error") ? (int)ResponseStatus.Failure : (int)ResponseStatus.Success };
         }
 
     }

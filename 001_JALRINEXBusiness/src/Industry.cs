@@ -45,7 +45,7 @@ namespace JALRINEX.Business
             return new ResponseModel
             {
                 Id = industry.Id,
-                Message = "Industry Type " + (indus.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated),
+                Message = "Industry Type " + (industry.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated),
                 Status = 1
             };
         }

@@ -32,7 +32,8 @@ namespace JALRINEX.Business
                 Extn = x.Extn,
                 Phone = x.Phone,
                 UserName = x.LoginName,
-                Name = x.Name
+                Name = x.Name,
+                IsActive = x.IsActive
             }).ToList();
         }
 

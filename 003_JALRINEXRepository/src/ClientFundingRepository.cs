@@ -116,6 +116,7 @@ namespace JALRINEX.Repository
                         unitOfWork.SaveChanges();
 
                     }
+                    transactionUnitOfWork.SaveChanges();
                 }
                 // The restore runs after the transaction scope is left, so it is not part of the
                 // same transaction as the soft delete.

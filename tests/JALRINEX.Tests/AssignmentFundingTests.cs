@@ -310,6 +310,25 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
+        public void Job54_DeleteClientFundSwitchesOffTheSelectedFundingsAndTheirRequests()
+        {
+            int clientId = NewClient(out int masterLoanId);
+            int[] fundings = { RequestFunding(clientId, masterLoanId, 100m), RequestFunding(clientId, masterLoanId, 200m) };
+            List<ClientFundRecords> selected;
+            using (var db = Db())
+            {
+                selected = db.Set<ClientFunding>().Where(x => fundings.Contains(x.Id)).ToList().Select(x => new ClientFundRecords { Id = x.Id, MaintenanceId = x.MaintenanceId }).ToList();
+            }
+            Assert.Equal(1, TestEnvironment.Get<IClientFunding>().DeleteClientFund(new ClientFundDeleteModel { SelectedRecords = selected, UserId = 1 }).Status);
+            using (var db = Db())
+            {
+                Assert.False(db.Set<ClientFunding>().Any(x => fundings.Contains(x.Id) && x.IsActive));
+                int?[] requests = selected.Select(x => x.MaintenanceId).ToArray();
+                Assert.False(db.Set<ClientMaintenance>().Any(x => requests.Contains(x.Id) && x.IsActive));
+            }
+        }
+
+        [Fact]
         public void Job55_FundingApprovalQueueShowsEachStage()
         {
             int clientId = NewClient(out int masterLoanId);

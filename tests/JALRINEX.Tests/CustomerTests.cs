@@ -127,7 +127,7 @@ namespace JALRINEX.Tests
             int clientId = NewClient(clientName);
             CustomerDetailModel model = CustomerModel(TestEnvironment.Unique("Order Cust "), Phone());
             model.Address1 = TestEnvironment.Unique("Lone Road ");
-            model.Address2 = null;
+            model.Address2 = "Suite 5";
             model.Zip = "10001";
             model.ClientId = clientId;
 
@@ -146,6 +146,18 @@ namespace JALRINEX.Tests
             ResponseModel again = Get<ICustomerDetail>().SaveClientCustomer(model);
             Assert.Equal(created.Id, again.Id);
             Assert.Equal(2, ((ClientOrderDetailModel)again.ResponseObject).CustomerType);
+
+            // Another name and address under the same phone: a new customer, flagged for follow-up.
+            CustomerDetailModel other = CustomerModel(TestEnvironment.Unique("Other Cust "), model.Phone);
+            other.Address1 = TestEnvironment.Unique("Far Road ");
+            other.Zip = "20001";
+            other.ClientId = clientId;
+            ResponseModel phoneMatched = Get<ICustomerDetail>().SaveClientCustomer(other);
+            Assert.NotEqual(created.Id, phoneMatched.Id);
+            using (JALRINEXEntities db = Db())
+            {
+                Assert.Equal("Phone Matched", db.Set<CustomerDetail>().Single(x => x.Id == phoneMatched.Id).StatusDesc);
+            }
         }
 
         [Fact]
@@ -452,7 +464,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job42_MergeScreenShowsTheCustomerInformation()
+        public void Job42_MergeScreenShowsTheCustomerInformationAndMerges()
         {
             int id = NewCustomer(TestEnvironment.Unique("Merge Cust "));
             CustomerMergeModel info = Get<ICustomerMerge>().GetCustomerInfo(id);
@@ -460,6 +472,11 @@ namespace JALRINEX.Tests
             Assert.Equal("9999999", info.RefactorCustomerNo);
             Assert.Equal("12 Elm Street Unit 4, Dallas, TX 75001", info.Address);
             Assert.Null(Get<ICustomerMerge>().GetCustomerInfo(-1));
+
+            int duplicate = NewCustomer(TestEnvironment.Unique("Merge Dup "));
+            Assert.Equal((int)ResponseStatus.Success, Get<ICustomerMerge>().MergeCustomer(new CustomerMergeModel { PrimaryCustomerId = id.ToString(), DuplicateCustomerId = duplicate.ToString(), ActionValue = 1, CreatedBy = User }).Status);
+            Assert.Null(Get<ICustomerDetail>().GetCustomerByName(duplicate));
+            Assert.Equal((int)ResponseStatus.Failure, Get<ICustomerMerge>().MergeCustomer(new CustomerMergeModel { PrimaryCustomerId = id.ToString(), DuplicateCustomerId = id.ToString() }).Status);
         }
     }
 }

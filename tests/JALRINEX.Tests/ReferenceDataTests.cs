@@ -62,7 +62,7 @@ namespace JALRINEX.Tests
         public void CompanyType_SavesEditsListsAndRefusesADuplicate()
         {
             string name = Unique("Corp");
-            Assert.Equal(1, Get<ICompanyType>().Save(new CompanyTypeModel { Name = name, IsActive = true, CreatedBy = 1 }).Status);
+            Assert.Equal("Company Type Saved!...", Get<ICompanyType>().Save(new CompanyTypeModel { Name = name, IsActive = true, CreatedBy = 1 }).Message);
             CompanyTypeModel saved = Assert.Single(Get<ICompanyType>().GetCompanyTypeList(), c => c.Name == name);
             Assert.Contains(Get<ICompanyType>().GetCompanyTypeListForLookup(), l => l.text == name && l.value == saved.Id.ToString());
             AssertRefused(Get<ICompanyType>().Save(new CompanyTypeModel { Name = name.ToUpper(), IsActive = true }), "");
@@ -75,13 +75,13 @@ namespace JALRINEX.Tests
         public void Industry_SavesEditsListsAndRefusesADuplicate()
         {
             string name = Unique("Trade");
-            Assert.Equal(1, Get<IIndustry>().Save(new IndustryModel { Name = name, IsActive = true, CreatedBy = 1 }).Status);
+            Assert.Equal("Industry Type Saved!...", Get<IIndustry>().Save(new IndustryModel { Name = name, IsActive = true, CreatedBy = 1 }).Message);
             IndustryModel saved = Assert.Single(Get<IIndustry>().GetIndustryList(), c => c.Name == name);
             Assert.Equal("true", saved.ActiveText);
             Assert.Contains(Get<IIndustry>().GetIndustryListForLookup(), l => l.text == name && l.value == saved.Id.ToString());
             AssertRefused(Get<IIndustry>().Save(new IndustryModel { Name = name.ToUpper(), IsActive = true }), "");
 
-            Assert.Equal(1, Get<IIndustry>().Save(new IndustryModel { Id = saved.Id, Name = name, IsActive = false, CreatedBy = 1 }).Status);
+            Assert.Equal("Industry Type Updated!...", Get<IIndustry>().Save(new IndustryModel { Id = saved.Id, Name = name, IsActive = false, CreatedBy = 1 }).Message);
             Assert.Equal("false", Get<IIndustry>().GetIndustryList().Single(c => c.Id == saved.Id).ActiveText);
             Assert.DoesNotContain(Get<IIndustry>().GetIndustryListForLookup(), l => l.text == name);
         }

@@ -126,6 +126,7 @@ namespace JALRINEX.Tests
             Assert.Equal(password, edited.Password);
 
             Get<IUserAuthority>().deleteUserList(new DeleteBaseModel { Ids = new[] { user.Id } });
+            Assert.DoesNotContain(Get<IUserAuthority>().GetUsersForLookup(), l => l.value == user.Id.ToString());
             Assert.Equal("False", Get<IUserAuthority>().GetUserList().Single(u => u.Id == user.Id).ActiveText);
             Assert.Equal(new string('*', 16), Get<IUserAuthority>().GetAdminUsers().Single(u => u.Id == user.Id).Password);
             Assert.Null(Get<IUserAuthority>().GetLoginUser(user.UserName, password));
@@ -204,7 +205,7 @@ namespace JALRINEX.Tests
         public void UserNameCheck_FindsAUserByNameInAnyCase()
         {
             UserLiteModel user = NewUser(NewPassword());
-            IUserValidation validation = new UserValidation(new JALRINEXEntities());
+            IUserValidation validation = Get<IUserValidation>();
             Assert.True(validation.DoesUserExist(user.Name.ToUpper()));
             Assert.False(validation.DoesUserExist(TestEnvironment.Unique("nobody")));
         }
