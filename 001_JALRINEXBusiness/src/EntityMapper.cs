@@ -799,6 +799,7 @@ namespace JALRINEX.Business
                 LiborRate = systemMaintenance.LiborRate.Value,
                 LiborMonth = systemMaintenance.LiborMonth,
                 LiborYear = systemMaintenance.LiborYear,
+                IsActive = systemMaintenance.IsActive,
                 CreatedBy = systemMaintenance.CreatedBy,
                 CreatedOn = DateTimeOffset.Now
             };

@@ -88,19 +88,24 @@ namespace JALRINEX.Models
         }
 
         /// <summary>
-        /// Audit headers that only the audit trail repository names; the numbers continue after
-        /// AuditHeader's, as both are ids of the same audit header rows.
+        /// The audit trail repository's names for the AuditHeader rows above: each stands for the header
+        /// whose saved entity carries the id its branch reads (ClientId, CustomerId, CustomerClientId,
+        /// EligiblityForId, or none).
         /// </summary>
         public enum AuditHeaderId : int
         {
-            BillingData = 14,
-            LoanPurchasePrice = 15,
-            LoanExceptionRecords = 16,
-            LoanInformation = 17,
-            CompensationInformation = 18,
-            EscrowInformation = 19,
-            FileUploadCredit = 20,
-            FileUploadInHouse = 21
+            CompensationInformation = 1,
+            LoanInformation = 2,
+            FileUploadCredit = 3,
+            PricingData = 4,
+            MasterSetup = 5,
+            BillingData = 6,
+            FileUploadInHouse = 7,
+            EscrowInformation = 8,
+            LoanExceptionRecords = 10,
+            SubLoanSetup = 11,
+            LoanPurchasePrice = 12,
+            ClientApproval = 13
         }
 
         public enum AuditTrailActions : int

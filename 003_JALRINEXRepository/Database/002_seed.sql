@@ -212,7 +212,7 @@ INSERT INTO dbo."ReasonCodes" ("Id", "CodeName", "IsActive") OVERRIDING SYSTEM V
     (50, 'ModifiedAdjustedLimit', true);
 DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."ReasonCodes"', 'Id'), (SELECT max("Id") FROM dbo."ReasonCodes")); END $$;
 
--- GlobalEnums.AuditHeader and AuditHeaderId: AuditDetail.AuditHeaderId (the header ids the audit-trail callers pass)
+-- GlobalEnums.AuditHeader (AuditHeaderId names the same rows): AuditDetail.AuditHeaderId (the header ids the audit-trail callers pass)
 INSERT INTO dbo."AuditHeader" ("Id", "EntityName") OVERRIDING SYSTEM VALUE VALUES
     (1, 'Pricing'),
     (2, 'SubLoan Client'),
@@ -225,15 +225,7 @@ INSERT INTO dbo."AuditHeader" ("Id", "EntityName") OVERRIDING SYSTEM VALUE VALUE
     (10, 'CustomerSetup'),
     (11, 'CustomerCreditInsurance'),
     (12, 'CustomerClientCreditInsurance'),
-    (13, 'FinalApproval'),
-    (14, 'BillingData'),
-    (15, 'LoanPurchasePrice'),
-    (16, 'LoanExceptionRecords'),
-    (17, 'LoanInformation'),
-    (18, 'CompensationInformation'),
-    (19, 'EscrowInformation'),
-    (20, 'FileUploadCredit'),
-    (21, 'FileUploadInHouse');
+    (13, 'FinalApproval');
 DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."AuditHeader"', 'Id'), (SELECT max("Id") FROM dbo."AuditHeader")); END $$;
 
 -- AuditDetail: one row per audited column of the entity each header saves (AuditTrailRepository reads

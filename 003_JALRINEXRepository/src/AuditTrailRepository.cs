@@ -116,7 +116,7 @@ namespace JALRINEX.Repository
                 value = (value == null) ? "null" : value;
                 newValue = (newValue == null) ? "null" : newValue;
 
-                if (auditHeaderId == (int)GlobalEnums.AuditHeader.MasterClientSetup)
+                if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.MasterSetup)
                 {
                     // Equals is ordinal and case-sensitive, so "abc" and "ABC" are logged as a
                     // change. The row stores values read again from the entries, not the
@@ -139,7 +139,7 @@ namespace JALRINEX.Repository
                         auditTrail.Add(tblAuditTrail);
                     }
                 }
-                else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.BillingData || auditHeaderId == (int)GlobalEnums.AuditHeader.Pricing)
+                else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.BillingData || auditHeaderId == (int)GlobalEnums.AuditHeaderId.PricingData)
                 {
                     if ((value != null || newValue != null) && !value.Equals(newValue))
                     {
@@ -159,7 +159,7 @@ namespace JALRINEX.Repository
                         auditTrail.Add(tblAuditTrail);
                     }
                 }
-                else if (auditHeaderId == (int)GlobalEnums.AuditHeader.SubLoan_Client)
+                else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.SubLoanSetup)
                 {
                     if ((value != null || newValue != null) && !value.Equals(newValue))
                     {
@@ -271,7 +271,7 @@ namespace JALRINEX.Repository
                     AuditTrail tblAuditTrail = new AuditTrail();
 
                     tblAuditTrail.AuditDetailId = Entities.Set<AuditDetail>().Where(x => x.PropertyName == item.PropertyName && x.AuditHeaderId == auditHeaderId).Select(x => x.Id).FirstOrDefault();
-                    if (auditHeaderId == (int)GlobalEnums.AuditHeader.FinalApproval)
+                    if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.ClientApproval)
                     {
                         tblAuditTrail.OldValue = "Pending";
                         // ClientApproval always records Pending to Active. Every property except
@@ -308,7 +308,7 @@ namespace JALRINEX.Repository
                     tblAuditTrail.UserId = NewValue.CreatedBy ?? 0;
                     tblAuditTrail.ActionDate = DateTimeOffset.Now;
                     // For ClientApproval the header value itself is the client id.
-                    if (auditHeaderId == (int)GlobalEnums.AuditHeader.FinalApproval)
+                    if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.ClientApproval)
                     {
                         tblAuditTrail.ClientId = auditHeaderIdValue;
                     }
@@ -317,7 +317,7 @@ namespace JALRINEX.Repository
                     {
                         tblAuditTrail.CustomerClientId = type.GetProperty("CustomerClientId") != null ? (int)type.GetProperty("CustomerClientId").GetValue(NewValue, null) : 0;
                     }
-                    else if (auditHeaderId == (int)GlobalEnums.AuditHeader.SubLoan_Client)
+                    else if (auditHeaderId == (int)GlobalEnums.AuditHeaderId.SubLoanSetup)
                     {
                         tblAuditTrail.CustomerId = type.GetProperty("CustomerId") != null ? (int)type.GetProperty("CustomerId").GetValue(NewValue, null) : 0;
                     }
@@ -341,7 +341,7 @@ namespace JALRINEX.Repository
 
         public Pricing GetPricingValue(Pricing pricing)
         {
-            using (IUnitOfWork uow = new UnitOfWork(Entities))
+            using (IUnitOfWork uow = new UnitOfWork(Entities, true))
             {
                 // Gives null when no row has this Id.
                 return Entities.Set<Pricing>().Where(x => x.Id == pricing.Id).FirstOrDefault();

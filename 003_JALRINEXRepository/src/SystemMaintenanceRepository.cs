@@ -39,8 +39,8 @@ namespace JALRINEX.Repository
                 else
                     this.Create(systemMaintenance); // if not available create.
                 unitOfWork.SaveChanges();
-                // Returns 1 when an existing month was updated and 0 when a new row was created.
-                return existData != null ? 1 : 0;
+                // Returns the id of the month's row, updated or created.
+                return existData != null ? existData.Id : systemMaintenance.Id;
             }
         }
         /// <summary>

@@ -154,7 +154,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job24_ClientPricingFinalSubmitNeedsTheMasterSetupAndStartsTheWorkflow()
+        public void Job24_ClientPricingFinalSubmitNeedsTheMasterSetupStartsTheWorkflowAndAnEditIsAudited()
         {
             Func<int, ClientPricingModel> pricing = clientId => new ClientPricingModel
             {
@@ -179,19 +179,37 @@ namespace JALRINEX.Tests
                 int rateDetail = db.Set<AuditDetail>().Single(x => x.AuditHeaderId == 1 && x.PropertyName == "InterestRate").Id;
                 Assert.True(db.Set<AuditTrail>().Any(x => x.AuditDetailId == rateDetail && x.AuditHeaderIdValue == stored.Id));
             }
-            Assert.Equal(12m, ((ClientPricingModel)TestEnvironment.Get<IClientPricing>().GetClientPricingByClientId(client).Data).InterestRate);
+            ClientPricingModel edit = (ClientPricingModel)TestEnvironment.Get<IClientPricing>().GetClientPricingByClientId(client).Data;
+            Assert.Equal(12m, edit.InterestRate);
+
+            // An edit is saved and audited old -> new under the client.
+            int editor = TestEnvironment.NewUser().Id;
+            edit.ClientId = client;
+            edit.InterestRate = 14m;
+            edit.CreatedBy = editor;
+            Assert.Equal("Client Pricing information Updated!...", TestEnvironment.Get<IClientPricing>().Save(edit).Message);
+            Assert.Equal(14m, ((ClientPricingModel)TestEnvironment.Get<IClientPricing>().GetClientPricingByClientId(client).Data).InterestRate);
+            AuditTrailListModel rate = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.Pricing, editor, "InterestRate");
+            Assert.Equal(new[] { 12m, 14m }, new[] { decimal.Parse(rate.OldValue), decimal.Parse(rate.NewValue) });
+            Assert.Equal(client, rate.ClientId);
         }
 
-        /// <summary>A sub-loan saved through ISubLoanSetup.Save (pending), approved when asked; returns its id.</summary>
-        private static int CreateSubLoan(int clientId, string clientNo, int type, bool approve = true)
+        /// <summary>A sub-loan as the setup screen sends it.</summary>
+        private static SubLoanSetupModel SubLoan(int clientId, string clientNo, int type)
         {
-            TestEnvironment.Get<ISubLoanSetup>().Save(new SubLoanSetupModel
+            return new SubLoanSetupModel
             {
                 ClientId = clientId, SubLoanType = type, SubLoanNo = clientNo, LineCreditLimit = 50000m, AdvanceRate = 50m,
                 InterestRate = 10m, InterestRateType = "1", MinimumInterestRate = 5m, MinimumInterestFee = 100m, InterestFeeType = "1",
                 InterestCalcDays = 360, ContractDate = DateTimeOffset.Now.Date, MaturityDate = DateTimeOffset.Now.Date.AddYears(1),
                 SubLoanSetupSettlementDate = null, SubLoanInterestDueDate = null, EligibilityCriteria = null, IsActive = true, CreatedBy = User
-            });
+            };
+        }
+
+        /// <summary>A sub-loan saved through ISubLoanSetup.Save (pending), approved when asked; returns its id.</summary>
+        private static int CreateSubLoan(int clientId, string clientNo, int type, bool approve = true)
+        {
+            TestEnvironment.Get<ISubLoanSetup>().Save(SubLoan(clientId, clientNo, type));
             int id;
             using (var db = Db())
             {
@@ -223,6 +241,17 @@ namespace JALRINEX.Tests
             Assert.DoesNotContain(TestEnvironment.Get<ISubLoanSetup>().GetSubLoanLookupbyClient(clientId), x => x.value == first.ToString());
             TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { SubLoanIds = new[] { first }, CreatedBy = User, IsActive = true });
             Assert.Contains(TestEnvironment.Get<ISubLoanSetup>().GetSubLoanLookupbyClient(clientId), x => x.value == first.ToString());
+
+            // An edit is audited old -> new under the client.
+            int editor = TestEnvironment.NewUser().Id;
+            SubLoanSetupModel edit = SubLoan(clientId, ClientNo(name).Replace("-1", "-2"), (int)GlobalEnums.SubLoanType.Receivable);
+            edit.Id = first;
+            edit.AdvanceRate = 60m;
+            edit.CreatedBy = editor;
+            TestEnvironment.Get<ISubLoanSetup>().Save(edit);
+            AuditTrailListModel rate = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.SubLoan_Client, editor, "AdvanceRate");
+            Assert.Equal(new[] { 50m, 60m }, new[] { decimal.Parse(rate.OldValue), decimal.Parse(rate.NewValue) });
+            Assert.Equal(clientId, rate.ClientId);
         }
 
         [Fact]
@@ -335,7 +364,11 @@ namespace JALRINEX.Tests
                 int amountDetail = db.Set<AuditDetail>().Single(x => x.AuditHeaderId == 7 && x.PropertyName == "Amount").Id;
                 Assert.True(db.Set<AuditTrail>().Any(x => x.AuditDetailId == amountDetail && x.AuditHeaderIdValue == saved.Id && x.ClientId == clientId && x.NewValue == "750"));
             }
-            TestEnvironment.Get<IInEligibleSetAside>().Save(new InEligibleSetAsideModel { Id = saved.Id, ClientId = clientId, Amount = 800m, Description = "contra", CreatedBy = User });
+            int editor = TestEnvironment.NewUser().Id;
+            TestEnvironment.Get<IInEligibleSetAside>().Save(new InEligibleSetAsideModel { Id = saved.Id, ClientId = clientId, Amount = 800m, Description = "contra", CreatedBy = editor });
+            AuditTrailListModel amount = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.IneligibleSetAside, editor, "Amount");
+            Assert.Equal(new[] { 750m, 800m }, new[] { decimal.Parse(amount.OldValue), decimal.Parse(amount.NewValue) });
+            Assert.Equal(clientId, amount.ClientId);
             Assert.Equal(800m, TestEnvironment.Get<IClientStatus>().GetARClientStatus(clientId).IneligibleSetAsides);
             TestEnvironment.Get<IInEligibleSetAside>().Delete(saved.Id);
             Assert.Empty(TestEnvironment.Get<IInEligibleSetAside>().GetInEligibleSetAsideList(clientId));

@@ -127,7 +127,7 @@ namespace JALRINEX.Tests
             int clientId = NewClient(clientName);
             CustomerDetailModel model = CustomerModel(TestEnvironment.Unique("Order Cust "), Phone());
             model.Address1 = TestEnvironment.Unique("Lone Road ");
-            model.Address2 = "Suite 5";
+            model.Address2 = TestEnvironment.Unique("Suite ");
             model.Zip = "10001";
             model.ClientId = clientId;
 
@@ -246,9 +246,11 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job35_CreditInfoUpdateStoresTheLimitsAndALineTypeHistoryEntry()
+        public void Job35_CreditInfoUpdateStoresTheLimitsAndALineTypeHistoryEntryAndAuditsIt()
         {
-            int id = NewCustomer(TestEnvironment.Unique("Credit Cust "));
+            string name = TestEnvironment.Unique("Credit Cust ");
+            int id = NewCustomer(name);
+            int editor = TestEnvironment.NewUser().Id;
             int creditId;
             using (JALRINEXEntities db = Db())
             {
@@ -258,9 +260,12 @@ namespace JALRINEX.Tests
             {
                 Id = creditId, CustomerId = id, Refactored = true, ApprovedLimit = 20000m, LineType = 83, OldLineType = 0,
                 LineTypeName = "SUB", CreditInsured = true, CreditInsuranceLimit = 15000m, InternalCreditLimit = 12000m,
-                Statements = true, CreatedBy = User
+                Statements = true, CreatedBy = editor
             });
             Assert.True(saved.Status == 1, saved.Message);
+            AuditTrailListModel limit = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.CustomerCreditInsurance, editor, "ApprovedLimit");
+            Assert.Equal(20000m, decimal.Parse(limit.NewValue));
+            Assert.Equal(name, limit.CustomerName);
             using (JALRINEXEntities db = Db())
             {
                 CustomerCreditInsurance credit = db.Set<CustomerCreditInsurance>().Single(x => x.Id == creditId);
@@ -336,7 +341,8 @@ namespace JALRINEX.Tests
         public void Job38_RelationshipIsSavedWithItsPartsAuditedAndADuplicateRefused()
         {
             int clientId = NewClient(TestEnvironment.Unique("Client"));
-            int id = NewCustomer(TestEnvironment.Unique("Rel Cust "));
+            string name = TestEnvironment.Unique("Rel Cust ");
+            int id = NewCustomer(name);
             int linkId = Link(id, clientId, 7500m);
 
             Assert.True(Get<ICustomerClientRelationship>().CheckCustomerClientRelationshipExists(clientId, id));
@@ -354,6 +360,20 @@ namespace JALRINEX.Tests
             {
                 Refractored = -1, CreditInsured = -1, ClientId = clientId
             }).Single().CustomerDBA);
+
+            // An edit of the client limit is audited old -> new under the relationship's customer.
+            int editor = TestEnvironment.NewUser().Id;
+            using (JALRINEXEntities db = Db())
+            {
+                detail.MasterCustomerSetup.Id = db.Set<CustomerSetup>().Single(x => x.CustomerClientId == linkId).Id;
+                detail.RefactoredCreditInsurance.Id = db.Set<CustomerClientCreditInsurance>().Single(x => x.CustomerClientId == linkId).Id;
+            }
+            detail.RefactoredCreditInsurance.RefactorClientLimit = 9000m;
+            detail.CreatedBy = editor;
+            Assert.Equal(1, Get<ICustomerClientRelationship>().SaveCustClientRelationship(detail).Status);
+            AuditTrailListModel limit = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.CustomerClientCreditInsurance, editor, "RefactorClientLimit");
+            Assert.Equal(new[] { 7500m, 9000m }, new[] { decimal.Parse(limit.OldValue), decimal.Parse(limit.NewValue) });
+            Assert.Equal(name, limit.CustomerName);
 
             CustomerClientRelationshipModel duplicate = new CustomerClientRelationshipModel { ClientId = clientId, CustomerId = id.ToString(), CreatedBy = User, IsActive = true };
             Assert.Equal(0, Get<ICustomerClientRelationship>().SaveCustClientRelationship(duplicate).Status);

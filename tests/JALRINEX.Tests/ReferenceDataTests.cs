@@ -247,26 +247,39 @@ namespace JALRINEX.Tests
             List<AuditTrailListModel> trail = Get<IAuditTrail>().GetAuditTrailList(new AuditTrailModel { AuditHeaderId = (int)GlobalEnums.AuditHeader.Administration_Terms, Index = 0, Length = 100000, SortBy = "Id" }).ToList();
             Assert.Contains(trail, a => a.Detail == "TermsName" && a.NewValue == name);
 
-            Assert.Equal(1, Get<ITerms>().Save(new TermsModel { Id = saved.Id, Name = name, Days = 45, DiscountPercent = 1m, IsActive = false, CreatedBy = 1 }).Status);
+            int editor = TestEnvironment.NewUser().Id;
+            Assert.Equal(1, Get<ITerms>().Save(new TermsModel { Id = saved.Id, Name = name, Days = 45, DiscountPercent = 1m, IsActive = false, CreatedBy = editor }).Status);
+            AuditTrailListModel days = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.Administration_Terms, editor, "Days");
+            Assert.Equal(new[] { "30", "45" }, new[] { days.OldValue, days.NewValue });
             Assert.Equal(45, Get<ITerms>().GetTermsList().Single(t => t.Id == saved.Id).Days);
             Assert.Equal(0m, Get<ITerms>().GetDiscountForTerm(saved.Id));
         }
 
         [Fact]
-        public void SystemMaintenance_KeepsOneRowPerMonthWithItsRates()
+        public void SystemMaintenance_KeepsOneRowPerMonthWithItsRatesAndAuditsIt()
         {
-            Assert.Equal(1, Get<ISystemMaintenance>().Save(new SystemMaintenanceModel { PrimeRate = 7.25m, LiborRate = 4.5m, IsActive = true, CreatedBy = 1 }).Status);
-            // A second new entry for the same month updates that month's row (the repository answers 1 for it).
+            ResponseModel first = Get<ISystemMaintenance>().Save(new SystemMaintenanceModel { PrimeRate = 7.25m, LiborRate = 4.5m, IsActive = true, CreatedBy = 1 });
+            Assert.True(first.Id > 0);
+            // A second new entry for the same month updates that month's row.
             ResponseModel again = Get<ISystemMaintenance>().Save(new SystemMaintenanceModel { PrimeRate = 8m, LiborRate = 5m, IsActive = true, CreatedBy = 1 });
-            Assert.Equal(1, again.Id);
+            Assert.Equal(first.Id, again.Id);
             SystemMaintenanceModel current = Get<ISystemMaintenance>().GetCurrentSystemMaintenance();
+            Assert.Equal(first.Id, current.Id);
             Assert.Equal(8m, current.PrimeRate);
             Assert.Single(Get<ISystemMaintenance>().GetSystemMaintenanceList(), s => s.PrimeMonth == DateTime.Now.Month && s.PrimeYear == DateTime.Now.Year);
+            using (JALRINEXEntities db = new JALRINEXEntities())
+            {
+                Assert.True(db.Set<SystemMaintenance>().Single(x => x.Id == first.Id).IsActive);
+                Assert.True(db.Set<AuditTrail>().Join(db.Set<AuditDetail>(), t => t.AuditDetailId, d => d.Id, (t, d) => new { t, d }).Any(x => x.t.AuditHeaderIdValue == first.Id && x.d.AuditHeaderId == 4 && x.t.Action == 1));
+            }
 
+            int editor = TestEnvironment.NewUser().Id;
             current.LiborRate = 5.5m;
-            current.CreatedBy = 1;
+            current.CreatedBy = editor;
             Assert.Equal("System Maintenance Updated!...", Get<ISystemMaintenance>().Save(current).Message);
             Assert.Equal(5.5m, Get<ISystemMaintenance>().GetSystemMaintenanceById(current.Id).LiborRate);
+            AuditTrailListModel libor = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.System_Maintenance, editor, "LiborRate");
+            Assert.Equal(new[] { 5m, 5.5m }, new[] { decimal.Parse(libor.OldValue), decimal.Parse(libor.NewValue) });
             Assert.Equal(12, Get<ISystemMaintenance>().GetMonthList().Count());
             Assert.Equal(current.Id, ((SystemMaintenanceModel)Get<ISystemMaintenance>().GetSystemMaintenance().Data).Id);
         }
@@ -282,9 +295,12 @@ namespace JALRINEX.Tests
             Assert.Equal(90, read.DaysInEligible);
             Assert.Null(Get<IEligibilityCriteria>().GetEligibilityCriteria((int)GlobalEnums.EligibilityCriteriaType.DueDate, owner));
 
+            int editor = TestEnvironment.NewUser().Id;
             read.DaysInEligible = 120;
-            read.CreatedBy = 1;
+            read.CreatedBy = editor;
             Assert.Equal(saved.Id, Get<IEligibilityCriteria>().SaveEligiblityCriteria(read).Id);
+            AuditTrailListModel days = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.Eligiblity_Criteria, editor, "DaysInEligible");
+            Assert.Equal(new[] { "90", "120", owner.ToString() }, new[] { days.OldValue, days.NewValue, days.ClientId.ToString() });
             Assert.Equal(120, Get<IEligibilityCriteria>().GetEligibilityCriteria((int)GlobalEnums.EligibilityCriteriaType.InvoiceDate, owner).DaysInEligible);
             Assert.Equal(new[] { "Due Date", "Invoice Date" }, Get<IEligibilityCriteria>().GetEligibilityCriteriaTypes().Select(t => t.text));
         }
