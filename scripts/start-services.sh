@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts what the program needs on this machine, idempotently: PostgreSQL 15 on 127.0.0.1:55432 with a fresh
 # database "jalrinex" loaded from 003_JALRINEXRepository/Database/*.sql, the SMTP server (aiosmtpd into
-# .local/maildir) on 127.0.0.1:2525, the SFTP server on 127.0.0.1:22, and the folders the settings name.
+# .local/maildir) on 127.0.0.1:2525, the SFTP server on 127.0.0.1:22, the FTP server over the same folders on
+# 127.0.0.1:2121, and the folders the settings name.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 LOCAL=$ROOT/.local
@@ -42,4 +43,12 @@ fi
 
 # SFTP server (partner servers).
 "$ROOT/scripts/sftp-server.sh" start
-echo "services up: PostgreSQL 127.0.0.1:$PGPORT, SMTP 127.0.0.1:2525, SFTP 127.0.0.1:22"
+
+# FTP server (python3-pyftpdlib) over the SFTP server's folders, for the same user, on 127.0.0.1:2121.
+if ! { [ -f "$LOCAL/ftp.pid" ] && kill -0 "$(cat "$LOCAL/ftp.pid")" 2>/dev/null; }; then
+  setsid nohup setpriv --reuid jalrinexsftp --regid jalrinexsftp --init-groups /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -r 60000-60019 -w \
+    -d /srv/jalrinex-sftp -u jalrinexsftp -P jalrinexsftp >"$LOCAL/ftp.log" 2>&1 </dev/null &
+  echo $! >"$LOCAL/ftp.pid"
+  for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/2121) 2>/dev/null && break; sleep 0.1; done
+fi
+echo "services up: PostgreSQL 127.0.0.1:$PGPORT, SMTP 127.0.0.1:2525, SFTP 127.0.0.1:22, FTP 127.0.0.1:2121"

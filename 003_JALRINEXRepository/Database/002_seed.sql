@@ -90,20 +90,21 @@ INSERT INTO dbo."TransactionType" ("Id", "TransactionTypeName", "IsClient", "IsA
     (17, 'ShortPay', true, true);
 DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."TransactionType"', 'Id'), (SELECT max("Id") FROM dbo."TransactionType")); END $$;
 
--- GlobalEnums.ClientMaintenanceType: ClientMaintenance.MaintenanceTypeId
+-- GlobalEnums.ClientMaintenanceType: ClientMaintenance.MaintenanceTypeId; a user's look-up offers the types named as the
+-- maintenance screens (MenuList.ScreenName under menu 34) the user may open, as the participant types under menu 35.
 INSERT INTO dbo."ClientMaintenanceType" ("Id", "MaintenanceType", "IsActive") OVERRIDING SYSTEM VALUE VALUES
     (1, 'Funding', true),
-    (2, 'Cash Application', true),
+    (2, 'CashApplication', true),
     (3, 'Non-Factored Invoice', true),
-    (4, 'Charge Back Dilutive', true),
-    (5, 'Charge Back Non-Dilutive', true),
+    (4, 'ChargeBackDilutive', true),
+    (5, 'ChargeBackNonDilutive', true),
     (6, 'Eligibility', true),
-    (7, 'Loan Adjustment', true),
+    (7, 'LoanAdjustment', true),
     (8, 'Transfer', true),
     (9, 'Write off', true),
-    (10, 'Collateral Adjustment', true),
-    (11, 'On Account Cash', true),
-    (12, 'Contingent Liability', true),
+    (10, 'CollateralAdjustment', true),
+    (11, 'OnAccountCash', true),
+    (12, 'ContingentLiability', true),
     (13, 'TermChange', true),
     (14, 'Maturity Payment', true),
     (15, 'Estimated Fee', true);
@@ -112,10 +113,32 @@ DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."ClientMaintenanceType"',
 -- GlobalEnums.Participant_MaintenanceTypes: ParticipantMaintenance.ParticipantMaintenanceTypeId
 INSERT INTO dbo."ParticipantMaintenanceType" ("Id", "ParticipantType", "IsActive") OVERRIDING SYSTEM VALUE VALUES
     (1, 'Funding', true),
-    (2, 'Cash Application', true),
-    (3, 'Loan Adjustment', true),
+    (2, 'CashApplication', true),
+    (3, 'LoanAdjustment', true),
     (4, 'Transfer', true);
 DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."ParticipantMaintenanceType"', 'Id'), (SELECT max("Id") FROM dbo."ParticipantMaintenanceType")); END $$;
+
+-- RefactorMaintenanceType: one per IXRERIA maintenance screen (MenuList.ScreenName under menu 36), as the look-up matches them.
+INSERT INTO dbo."RefactorMaintenanceType" ("Id", "MaintenanceType", "IsActive") OVERRIDING SYSTEM VALUE VALUES
+    (1, 'IXRERIACreditLinesReceiveFileandUpdate', true),
+    (2, 'IXRERIACreditLineChanges', true),
+    (3, 'BatchOrderTransmissionLog', true),
+    (4, 'CreditDecisionAnswerFile', true),
+    (5, 'CBCandRefactorCustomerNoCrossReferenceTable', true),
+    (6, 'CBCCITMissingCustomerNos', true);
+DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."RefactorMaintenanceType"', 'Id'), (SELECT max("Id") FROM dbo."RefactorMaintenanceType")); END $$;
+
+-- ParticipantAdjustmentType / ParticipantFeeType (GlobalEnums.ParticipantMaintenance_FeeType): a participant loan adjustment
+-- posts its amount as Fees, the adjustment type as Transaction.FeeType and the fee type as Transaction.SubType.
+INSERT INTO dbo."ParticipantAdjustmentType" ("Id", "ParticipantAdjustmentTypeName", "IsActive") OVERRIDING SYSTEM VALUE VALUES
+    (1, 'Fee Adjustment', true),
+    (2, 'Interest Adjustment', true);
+DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."ParticipantAdjustmentType"', 'Id'), (SELECT max("Id") FROM dbo."ParticipantAdjustmentType")); END $$;
+INSERT INTO dbo."ParticipantFeeType" ("Id", "AdjustmentTypeId", "FeeTypeName", "IsActive") OVERRIDING SYSTEM VALUE VALUES
+    (1, 1, 'Wire/ACH Fee', true),
+    (2, 2, 'Interest Adjustment', true),
+    (3, 1, 'Other Fee', true);
+DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."ParticipantFeeType"', 'Id'), (SELECT max("Id") FROM dbo."ParticipantFeeType")); END $$;
 
 -- GlobalEnums.AdjustmentType: FeeType.AdjustmentTypeId, ClientLoanAdjustment.AdjustmentTypeId
 INSERT INTO dbo."AdjustmentType" ("Id", "AdjustmentTypeName", "IsActive") OVERRIDING SYSTEM VALUE VALUES

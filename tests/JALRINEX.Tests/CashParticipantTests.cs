@@ -362,6 +362,10 @@ namespace JALRINEX.Tests
             Assert.Equal(clientId, Assert.Single(TestEnvironment.Get<IParticipantMaintenance>().GetClientListforParticipant(participantId)).value);
             Assert.Equal(subLoan.SubLoanNo, Assert.Single(TestEnvironment.Get<IParticipantMaintenance>().GetParticipantSubLoanforClient(participantId, clientId).LookupList).subloan);
             Assert.Contains(TestEnvironment.Get<IParticipantMaintenance>().GetLookup(User).ParticipantList, x => x.value == participantId.ToString());
+            // A user granted the four participant maintenance screens (menu 35) is offered the type of each.
+            int staff = TestEnvironment.NewUser().Id;
+            TestEnvironment.Get<IScreenAccess>().SetScreenAccess(new List<long> { 244, 245, 246, 247 }, staff);
+            Assert.Equal(4, TestEnvironment.Get<IParticipantMaintenance>().GetLookup(staff).ActionList.Count());
 
             SaveParticipantMaintenance(participantId, clientId, subLoan.Id, m =>
             {
@@ -490,6 +494,10 @@ namespace JALRINEX.Tests
             List<BaseLookupInt> types = TestEnvironment.Get<IParticipantLoanAdjustment>().GetParticipantAdjustmentTypeLookup().Where(x => x.text.StartsWith(name)).ToList();
             Assert.Equal(type.Id, Assert.Single(types).value);
             Assert.Equal(new[] { "Audit Fee", "Wire Fee" }, TestEnvironment.Get<IParticipantLoanAdjustment>().GetParticipantFeeTypeLookup(type.Id).Select(x => x.text));
+
+            // The seeded types: the fee adjustment with its wire and other fees.
+            BaseLookupInt fee = Assert.Single(TestEnvironment.Get<IParticipantLoanAdjustment>().GetParticipantAdjustmentTypeLookup(), x => x.text == "Fee Adjustment");
+            Assert.Equal(new[] { "Other Fee", "Wire/ACH Fee" }, TestEnvironment.Get<IParticipantLoanAdjustment>().GetParticipantFeeTypeLookup(fee.value).Select(x => x.text));
         }
 
         [Fact]

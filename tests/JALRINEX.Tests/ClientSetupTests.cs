@@ -408,6 +408,11 @@ namespace JALRINEX.Tests
             int other = CreateClient(TestEnvironment.Unique("Client"));
             ResponseModel wrongLoan = Maintain(clientId, ClientNo(name), TestEnvironment.MasterLoanId(other), (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment, m => { });
             Assert.Equal("Subloan is invalid.", wrongLoan.Message);
+
+            // A user granted the ten client maintenance screens (menu 34) is offered the type of each.
+            int staff = TestEnvironment.NewUser().Id;
+            TestEnvironment.Get<IScreenAccess>().SetScreenAccess(Enumerable.Range(221, 10).Select(x => (long)x).ToList(), staff);
+            Assert.Equal(10, TestEnvironment.Get<IClientMaintenance>().GetLookup(staff).ActionList.Count());
         }
     }
 }

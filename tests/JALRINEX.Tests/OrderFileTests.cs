@@ -251,6 +251,27 @@ namespace JALRINEX.Tests
             ResponseModel none = TestEnvironment.Get<IRefactorMaintenance>().CopyFileFromSFTP(new BatchProcessModel { StartedBy = 1 });
             Assert.Equal((int)ResponseStatus.Failure, none.Status);
             Assert.Equal(0, none.Id);
+
+            // The FTP copy takes the same file from the outbox over FTP into the local folder and records its batch.
+            string line = CreditLineFile(customer.CustomerNo, "000013000", " ", 1);
+            remote = PutRemote("outbox", "CREDITLINE", line);
+            try
+            {
+                pulled = TestEnvironment.Get<IRefactorMaintenance>().CopyFileFromFTP(new BatchProcessModel { StartedBy = 1 });
+            }
+            finally
+            {
+                File.Delete(remote);
+            }
+            Assert.Equal("CREDITLINE", Db(db => db.Set<BatchProcess>().Single(x => x.Id == pulled.Id)).FileName);
+            Assert.Equal(line, File.ReadAllText(Path.Combine(TestEnvironment.Root, ".local/files/local/CREDITLINE")).TrimEnd());
+            new GetCreditLineUpdate().UpdateCreditLineChanges();
+            Assert.Contains(TestEnvironment.Get<IRefactorMaintenance>().GetIXRERIACreditLineChanges(new IXRERIACreditLineChangesModel { CustomerId = customer.Id.ToString(), CustomerNo = "null" }), x => x.NewLineAmount == 13000m);
+
+            // A user granted the six IXRERIA maintenance screens (menu 36) is offered the type of each.
+            int staff = TestEnvironment.NewUser().Id;
+            TestEnvironment.Get<IScreenAccess>().SetScreenAccess(Enumerable.Range(248, 6).Select(x => (long)x).ToList(), staff);
+            Assert.Equal(6, TestEnvironment.Get<IRefactorMaintenance>().GetLookupForRefactorMaintenanceType(staff).Count());
         }
 
         [Fact]

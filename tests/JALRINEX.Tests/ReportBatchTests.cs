@@ -129,7 +129,6 @@ namespace JALRINEX.Tests
         /// the configured address with the logo inline; every attachment opens and has its header row.
         /// </summary>
         [Theory]
-        [InlineData("SendClientReports", "Daily Reports", 4)]
         [InlineData("SendMonthlyClientReport", "Monthly Client Reports", 2)]
         [InlineData("SendTransSummaryReport", "Transaction Summary Report", 1)]
         [InlineData("SendDailySalesReport", "Daily Sales Report", 1)]
@@ -154,6 +153,23 @@ namespace JALRINEX.Tests
             Dictionary<string, List<string[]>> books = Workbooks(mail);
             Assert.Equal(files, books.Count);
             Assert.All(books.Values, rows => Assert.NotEmpty(rows[0].Where(h => h.Length > 0)));
+        }
+
+        /// <summary>Job 102: the four daily client workbooks, each file named for the report it holds.</summary>
+        [Fact]
+        public void Job102_ClientReportsMailEachWorkbookUnderItsOwnName()
+        {
+            MimeMessage mail = RunBatch("SendClientReports", "Daily Reports");
+            Assert.Equal(4, Workbooks(mail).Count);
+            foreach (MimePart part in mail.Attachments.OfType<MimePart>().Where(p => p.FileName.StartsWith("ERS_")))
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    part.Content.DecodeTo(stream);
+                    stream.Position = 0;
+                    Assert.Equal(part.FileName.Substring(0, 7) + "Report", new XLWorkbook(stream).Worksheets.First().Name);
+                }
+            }
         }
 
         /// <summary>Job 114 on a client made by the client save jobs: its credit line and zero balances are in the sheet.</summary>
