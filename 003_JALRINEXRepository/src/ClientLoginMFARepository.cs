@@ -61,7 +61,7 @@ namespace JALRINEX.Repository
         public void insertMFADetails(User user)
         {
             string uniqueId = ConfigurationManager.AppSettings["UniqueId"];
-            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities))
+            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities, true))
             {
                 this.Create(new UserMFADetail
                 {

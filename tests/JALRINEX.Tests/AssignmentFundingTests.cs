@@ -227,6 +227,10 @@ namespace JALRINEX.Tests
             Assert.Equal(250m, TestEnvironment.Get<IInvoice>().getInvoiceListForClientMaintenance(new InvoiceEligibilityModel { ClientId = clientId, CustomerId = customerId }).Single().GrossAmount);
             Assert.Equal(invoiceId, TestEnvironment.Get<IInvoice>().getInvoiceLookup(invoiceNo).Single().value);
             Assert.NotNull(TestEnvironment.Get<IInvoice>().getInvoiceDetails(invoiceId).CustomerName);
+            // The invoice-number look-ups of the invoice and term-change screens (jobs 51 and 15) list it once the customer is linked.
+            TestEnvironment.Get<ICustomerClientRelationship>().SaveCustClientRelationship(new CustomerClientRelationshipModel { ClientId = clientId, CustomerId = customerId.ToString(), CreatedBy = 1, IsActive = true });
+            Assert.Equal(invoiceNo, TestEnvironment.Get<IInvoice>().getInvoiceNoLookup(clientId, customerId).Single().value);
+            Assert.Equal(invoiceNo, TestEnvironment.Get<ITerms>().getInvoiceNoLookup(clientId, 0).Single().text);
             Assert.Equal(0, TestEnvironment.Get<IInvoice>().InsertInvoice(new InvoiceModel { ClientId = clientId, AssignmentId = assignmentId, CustomerId = customerId, InvoiceNo = invoiceNo.ToLower(), IsEligible = true, CreatedBy = 1 }).Status);
 
             Assert.Equal(1, TestEnvironment.Get<IInvoice>().DeleteInvoice(invoiceId).Status);

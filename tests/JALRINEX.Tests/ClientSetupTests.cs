@@ -120,37 +120,53 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job23_OnlineAccessCreatesTheClientLoginAndMailsItsSetUp()
+        public void Job23_OnlineAccessCreatesEachSelectedLoginWithItsMFAAndMailsItsSetUp()
         {
             int clientId = CreateClient(TestEnvironment.Unique("Client"), approve: false);
-            string email = TestEnvironment.Unique("contact") + "@example.com";
-            int contactId = TestEnvironment.Get<IClientContact>().Save(new ClientContactModel
+            // Two client contacts and a business owner, switched on in one call as the screen sends them.
+            string[] emails = { TestEnvironment.Unique("contact") + "@example.com", TestEnvironment.Unique("contact") + "@example.com", TestEnvironment.Unique("owner") + "@example.com" };
+            int[] ids = emails.Take(2).Select(email => TestEnvironment.Get<IClientContact>().Save(new ClientContactModel
             {
                 ClientId = clientId, FirstName = "Dana", LastName = "Lee", Title = "AP", Phone = "512-555-0102", Email = email, IsActive = true, CreatedBy = User
-            }).Id;
-            Assert.True(contactId > 0);
-            var access = new[] { new ContactEmailSetupModel { ContactType = "Client-Contacts", ContactId = contactId, ClientId = clientId, ContactName = "Dana Lee", ContactEmail = email, IsActive = false, CreatedBy = User } };
+            }).Id).Concat(new[] { TestEnvironment.Get<IOwnerInfo>().Save(new OwnerInfoModel
+            {
+                ClientId = clientId, FirstName = "Olga", LastName = "Owner", Title = "CEO", Address = "1 Main St", City = "Austin", State = "TX",
+                Zip = "78701", HomePhone = "512-555-0101", Email = emails[2], Ownership = 100, IsActive = true, CreatedBy = User
+            }).Id }).ToArray();
+            var access = emails.Select((email, i) => new ContactEmailSetupModel
+            {
+                ContactType = i < 2 ? "Client-Contacts" : "BusinessOwners", ContactId = ids[i], ClientId = clientId, ContactName = "Dana Lee", ContactEmail = email, IsActive = false, CreatedBy = User
+            }).ToArray();
             Assert.Equal(1, TestEnvironment.Get<IClientContact>().SelectorDeselectOnlineAccess(access).Status);
             using (var db = Db())
             {
-                User login = db.Set<User>().Single(x => x.LoginName == email);
-                Assert.Equal(clientId, login.ClientId);
-                Assert.Equal((int)GlobalEnums.UserType.Client, login.UserType);
-                Assert.True(login.IsActive);
-                Assert.True(db.Set<ClientContact>().Single(x => x.Id == contactId).IsClientLogin);
-                string mail = Assert.Single(TestEnvironment.MailsWith(email));
-                Assert.Contains("New User Set Up", mail);
-                Assert.Contains(login.Password, mail);
+                for (int i = 0; i < 3; i++)
+                {
+                    string email = emails[i];
+                    User login = db.Set<User>().Single(x => x.LoginName == email);
+                    Assert.Equal(clientId, login.ClientId);
+                    Assert.Equal((int)GlobalEnums.UserType.Client, login.UserType);
+                    Assert.True(login.IsActive);
+                    Assert.Equal(i == 2, login.IsOwner);
+                    Assert.True(db.Set<UserMFADetail>().Any(x => x.UserId == login.Id));
+                    string mail = Assert.Single(TestEnvironment.MailsWith(emails[i]));
+                    Assert.Contains("New User Set Up", mail);
+                    Assert.Contains(login.Password, mail);
+                }
+                Assert.True(ids.Take(2).All(id => db.Set<ClientContact>().Single(x => x.Id == id).IsClientLogin));
+                int ownerId = ids[2];
+                Assert.True(db.Set<OwnerInfo>().Single(x => x.Id == ownerId).IsClientLogin);
             }
-            // Switching it off again deactivates the login and sends nothing more.
-            access[0].IsActive = true;
-            TestEnvironment.Get<IClientContact>().SelectorDeselectOnlineAccess(access);
+            // Switching the owner off deactivates the owner's login only, and sends nothing more.
+            access[2].IsActive = true;
+            TestEnvironment.Get<IClientContact>().SelectorDeselectOnlineAccess(new[] { access[2] });
             using (var db = Db())
             {
-                Assert.False(db.Set<User>().Single(x => x.LoginName == email).IsActive);
-                Assert.False(db.Set<ClientContact>().Single(x => x.Id == contactId).IsClientLogin);
+                Assert.Equal(new[] { true, true, false }, emails.Select(email => db.Set<User>().Single(x => x.LoginName == email).IsActive));
+                int ownerId = ids[2];
+                Assert.False(db.Set<OwnerInfo>().Single(x => x.Id == ownerId).IsClientLogin);
             }
-            Assert.Single(TestEnvironment.MailsWith(email));
+            Assert.Single(TestEnvironment.MailsWith(emails[2]));
         }
 
         [Fact]
