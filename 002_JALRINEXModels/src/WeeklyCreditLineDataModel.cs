@@ -6,27 +6,28 @@ namespace JALRINEX.Models
     /// One client row of the weekly credit line workbook (JALRINEX_SP_GetCreditLineData). The
     /// workbook formats its columns by position: column A is text, B to H are amounts, and I is
     /// overwritten with the availability formula MAX(B, C) - D. So the property order is the
-    /// column order: credit line limit (B), eligible collateral (C), funds employed (D).
+    /// column order: maximum funds employed (B: eligible collateral x advance rate, within the
+    /// credit line), ineligible collateral (C), funds employed (D).
     /// </summary>
     public class WeeklyCreditLineDataModel
     {
         [DisplayName("Client Name")]
         public string ClientName { get; set; }
 
+        [DisplayName("Maximum Funds Employed")]
+        public decimal MaximumFundsEmployed { get; set; }
+
+        [DisplayName("Ineligible Collateral")]
+        public decimal InEligibleCollateral { get; set; }
+
+        [DisplayName("Funds Employed")]
+        public decimal FundsEmployed { get; set; }
+
         [DisplayName("Credit Line Limit")]
         public decimal CreditLineLimit { get; set; }
 
         [DisplayName("Eligible Collateral")]
         public decimal EligibleCollateral { get; set; }
-
-        [DisplayName("Funds Employed")]
-        public decimal FundsEmployed { get; set; }
-
-        [DisplayName("Collateral Balance")]
-        public decimal CollateralBalance { get; set; }
-
-        [DisplayName("Ineligible Collateral")]
-        public decimal InEligibleCollateral { get; set; }
 
         [DisplayName("Sales")]
         public decimal Sales { get; set; }

@@ -2,6 +2,12 @@
 -- call, as PostgreSQL functions (parameters in the order the code passes them, columns the result
 -- classes read).
 
+-- The Description of a GlobalEnums.ClientMaintenanceFeeType value (a funding's fee type).
+CREATE OR REPLACE FUNCTION dbo.jalrinex_fundingfeetype(p_feetype integer) RETURNS text LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE p_feetype WHEN 1 THEN 'Wire' WHEN 2 THEN 'ACH' WHEN 3 THEN 'Wire/Contingent Liability'
+                          WHEN 4 THEN 'ACH/Contingent Liability' WHEN 5 THEN 'Check' ELSE '' END
+$$;
+
 -- ClientFundingRepository.GetFundsforApprovalI / GetFundsforApprovalII (no parameters;
 -- ClientFundingApprovalModel rows): active client fundings waiting at one funding stage, with the
 -- client, the sub-loan, the maintenance transaction date, the fee-type text (the Description of
@@ -16,8 +22,7 @@ LANGUAGE sql STABLE AS $$
     SELECT f."Id", f."MaintenanceId", false, m."ClientId", c."CompanyName",
            s."SubLoanNo", m."TransactionDate", f."AvailableAmount", f."FundingAmount",
            f."FeeAmount", f."FeeType",
-           CASE f."FeeType" WHEN 1 THEN 'Wire' WHEN 2 THEN 'ACH' WHEN 3 THEN 'Wire/Contingent Liability'
-                            WHEN 4 THEN 'ACH/Contingent Liability' WHEN 5 THEN 'Check' ELSE '' END,
+           dbo.jalrinex_fundingfeetype(f."FeeType"),
            f."AmountFunded", f."FundDate", f."ReferenceNo", f."ApproverId", u."Name",
            f."Notes", f."Notes"
       FROM dbo."ClientFunding" f

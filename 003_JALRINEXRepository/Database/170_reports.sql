@@ -43,7 +43,7 @@ CREATE TYPE dbo.r_invrow AS (inv_id int, client_id int, client_name text, client
     surcharge boolean, days_due int, days_inv int, asof timestamptz,
     is_open boolean, open_discount boolean, paid_amount numeric, paid_date timestamptz, relationship_id int);
 
--- Kept apart from r18_openinvoices (180): approval by ApprovedDate too, charge-backs closed, compared by day, not by moment.
+-- Kept apart from r18_openinvoices (180): approval by ApprovedDate too, compared by day, not by moment.
 -- every invoice of an approved assignment (is_open: unpaid and not charged back as of the date)
 CREATE OR REPLACE FUNCTION dbo.r_invall(p_asof timestamptz) RETURNS SETOF dbo.r_invrow LANGUAGE sql STABLE AS $$
   SELECT i."Id", a."ClientId", c."CompanyName"::text, m."ClientNo"::text, i."CustomerId", cu."CustomerName"::text,
@@ -167,6 +167,8 @@ CREATE TYPE dbo.r_txrow AS (id int, client_id int, client_name text, client_no t
     fee_type_id int, fee_type text, sub_type_id int, sub_type text, remittance text, notes text, is_archive boolean,
     recourse int, group_code int, acc_exec int, fee_key text);
 
+-- Fee and sub type as each posting stores them: a loan adjustment (types 6, 13) keeps its adjustment type in FeeType and
+-- its fee type in SubType; a funding (2, 9) keeps its GlobalEnums.ClientMaintenanceFeeType (wire, ACH, check) in FeeType.
 CREATE OR REPLACE FUNCTION dbo.r_tx() RETURNS SETOF dbo.r_txrow LANGUAGE sql STABLE AS $$
   SELECT t."Id", t."ClientId", c."CompanyName"::text, m."ClientNo"::text, t."ParticipantId", p."ParticipantName"::text,
          t."SubLoanSetupId", s."SubLoanNo"::text, coalesce(t."SubLoanTypeId", s."SubLoanType"), t."TypeId", tt."TransactionTypeName"::text,
@@ -177,17 +179,23 @@ CREATE OR REPLACE FUNCTION dbo.r_tx() RETURNS SETOF dbo.r_txrow LANGUAGE sql STA
          sum(coalesce(t."CollateralAmount", 0)) OVER w,
          sum(coalesce(t."ClientAdvances", 0) + coalesce(t."Fees", 0) - coalesce(t."CollectedAmount", 0)) OVER w,
          sum(coalesce(t."CollateralAmount", 0) - coalesce(t."ClientAdvances", 0) - coalesce(t."Fees", 0) + coalesce(t."CollectedAmount", 0)) OVER w,
-         t."FeeType", coalesce(f."FeeTypeName", pf."FeeTypeName")::text, t."SubType", lt."Type"::text, t."RemittanceAdvice"::text,
-         t."Notes"::text, t."IsArchive", coalesce(m."Recourse", 0), coalesce(m."GroupCode", 0), coalesce(m."AccExecutive", 0),
-         lower(regexp_replace(coalesce(f."FeeTypeName", pf."FeeTypeName", ''), '[^A-Za-z]', '', 'g'))
+         CASE WHEN t."TypeId" IN (6, 13) THEN t."SubType" ELSE t."FeeType" END,
+         CASE WHEN t."TypeId" IN (2, 9) THEN dbo.jalrinex_fundingfeetype(t."FeeType") ELSE coalesce(f."FeeTypeName", pf."FeeTypeName")::text END,
+         CASE WHEN t."TypeId" IN (6, 13) THEN t."FeeType" ELSE t."SubType" END,
+         CASE WHEN t."TypeId" IN (6, 13) THEN coalesce(a."AdjustmentTypeName", pa."ParticipantAdjustmentTypeName") ELSE lt."Type" END::text,
+         t."RemittanceAdvice"::text, t."Notes"::text, t."IsArchive", coalesce(m."Recourse", 0), coalesce(m."GroupCode", 0), coalesce(m."AccExecutive", 0),
+         CASE WHEN t."TypeId" IN (2, 9) AND t."FeeType" BETWEEN 1 AND 4 THEN 'achwirefee'
+              ELSE lower(regexp_replace(coalesce(f."FeeTypeName", pf."FeeTypeName", ''), '[^A-Za-z]', '', 'g')) END
   FROM dbo."Transaction" t
   LEFT JOIN dbo."ClientDetail" c ON c."Id" = t."ClientId"
   LEFT JOIN LATERAL (SELECT * FROM dbo."MasterClientSetup" x WHERE x."ClientId" = t."ClientId" ORDER BY x."Id" DESC LIMIT 1) m ON true
   LEFT JOIN dbo."Participant" p ON p."Id" = t."ParticipantId"
   LEFT JOIN dbo."SubLoanSetup" s ON s."Id" = t."SubLoanSetupId"
   LEFT JOIN dbo."TransactionType" tt ON tt."Id" = t."TypeId"
-  LEFT JOIN dbo."FeeType" f ON f."Id" = t."FeeType" AND t."ParticipantId" IS NULL
-  LEFT JOIN dbo."ParticipantFeeType" pf ON pf."Id" = t."FeeType" AND t."ParticipantId" IS NOT NULL
+  LEFT JOIN dbo."FeeType" f ON f."Id" = t."SubType" AND t."TypeId" = 6
+  LEFT JOIN dbo."ParticipantFeeType" pf ON pf."Id" = t."SubType" AND t."TypeId" = 13
+  LEFT JOIN dbo."AdjustmentType" a ON a."Id" = t."FeeType" AND t."TypeId" = 6
+  LEFT JOIN dbo."ParticipantAdjustmentType" pa ON pa."Id" = t."FeeType" AND t."TypeId" = 13
   LEFT JOIN dbo."LoanType" lt ON lt."Id" = t."SubType"
   WHERE t."IsActive"
   WINDOW w AS (PARTITION BY t."ClientId", t."SubLoanSetupId", t."ParticipantId" ORDER BY coalesce(t."DateApproved", t."CreatedOn"), t."Id")
@@ -294,17 +302,17 @@ RETURNS SETOF dbo.r_txsumrow LANGUAGE sql STABLE AS $$
              WHERE coalesce(p_subloantype, 0) <= 0 OR r.subloan_type = p_subloantype)
   SELECT (row_number() OVER (ORDER BY min(r.client_name), min(r.subloan_no), r.me))::int, r.client_id, min(r.participant_id), r.subloan_id,
          max(r.tx_date), min(r.client_name), min(r.subloan_no), coalesce(sum(r.collateral) FILTER (WHERE r.type_id <> 1), 0), sum(r.discounts),
-         coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'achorwirefees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'annualfees'), 0),
+         coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'achwirefee'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'annualfees'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'auditfees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'averageinvoicesurcharge'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'bankfees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'collateralmanagementfee'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'customersurcharge'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'duediligiencefees'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'factoringcharge'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'factoringcommision'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'interest'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'legalfees'), 0),
-         coalesce(sum(r.fees) FILTER (WHERE r.fee_key NOT IN ('achorwirefees', 'annualfees', 'auditfees', 'averageinvoicesurcharge', 'bankfees',
+         coalesce(sum(r.fees) FILTER (WHERE r.fee_key NOT IN ('achwirefee', 'annualfees', 'auditfees', 'averageinvoicesurcharge', 'bankfees',
              'collateralmanagementfee', 'customersurcharge', 'duediligiencefees', 'factoringcharge', 'factoringcommision', 'interest', 'legalfees',
-             'overadvancefees', 'pofinancefees', 'unusedlinefees', 'contingentliabilityfees', 'amendmentfacilityfees', 'monitoringfees',
+             'overadvancefee', 'pofinancefees', 'unusedlinefees', 'contingentliabilityfees', 'amendmentfacilityfees', 'monitoringfees',
              'servicefee', 'excesstermfees', 'shippingpostagefees')), 0),
-         coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'overadvancefees'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'pofinancefees'), 0),
+         coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'overadvancefee'), 0), coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'pofinancefees'), 0),
          coalesce(sum(r.fees) FILTER (WHERE r.fee_key = 'unusedlinefees'), 0), 0::numeric,
          sum(r.collected), sum(r.advances), sum(r.writeoff), coalesce(sum(r.collateral) FILTER (WHERE r.type_id = 1), 0),
          coalesce(sum(r.collected) FILTER (WHERE r.type_id = 16), 0),
@@ -319,7 +327,8 @@ CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_gettransactionsummary(p_client int, p
 RETURNS SETOF dbo.r_txsumrow LANGUAGE sql STABLE AS $$
   SELECT * FROM dbo.r_txsum(false, p_client, p_participant, p_subloan, p_incpart, p_start, p_end, p_subloantype, p_recourse, p_group) ORDER BY 1
 $$;
--- MonthEnd (one month end) or MonthEndRange..MonthEndTo narrow the months; else StartDate..EndDate
+-- MonthEnd (one month end) or MonthEndRange..MonthEndTo narrow the months; else StartDate..EndDate. One parent row per
+-- sub-loan over the whole period (IsParent, the summary), then its month rows (the details).
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getclientdetailstransaction(p_client int, p_participant int, p_subloan int, p_incpart boolean,
     p_start timestamptz, p_end timestamptz, p_subloantype int, p_recourse int, p_group int, p_monthend timestamptz, p_range timestamptz, p_to timestamptz)
 RETURNS TABLE("Id" int, "ClientId" int, "ParticipantId" int, "SubLoanSetupId" int, "TransactionDate" text, "ClientName" text, "SubLoanNo" text,
@@ -331,17 +340,20 @@ RETURNS TABLE("Id" int, "ClientId" int, "ParticipantId" int, "SubLoanSetupId" in
     "ContingentLiabilityFees" numeric, "AmendmentFacilityFees" numeric, "MonitoringFees" numeric, "ServiceFee" numeric,
     "ExcessTermFees" numeric, "ShippingPostageFees" numeric, "TotalFees" numeric, "IsParent" boolean, "MonthEnd" text)
 LANGUAGE sql STABLE AS $$
-  SELECT s."Id", s."ClientId", s."ParticipantId", s."SubLoanSetupId", to_char(s."TransactionDate", 'MM/DD/YYYY'), s."ClientName", s."SubLoanNo",
-         coalesce(s."CollateralAmount", 0), s."Discounts", s."ACHorWireFees", s."AnnualFees", s."AuditFees", s."AverageInvoiceSurcharge", s."BankFees",
-         s."CollateralManagementFee", s."CustomerSurcharge", s."DueDiligienceFees", s."FactoringCharge", s."FactoringCommision", s."Interest",
-         s."LegalFees", s."OtherMiscellaneous", s."OverAdvanceFees", s."POFinanceFees", s."UnusedLineFees", s."Recovery", s."CollectedAmount",
-         s."ClientAdvances", s."WriteOff", s."Assignment", s."MaturityPayment", s."ContingentLiabilityFees", s."AmendmentFacilityFees",
-         s."MonitoringFees", s."ServiceFee", s."ExcessTermFees", s."ShippingPostageFees", s."TotalFees", false, s."MonthEnd"
-  FROM dbo.r_txsum(true, p_client, p_participant, p_subloan, p_incpart,
-         coalesce(date_trunc('month', p_monthend), date_trunc('month', p_range), p_start),
-         coalesce(date_trunc('month', p_monthend) + interval '1 month - 1 day', date_trunc('month', p_to) + interval '1 month - 1 day', p_end),
-         p_subloantype, p_recourse, p_group) s
-  ORDER BY s."ClientName", s."SubLoanNo", s."MonthEnd"
+  WITH p AS (SELECT coalesce(date_trunc('month', p_monthend), date_trunc('month', p_range), p_start) AS s,
+                    coalesce(date_trunc('month', p_monthend) + interval '1 month - 1 day', date_trunc('month', p_to) + interval '1 month - 1 day', p_end) AS e),
+       x AS (SELECT t.*, true AS parent FROM p, dbo.r_txsum(false, p_client, p_participant, p_subloan, p_incpart, p.s, p.e, p_subloantype, p_recourse, p_group) t
+             UNION ALL
+             SELECT t.*, false FROM p, dbo.r_txsum(true, p_client, p_participant, p_subloan, p_incpart, p.s, p.e, p_subloantype, p_recourse, p_group) t)
+  SELECT (row_number() OVER (ORDER BY x."ClientName", x."SubLoanNo", x.parent DESC, x."MonthEnd"))::int, x."ClientId", x."ParticipantId",
+         x."SubLoanSetupId", to_char(x."TransactionDate", 'MM/DD/YYYY'), x."ClientName", x."SubLoanNo",
+         coalesce(x."CollateralAmount", 0), x."Discounts", x."ACHorWireFees", x."AnnualFees", x."AuditFees", x."AverageInvoiceSurcharge", x."BankFees",
+         x."CollateralManagementFee", x."CustomerSurcharge", x."DueDiligienceFees", x."FactoringCharge", x."FactoringCommision", x."Interest",
+         x."LegalFees", x."OtherMiscellaneous", x."OverAdvanceFees", x."POFinanceFees", x."UnusedLineFees", x."Recovery", x."CollectedAmount",
+         x."ClientAdvances", x."WriteOff", x."Assignment", x."MaturityPayment", x."ContingentLiabilityFees", x."AmendmentFacilityFees",
+         x."MonitoringFees", x."ServiceFee", x."ExcessTermFees", x."ShippingPostageFees", x."TotalFees", x.parent, x."MonthEnd"
+  FROM x
+  ORDER BY 1
 $$;
 
 -- ========== Loan ledger (job 78): one row per day of the sub-loan's transactions ==========

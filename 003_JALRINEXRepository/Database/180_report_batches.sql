@@ -2,7 +2,7 @@
 -- Written from their callers (the repositories' EXEC text), the result classes they read and the tables.
 -- Shared rules used below:
 --   * an invoice is on the books when its assignment is approved (WorkFlowRule 16 AssignmentApproved),
---     the invoice is active and not paid; its open balance is InvoiceAmount - PaidAmount;
+--     the invoice is active, not paid and not charged back; its open balance is InvoiceAmount - PaidAmount;
 --   * an invoice's age is counted in days from its invoice date to the as-of date;
 --   * funds employed of a client = advances + fees - collections of its active transactions;
 --   * a client's name is ClientDetail.CompanyName, its number, loan type, recourse and account executive
@@ -24,6 +24,7 @@ LANGUAGE sql STABLE AS $$
     WHERE a."WorkFlowRuleId" = 16 AND COALESCE(a."IsActive", true) AND COALESCE(i."IsActive", true)
       AND COALESCE(a."ApprovedDate", a."AssignmentDate") <= p_asof
       AND NOT (COALESCE(i."IsPaid", false) AND COALESCE(i."PaidDate", p_asof) <= p_asof)
+      AND NOT (COALESCE(i."IsChargeBack", false) AND COALESCE(i."ChargeBackDate", p_asof) <= p_asof)
 $$;
 
 -- Funds employed of each client as of a date.
@@ -260,7 +261,7 @@ LANGUAGE sql STABLE AS $$
     CROSS JOIN me
     JOIN dbo."ClientDetail" c ON c."Id" = s."ClientId"
     LEFT JOIN tx ON tx."SubLoanSetupId" = s."Id"
-    WHERE COALESCE(s."IsActive", true) AND s."ParticipantId" IS NULL
+    WHERE COALESCE(s."IsActive", true) AND COALESCE(s."ParticipantId", 0) = 0
     ORDER BY 1, 3
 $$;
 
@@ -299,12 +300,13 @@ LANGUAGE sql STABLE AS $$
     ORDER BY 1
 $$;
 
--- WeeklyCreditLineDataReportRepository: EXEC [JALRINEX_SP_GetCreditLineData] — per client: its credit
--- line, collateral (open AR), eligible and ineligible parts, funds employed, the last 7 days' sales and
--- collections, and availability (eligible collateral x advance rate - funds employed, capped by the line).
+-- WeeklyCreditLineDataReportRepository: EXEC [JALRINEX_SP_GetCreditLineData] — per client, in the workbook's column order
+-- (WeeklyCreditLineDataModel): the maximum funds employed (eligible collateral x advance rate, within the credit line),
+-- the ineligible collateral, funds employed, the credit line, the eligible collateral, the last 7 days' sales and
+-- collections, and availability (maximum funds employed - funds employed).
 CREATE OR REPLACE FUNCTION dbo.JALRINEX_SP_GetCreditLineData()
-RETURNS TABLE("ClientName" text, "CreditLineLimit" numeric, "EligibleCollateral" numeric, "FundsEmployed" numeric,
-              "CollateralBalance" numeric, "InEligibleCollateral" numeric, "Sales" numeric, "GrossCollections" numeric,
+RETURNS TABLE("ClientName" text, "MaximumFundsEmployed" numeric, "InEligibleCollateral" numeric, "FundsEmployed" numeric,
+              "CreditLineLimit" numeric, "EligibleCollateral" numeric, "Sales" numeric, "GrossCollections" numeric,
               "Availability" numeric)
 LANGUAGE sql STABLE AS $$
     WITH o AS (SELECT "ClientId", SUM("Balance") AS coll, COALESCE(SUM("Balance") FILTER (WHERE "IsEligible"), 0) AS elig
@@ -314,18 +316,19 @@ LANGUAGE sql STABLE AS $$
            FROM dbo."Transaction" t
            WHERE COALESCE(t."IsActive", true) AND t."DateReversed" IS NULL
              AND COALESCE(t."DateApproved", t."CreatedOn") >= now() - interval '7 days'
-           GROUP BY 1)
-    SELECT c."CompanyName"::text, COALESCE(mc."ClientCreditLimit", 0), COALESCE(o.elig, 0), COALESCE(fe."FundsEmployed", 0),
-           COALESCE(o.coll, 0), COALESCE(o.coll, 0) - COALESCE(o.elig, 0), COALESCE(wk.sales, 0), COALESCE(wk.coll, 0),
-           LEAST(COALESCE(o.elig, 0) * COALESCE(mc."AdvanceRate", 0) / 100,
-                 COALESCE(NULLIF(mc."ClientCreditLimit", 0), COALESCE(o.elig, 0))) - COALESCE(fe."FundsEmployed", 0)
-    FROM dbo."ClientDetail" c
-    LEFT JOIN dbo."MasterClientSetup" mc ON mc."ClientId" = c."Id"
-    LEFT JOIN o ON o."ClientId" = c."Id"
-    LEFT JOIN wk ON wk."ClientId" = c."Id"
-    LEFT JOIN dbo.r18_fundsemployed(now()) fe ON fe."ClientId" = c."Id"
-    WHERE NOT COALESCE(c."IsArchive", false)
-    ORDER BY 1
+           GROUP BY 1),
+    r AS (SELECT c."CompanyName"::text AS name, COALESCE(mc."ClientCreditLimit", 0) AS line, COALESCE(o.elig, 0) AS elig,
+                 COALESCE(o.coll, 0) - COALESCE(o.elig, 0) AS inel, COALESCE(fe."FundsEmployed", 0) AS fe,
+                 COALESCE(wk.sales, 0) AS sales, COALESCE(wk.coll, 0) AS coll,
+                 LEAST(COALESCE(o.elig, 0) * COALESCE(mc."AdvanceRate", 0) / 100,
+                       COALESCE(NULLIF(mc."ClientCreditLimit", 0), COALESCE(o.elig, 0))) AS maxfe
+          FROM dbo."ClientDetail" c
+          LEFT JOIN dbo."MasterClientSetup" mc ON mc."ClientId" = c."Id"
+          LEFT JOIN o ON o."ClientId" = c."Id"
+          LEFT JOIN wk ON wk."ClientId" = c."Id"
+          LEFT JOIN dbo.r18_fundsemployed(now()) fe ON fe."ClientId" = c."Id"
+          WHERE NOT COALESCE(c."IsArchive", false))
+    SELECT name, maxfe, inel, fe, line, elig, sales, coll, maxfe - fe FROM r ORDER BY 1
 $$;
 
 -- The borrowing-base (BBC) extract per client for a period [p_from, p_to): AR before and after, the period's
@@ -380,6 +383,7 @@ LANGUAGE sql STABLE AS $$
                   SUM(COALESCE(t."CollectedAmount", 0)) FILTER (WHERE t."DateApproved" >= p_from AND t."SubLoanTypeId" = 6) AS bulkcollections,
                   SUM(COALESCE(t."CollectedAmount", 0)) FILTER (WHERE t."DateApproved" >= p_from AND t."TypeId" = 17) AS shortpays,
                   SUM(COALESCE(t."WriteOff", 0)) FILTER (WHERE t."DateApproved" >= p_from) AS writeoffs,
+                  SUM(COALESCE(t."Discounts", 0)) FILTER (WHERE t."DateApproved" >= p_from) AS cashdiscounts,
                   SUM(COALESCE(t."Fees", 0)) FILTER (WHERE t."DateApproved" >= date_trunc('month', p_to - interval '1 microsecond')) AS feesmtd,
                   SUM(COALESCE(t."TotalReserves", 0)) AS reserves,
                   SUM(COALESCE(t."ClientAdvances", 0) + COALESCE(t."Fees", 0) - COALESCE(t."CollectedAmount", 0)) AS fe,
@@ -413,7 +417,7 @@ LANGUAGE sql STABLE AS $$
                  COALESCE(inv.purchases, 0) AS purchases, COALESCE(inv.credits, 0) AS credits,
                  COALESCE(inv.chargebacks, 0) AS chargebacks, COALESCE(inv.discount, 0) AS discount,
                  COALESCE(tx.collections, 0) AS collections, COALESCE(tx.bulkcollections, 0) AS bulkcollections,
-                 COALESCE(tx.shortpays, 0) AS shortpays, COALESCE(tx.writeoffs, 0) AS writeoffs,
+                 COALESCE(tx.shortpays, 0) AS shortpays, COALESCE(tx.writeoffs, 0) AS writeoffs, COALESCE(tx.cashdiscounts, 0) AS cashdiscounts,
                  COALESCE(tx.feesmtd, 0) AS feesmtd, COALESCE(tx.reserves, 0) AS reserves, COALESCE(tx.fe, 0) AS fe,
                  COALESCE(tx.fe_ar, 0) AS fe_ar, COALESCE(tx.fe_bulk, 0) AS fe_bulk, COALESCE(tx.fe_inv, 0) AS fe_inv,
                  COALESCE(tx.fe_eq, 0) AS fe_eq, COALESCE(tx.fe_part, 0) AS fe_part, COALESCE(tx.fe_oth, 0) AS fe_oth,
@@ -433,7 +437,7 @@ LANGUAGE sql STABLE AS $$
           WHERE NOT COALESCE(c."IsArchive", false) AND (bf.bal IS NOT NULL OR af.bal IS NOT NULL OR tx.fe IS NOT NULL))
     SELECT name, ae, status, clientno, clientno, loantype, grossbf, purchases, to_char(credits, 'FM999999999990.00'),
            collections, bulkcollections, nonfactored, '0.00', '', chargebacks, shortpays, 0::numeric, writeoffs, grossaf,
-           grossbf + purchases + credits - collections - chargebacks - writeoffs - grossaf,
+           grossbf + purchases + credits - collections - cashdiscounts - chargebacks - writeoffs - grossaf,
            reserves, fe, fe - (fe_ar + fe_bulk + fe_inv + fe_eq + fe_oth + fe_re),
            fe_ar, fe_bulk, fe_inv, fe_eq, fe_part, fe_oth, fe_re,
            COALESCE(cur, 0), COALESCE(a30, 0), COALESCE(a60, 0), COALESCE(a90, 0), COALESCE(a120, 0), COALESCE(a135, 0),

@@ -146,9 +146,10 @@ namespace JALRINEX.Repository
 
         #region Approval, unapplied and non-factored cash lists
         /// <summary>
-        /// Approves the selected non-factored on-account cash rows and posts each amount as
-        /// collected, non-factored on-account cash on the maintenance's sub-loan; estimated fees are
-        /// refreshed afterwards.
+        /// Approves the selected non-factored on-account cash rows. The cash was posted as collected,
+        /// and as a collateral reduction, when its receipt was applied as unapplied cash; non-factored
+        /// cash reduces no collateral, so each amount is posted back to collateral as non-factored
+        /// on-account cash on the maintenance's sub-loan. Estimated fees are refreshed afterwards.
         /// </summary>
         public ResponseModel ApproveNonFactoredCash(ApprovalModel approvalModel)
         {
@@ -176,7 +177,7 @@ namespace JALRINEX.Repository
                             ClientId = row.ClientId,
                             SubLoanTypeId = row.SubLoanType,
                             SubLoanSetupId = row.SubLoanSetupId,
-                            CollectedAmount = row.cash.NonFactoredCash,
+                            CollateralAmount = row.cash.NonFactoredCash,
                             RemittanceAdvice = row.cash.CheckNo,
                             IsActive = true,
                             IsArchive = false,

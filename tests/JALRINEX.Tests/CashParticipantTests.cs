@@ -204,12 +204,6 @@ namespace JALRINEX.Tests
             var approval = new ApprovalModel { Ids = new[] { nonFactored.Id }, CreatedBy = User };
             Assert.Equal(1, TestEnvironment.Get<IClientOnAccountCash>().ApproveNonFactoredCash(approval).Status);
             Assert.Equal(0, TestEnvironment.Get<IClientOnAccountCash>().ApproveNonFactoredCash(approval).Status);
-            using (var db = Db())
-            {
-                Transaction posted = db.Set<Transaction>().Single(x => x.TypeId == (int)GlobalEnums.TransactionType.OnAccountCash && x.TypeValue == nonFactored.Id);
-                Assert.Equal(500m, posted.CollectedAmount);
-                Assert.Equal(clientId, posted.ClientId);
-            }
 
             ReportExportModel export = TestEnvironment.Get<IClientOnAccountCash>().ExportUnappliedCash(new UnappliedCashReportModel { ClientId = clientId, CustomerId = customerId });
             Assert.Equal("rptUnappliedCash.rdlc", export.ReportName);
@@ -220,6 +214,49 @@ namespace JALRINEX.Tests
             OnAccountCashApprovalModel back = Assert.Single(TestEnvironment.Get<IClientOnAccountCash>().GetOnAccountCashList(new OnAccountCashLiteModel { ClientId = clientId }));
             Assert.Equal(0, back.Id);
             Assert.Equal(receipt.Id, back.CashId);
+        }
+
+        /// <summary>
+        /// A check of 1,250 pays an invoice of 1,150 and leaves 100 unapplied; the 100 goes on account as non-factored
+        /// cash and is approved: the client has collected 1,250, once, and the 100 no longer reduces collateral.
+        /// </summary>
+        [Fact]
+        public void Job63_ApprovedNonFactoredCashIsCollectedOnceWithItsReceipt()
+        {
+            string name = TestEnvironment.Unique("NfClient");
+            int clientId = CreateClient(name);
+            int customerId = CreateCustomer(clientId);
+            Invoice invoice = CreateInvoice(CreateApprovedAssignment(clientId), customerId, 1150m);
+            var documents = new List<DocumentGridModel> { new DocumentGridModel { FileName = "check.pdf", FileData = "data:application/pdf;base64,JVBERg==" } };
+            Func<GlobalEnums.ClientMaintenanceType, ClientCashModel, ResponseModel> save = (type, cash) => TestEnvironment.Get<IClientMaintenance>().Save(new ClientMaintenanceModel
+            {
+                MaintenanceTypeId = (int)type, ClientId = clientId, ClientNo = name.Substring(name.Length - 8).ToUpper(), SubLoanSetupId = TestEnvironment.MasterLoanId(clientId),
+                IsActive = true, CreatedBy = User, ClientCash = cash
+            });
+            Assert.Equal(1, save(GlobalEnums.ClientMaintenanceType.CashApplication, new ClientCashModel
+            {
+                ClientId = clientId, CustomerId = customerId, CheckNo = "CHK-1250", CheckAmount = 1250m, UnAppliedCash = 100m, ReceivedFrom = 2, DocumentList = documents,
+                InvoiceList = new List<ClientCashInvoiceModel> { new ClientCashInvoiceModel { Id = invoice.Id, InvoiceAmount = 1150m, PaidAmount = 1150m } }
+            }).Status);
+            int receiptId;
+            using (var db = Db())
+            {
+                receiptId = db.Set<ClientCash>().Single(x => x.CheckNo == "CHK-1250" && x.CustomerId == customerId).Id;
+            }
+            Assert.Equal(1, save(GlobalEnums.ClientMaintenanceType.OnAccountCash, new ClientCashModel
+            {
+                ClientId = clientId, CustomerId = customerId, CashId = receiptId, CheckNo = "CHK-1250", CheckAmount = 100m, NonFactoredCash = 100m, InvoiceNo = "NF-9",
+                DocumentList = documents, InvoiceList = new List<ClientCashInvoiceModel>()
+            }).Status);
+            int onAccountId = TestEnvironment.Get<IClientOnAccountCash>().GetOnAccountCashApprovalList().GetNonFactorCashApproval.Single(x => x.ClientName == name).Id;
+
+            Assert.Equal(1, TestEnvironment.Get<IClientOnAccountCash>().ApproveNonFactoredCash(new ApprovalModel { Ids = new[] { onAccountId }, CreatedBy = User }).Status);
+            using (var db = Db())
+            {
+                List<Transaction> posted = db.Set<Transaction>().Where(x => x.ClientId == clientId).ToList();
+                Assert.Equal(1250m, posted.Sum(x => x.CollectedAmount ?? 0));
+                Assert.Equal(-1150m, posted.Sum(x => x.CollateralAmount ?? 0));
+            }
         }
 
         [Fact]

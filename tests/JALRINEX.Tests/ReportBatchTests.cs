@@ -21,7 +21,7 @@ namespace JALRINEX.Tests
         private const string ReportsAddress = "reports@jalrinex.local";
 
         /// <summary>Runs a batch by name and returns the one message it delivered with that subject.</summary>
-        private static MimeMessage RunBatch(string batchName, string subject)
+        internal static MimeMessage RunBatch(string batchName, string subject)
         {
             string maildir = Path.Combine(TestEnvironment.Root, ".local", "maildir", "new");
             HashSet<string> before = new HashSet<string>(Directory.Exists(maildir) ? Directory.GetFiles(maildir) : new string[0]);
@@ -34,7 +34,7 @@ namespace JALRINEX.Tests
         }
 
         /// <summary>The attached workbooks of a message, by file name, each as its first sheet's used rows.</summary>
-        private static Dictionary<string, List<string[]>> Workbooks(MimeMessage message)
+        internal static Dictionary<string, List<string[]>> Workbooks(MimeMessage message)
         {
             Dictionary<string, List<string[]>> books = new Dictionary<string, List<string[]>>();
             foreach (MimePart part in message.Attachments.OfType<MimePart>())
@@ -172,20 +172,6 @@ namespace JALRINEX.Tests
             }
         }
 
-        /// <summary>Job 114 on a client made by the client save jobs: its credit line and zero balances are in the sheet.</summary>
-        [Fact]
-        public void Job114_WeeklyCreditLineDataListsTheClientWithItsCreditLine()
-        {
-            string name = TestEnvironment.Unique("Client");
-            CreateClient(name, 250000m);
-            List<string[]> rows = Workbooks(RunBatch("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report")).Values.Single();
-            int nameColumn = Array.IndexOf(rows[0], "ClientName");
-            int limitColumn = Array.IndexOf(rows[0], "CreditLineLimit");
-            string[] row = rows.Single(r => r[nameColumn] == name);
-            Assert.Equal(250000m, decimal.Parse(row[limitColumn].Replace("$", "").Replace(",", "")));
-            Assert.Equal(0m, decimal.Parse(row[Array.IndexOf(rows[0], "FundsEmployed")].Replace("$", "").Replace(",", "")));
-        }
-
         /// <summary>
         /// Job 119: a statement customer with an e-mail contact and open invoices gets its statement PDF written and
         /// mailed to the contact; a statement customer without contacts is logged and gets none.
@@ -292,6 +278,176 @@ namespace JALRINEX.Tests
             model.ReportName = "rptNoSuchReport.rdlc";
             ReportGenerator.generateReportInPath(model, missing);
             Assert.False(File.Exists(missing));
+        }
+    }
+}
+
+namespace JALRINEX.Tests
+{
+    /// <summary>
+    /// Report figures read against their inputs (jobs 77, 109, 111, 114, 116): a client (credit line 180,000, advance rate
+    /// 80 %) with an assignment approved today of invoices A 1,000, B 3,200, C 1,000 and D 500 (ineligible); a funding of
+    /// 1,000 with a 25 wire fee; an over-advance fee of 40 (loan adjustment); 950 received on C (a cash discount of 50);
+    /// B charged back and approved. Open AR 1,500 (eligible 1,000), funds employed 1,000 + 25 + 40 - 950 = 115.
+    /// </summary>
+    public class ReportFiguresTests
+    {
+        private static readonly Lazy<ReportFiguresTests> Shared = new Lazy<ReportFiguresTests>(() => new ReportFiguresTests(0));
+        private readonly string ClientName;
+        private readonly int ClientId;
+
+        public ReportFiguresTests()
+        {
+            ClientName = Shared.Value.ClientName;
+            ClientId = Shared.Value.ClientId;
+        }
+
+        private ReportFiguresTests(int unused)
+        {
+            ClientName = TestEnvironment.Unique("FigClient");
+            ClientId = TestEnvironment.NewClient(ClientName, "FIG" + ClientName.Substring(ClientName.Length - 5).ToUpper() + "-1", true, creditLimit: 180000m);
+            int masterLoan = TestEnvironment.MasterLoanId(ClientId), approver = TestEnvironment.NewUser().Id;
+            CustomerDetailModel customer = new CustomerDetailModel
+            {
+                CustomerName = TestEnvironment.Unique("FigCust "), Address1 = "1 Main Street", City = "Dallas", State = "TX", Zip = "75001",
+                Phone = "214-" + new Random().Next(100, 999) + "-" + new Random().Next(1000, 9999), CreatedBy = 1, IsActive = true
+            };
+            customer.CreditInsurance.CreatedBy = 1;
+            int customerId = TestEnvironment.Get<ICustomerDetail>().Save(customer).Id;
+            TestEnvironment.Get<ICustomerClientRelationship>().SaveCustClientRelationship(new CustomerClientRelationshipModel { ClientId = ClientId, CustomerId = customerId.ToString(), CreatedBy = 1, IsActive = true });
+
+            int assignmentId = TestEnvironment.Get<IAssignment>().SubmitAssignment(new AssignmentModel
+            {
+                ClientId = ClientId, AssignmentNumber = TestEnvironment.Unique("A"), AssignmentDate = DateTimeOffset.Now.Date,
+                WorkflowRuleId = (int)GlobalEnums.WorkFlowRule.AssignmentPendingReview, TotalAmount = 5700m, InvoiceSum = 5700m, EligibleSum = 5200m,
+                CreatedBy = 1, AssignmentDocumentList = new List<DocumentGridModel>()
+            }).Id;
+            int[] invoices = new[] { 1000m, 3200m, 1000m, 500m }.Select((amount, i) => TestEnvironment.Get<IInvoice>().InsertInvoice(new InvoiceModel
+            {
+                ClientId = ClientId, AssignmentId = assignmentId, CustomerId = customerId, DocumentType = (int)GlobalEnums.AssignmentDocType.I,
+                InvoiceNo = TestEnvironment.Unique("INV"), InvoiceDate = DateTimeOffset.Now.Date.AddDays(-10), DueDate = DateTimeOffset.Now.Date.AddDays(20),
+                IsEligible = i < 3, InvoiceAmount = amount, GrossAmount = amount, DiscountAmount = 0m, CreatedBy = 1
+            }).Id).ToArray();
+            foreach (int user in new[] { approver, TestEnvironment.NewUser().Id })
+            {
+                ResponseModel act = TestEnvironment.Get<IAssignment>().SubmitApproverActionForAssignment(new AssignmentApproverActionModel { AssignmentId = assignmentId, Flag = "Approved", ActionBy = user });
+                Assert.True(act.Status == 1, "assignment " + act.Message);
+            }
+
+            int fundingRequest = Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.Funding, 1, m => m.ClientFunding = new ClientFundingModel
+            {
+                FeeType = (int)GlobalEnums.ClientMaintenanceFeeType.Wire, AvailableAmount = 90000m, FundingAmount = 1000m, FeeAmount = 25m, Notes = "payroll"
+            });
+            int fundingId;
+            int overAdvanceFee;
+            using (var db = new JALRINEXEntities())
+            {
+                fundingId = db.Set<ClientFunding>().Single(x => x.MaintenanceId == fundingRequest).Id;
+                overAdvanceFee = db.Set<FeeType>().Single(x => x.FeeTypeName == "Over Advance Fee").Id;
+            }
+            TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { fundingId }, CreatedBy = approver });
+            Assert.Equal(1, TestEnvironment.Get<IClientFunding>().FundingApprovalII(new[] { new ClientFundingApprovalIIModel { Id = fundingId, AmountFunded = 1000m, FundDate = DateTimeOffset.Now.Date, ReferenceNo = "W1", CreatedBy = approver } }).Status);
+            Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.LoanAdjustment, 1, m => m.LoanAdjustment = new ClientLoanAdjustMentModel
+            {
+                AdjustmentTypeId = (int)GlobalEnums.AdjustmentType.FeeAdjustment, FeeTypeId = overAdvanceFee, LoanAdjustmentAmount = 40m, Notes = "over advance"
+            });
+            Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.CashApplication, 1, m => m.ClientCash = new ClientCashModel
+            {
+                ClientId = ClientId, CustomerId = customerId, CheckNo = TestEnvironment.Unique("CHK"), CheckAmount = 950m, ReceivedFrom = 2,
+                DocumentList = new List<DocumentGridModel> { new DocumentGridModel { FileName = "check.pdf", FileData = "data:application/pdf;base64,JVBERg==" } },
+                InvoiceList = new List<ClientCashInvoiceModel> { new ClientCashInvoiceModel { Id = invoices[2], InvoiceAmount = 1000m, PaidAmount = 950m } }
+            });
+
+            string code = TestEnvironment.Unique("CB");
+            TestEnvironment.Get<IChargeBackCode>().Save(new ChargeBackCodeModel { ChargeBackCode = code, IsActive = true, CreatedBy = 1 });
+            int codeId = TestEnvironment.Get<IChargeBackCode>().GetChargeBackCodeList().Single(x => x.ChargeBackCode == code).Id;
+            Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.ChargeBackDilutive, 1, m => m.ClientChargeBack = new ClientChargeBackModel
+            {
+                ClientId = ClientId, CustomerId = customerId, ChargeBackCodeId = codeId, Notes = "disputed",
+                ChargeBackInvoiceList = new[] { new ClientCashInvoiceModel { Id = invoices[1], CustomerId = customerId, InvoiceAmount = 3200m } }
+            });
+            ChargeBackApprovalOverallListModel pending = TestEnvironment.Get<IApproval>().GetChargeBackApprovalOverallList((int)GlobalEnums.WorkFlowRule.ClientChargeBackPhase1).Single(x => x.ClientName != null && x.InvoiceId == invoices[1]);
+            ResponseModel approved = TestEnvironment.Get<IApproval>().AppOrDelClientChargeBacks(new ChargeBackApproveDeleteModel
+            {
+                selectedChargeBacks = new List<ChargeBackApprovalSelectedListModel> { new ChargeBackApprovalSelectedListModel { Id = pending.Id, InvoiceId = invoices[1], CurrentWorkFlowRuleId = (int)GlobalEnums.WorkFlowRule.ClientChargeBackPhase1 } },
+                UserId = approver, IsActive = true, IsApproved = true
+            });
+            Assert.True(approved.Status == 1, approved.Message);
+        }
+
+        private int Maintain(int subLoanSetupId, GlobalEnums.ClientMaintenanceType type, int user, Action<ClientMaintenanceModel> fill)
+        {
+            string clientNo;
+            using (var db = new JALRINEXEntities())
+            {
+                clientNo = db.Set<MasterClientSetup>().Single(x => x.ClientId == ClientId).ClientNo;
+            }
+            var model = new ClientMaintenanceModel { MaintenanceTypeId = (int)type, ClientId = ClientId, ClientNo = clientNo, SubLoanSetupId = subLoanSetupId, IsActive = true, CreatedBy = user };
+            fill(model);
+            ResponseModel saved = TestEnvironment.Get<IClientMaintenance>().Save(model);
+            Assert.True(saved.Status == 1, saved.Message);
+            return saved.Id;
+        }
+
+        private static decimal Amount(List<string[]> rows, string[] row, string column)
+        {
+            return decimal.Parse(row[Array.IndexOf(rows[0], column)].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private List<string[]> Sheet(string batchName, string subject, string fileName = "")
+        {
+            return ReportBatchTests.Workbooks(ReportBatchTests.RunBatch(batchName, subject)).Single(b => b.Key.StartsWith(fileName)).Value;
+        }
+
+        [Fact]
+        public void Job77_FeesLandInTheirColumnsAndEachPostingIsLabelledAsItIsStored()
+        {
+            var period = new TransactionSummarySearchModel { ClientId = ClientId, StartDate = DateTimeOffset.Now.Date, EndDate = DateTimeOffset.Now };
+            TransactionSummaryListModel summary = TestEnvironment.Get<ITransactionReport>().GetTransactionSummaryReport(period).Single();
+            Assert.Equal(new[] { 25m, 40m, 0m, 1000m, 950m }, new[] { summary.ACHorWireFees, summary.OverAdvanceFees, summary.OtherMiscellaneous, summary.ClientAdvances, summary.CollectedAmount });
+
+            ResultModel client = (ResultModel)TestEnvironment.Get<ITransactionReport>().GetClientTransactionSummary(
+                new ClientTransactionSummarySearchModel { ClientId = ClientId, StartDate = DateTimeOffset.Now.Date, EndDate = DateTimeOffset.Now }).Data;
+            ClientTransactionSummaryListModel parent = client.Datas["TransactionSummaryList"].Cast<ClientTransactionSummaryListModel>().Single();
+            Assert.Equal(new[] { 25m, 40m, 5700m }, new[] { parent.ACHorWireFees, parent.OverAdvanceFees, parent.Assignment });
+            Assert.Single(client.Datas["ClientTransactionSummaryList"]);
+
+            List<TransactionListModel> rows = TestEnvironment.Get<ITransactionReport>().GetTransactionReportList(new TransactionFilterModel { ClientId = ClientId }).ToList();
+            TransactionListModel adjustment = rows.Single(x => x.TransactionTypeId == (int)GlobalEnums.TransactionType.LoanAdjustment);
+            Assert.Equal(new[] { "Over Advance Fee", "FeeAdjustment" }, new[] { adjustment.FeeType, adjustment.SubType });
+            Assert.Equal("Wire", rows.Single(x => x.TransactionTypeId == (int)GlobalEnums.TransactionType.ClientFunding).FeeType);
+        }
+
+        [Fact]
+        public void Jobs109_116_TheChargedBackInvoiceLeavesTheAgingAndTheBBCRollForwardBalances()
+        {
+            List<string[]> aging = Sheet("SendMonthlyARandCustomerAgingReport", "Monthly Aging Reports", "MonthlyARAgingReport");
+            Assert.Equal(1500m, Amount(aging, aging.Single(r => r.Contains(ClientName)), "Balance"));
+
+            List<string[]> bbc = Sheet("SendZALVOLORReport", "JALRINEX BBC Extract");
+            string[] row = bbc.Single(r => r.Contains(ClientName));
+            Assert.Equal(new[] { 5700m, 3200m, 1500m }, new[] { "NetPurchases", "chargebackDaily", "GrossARAF" }.Select(c => Amount(bbc, row, c)));
+            // 0 before + 5,700 purchased - 950 collected - 50 discount - 3,200 charged back - 1,500 after = 0
+            Assert.Equal(0m, new JALRINEX.Repository.ZALVOLORReportRepository().GetZALVOLORReport().Single(x => x.ClientName == ClientName).CheckSumAR);
+        }
+
+        [Fact]
+        public void Job111_LoanBalanceComparisonListsTheClientsMasterLoan()
+        {
+            List<string[]> rows = Sheet("SendMonthlyLoanBalanceComparisonReport", "Monthly Loan Balance Comparison Report");
+            Assert.Single(rows, r => r.Contains(ClientName));
+        }
+
+        [Fact]
+        public void Job114_AvailabilityIsTheMaximumFundsEmployedLessFundsEmployed()
+        {
+            List<string[]> rows = Sheet("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report");
+            string[] row = rows.Single(r => r.Contains(ClientName));
+            // B: 1,000 eligible x 80 % = 800, C: 500 ineligible, D: 115 funds employed; I = MAX(B, C) - D = 685
+            decimal[] bcd = new[] { 1, 2, 3 }.Select(i => decimal.Parse(row[i].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(new[] { 800m, 500m, 115m }, bcd);
+            Assert.StartsWith("ROUND(MAX(B", row[8]);
+            Assert.Equal(685m, Math.Max(bcd[0], bcd[1]) - bcd[2]);
         }
     }
 }
