@@ -32,7 +32,8 @@ namespace JALRINEX.Business
         public ResponseModel MergeCustomer(CustomerMergeModel model)
         {
             var result = this.Repository.MergeCustomer(model);
-            return new ResponseModel { Message = result.Contains("Error") ? result : "Customers Merged Successfully", Status = result.Contains("Error") ? (int)ResponseStatus.Failure : (int)ResponseStatus.Success };
+            var failed = result.Contains("Error");
+            return new ResponseModel { Message = failed ? result : "Customers Merged Successfully", Status = failed ? (int)ResponseStatus.Failure : (int)ResponseStatus.Success };
         }
 
     }

@@ -202,7 +202,8 @@ namespace JALRINEX.Repository
                 List<ClientContactEmailModel> clientEmailModelList = new List<ClientContactEmailModel>();
                 foreach (var model in emailModel)
                 {
-                    var exists = Entities.Set<User>().Where(login => login.ContactOwnerId == model.ContactId && login.IsOwner == (model.ContactType.ToLower() == GlobalEnums.ContactType.BusinessOwners.ToString().ToLower()) && login.UserType == (int)UserType.Client).FirstOrDefault();
+                    var isOwner = model.ContactType.ToLower() == GlobalEnums.ContactType.BusinessOwners.ToString().ToLower();
+                    var exists = Entities.Set<User>().Where(login => login.ContactOwnerId == model.ContactId && login.IsOwner == isOwner && login.UserType == (int)UserType.Client).FirstOrDefault();
                     if (exists != null && exists.IsActive == model.IsActive)
                     {
                         exists.IsActive = !model.IsActive;
@@ -221,7 +222,7 @@ namespace JALRINEX.Repository
                         user.LoginName = model.ContactEmail;
                         user.Password = PasswordGenerator.GetRandomPassword(8);
                         user.ContactOwnerId = model.ContactId;
-                        user.IsOwner = model.ContactType.ToLower() == GlobalEnums.ContactType.BusinessOwners.ToString().ToLower();
+                        user.IsOwner = isOwner;
                         user.CreatedBy = emailModel.First().CreatedBy;
                         user.CreatedOn = DateTimeOffset.Now;
                         user.IsActive = true;

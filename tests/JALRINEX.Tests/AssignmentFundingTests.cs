@@ -75,7 +75,7 @@ namespace JALRINEX.Tests
         }
 
         /// <summary>A funding request on the master loan through IClientMaintenance.Save (FundingPhase1); returns the ClientFunding id.</summary>
-        private static int RequestFunding(int clientId, int masterLoanId, decimal amount)
+        internal static int RequestFunding(int clientId, int masterLoanId, decimal amount)
         {
             var model = new ClientMaintenanceModel { MaintenanceTypeId = (int)GlobalEnums.ClientMaintenanceType.Funding, ClientId = clientId, ClientNo = ClientNo(clientId), SubLoanSetupId = masterLoanId, IsActive = true, CreatedBy = 1 };
             model.ClientFunding = new ClientFundingModel { FeeType = (int)GlobalEnums.ClientMaintenanceFeeType.Wire, AvailableAmount = 90000m, FundingAmount = amount, FeeAmount = 25m, IsEmail = true, Notes = "payroll" };
@@ -88,7 +88,7 @@ namespace JALRINEX.Tests
         }
 
         /// <summary>A client maintenance request on the master loan through IClientMaintenance.Save; returns the maintenance id.</summary>
-        private static int Maintain(int clientId, int masterLoanId, GlobalEnums.ClientMaintenanceType type, int user, Action<ClientMaintenanceModel> fill)
+        internal static int Maintain(int clientId, int masterLoanId, GlobalEnums.ClientMaintenanceType type, int user, Action<ClientMaintenanceModel> fill)
         {
             var model = new ClientMaintenanceModel { MaintenanceTypeId = (int)type, ClientId = clientId, ClientNo = ClientNo(clientId), SubLoanSetupId = masterLoanId, IsActive = true, CreatedBy = user };
             fill(model);

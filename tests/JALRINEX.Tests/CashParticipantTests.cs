@@ -34,7 +34,7 @@ namespace JALRINEX.Tests
         }
 
         /// <summary>A customer through ICustomerDetail.Save, linked to the client through ICustomerClientRelationship.</summary>
-        private static int CreateCustomer(int clientId)
+        internal static int CreateCustomer(int clientId)
         {
             var random = new Random();
             var model = new CustomerDetailModel
@@ -228,26 +228,22 @@ namespace JALRINEX.Tests
             int customerId = CreateCustomer(clientId);
             Invoice invoice = CreateInvoice(CreateApprovedAssignment(clientId), customerId, 1150m);
             var documents = new List<DocumentGridModel> { new DocumentGridModel { FileName = "check.pdf", FileData = "data:application/pdf;base64,JVBERg==" } };
-            Func<GlobalEnums.ClientMaintenanceType, ClientCashModel, ResponseModel> save = (type, cash) => TestEnvironment.Get<IClientMaintenance>().Save(new ClientMaintenanceModel
-            {
-                MaintenanceTypeId = (int)type, ClientId = clientId, ClientNo = name.Substring(name.Length - 8).ToUpper(), SubLoanSetupId = TestEnvironment.MasterLoanId(clientId),
-                IsActive = true, CreatedBy = User, ClientCash = cash
-            });
-            Assert.Equal(1, save(GlobalEnums.ClientMaintenanceType.CashApplication, new ClientCashModel
+            int masterLoan = TestEnvironment.MasterLoanId(clientId);
+            AssignmentFundingTests.Maintain(clientId, masterLoan, GlobalEnums.ClientMaintenanceType.CashApplication, User, m => m.ClientCash = new ClientCashModel
             {
                 ClientId = clientId, CustomerId = customerId, CheckNo = "CHK-1250", CheckAmount = 1250m, UnAppliedCash = 100m, ReceivedFrom = 2, DocumentList = documents,
                 InvoiceList = new List<ClientCashInvoiceModel> { new ClientCashInvoiceModel { Id = invoice.Id, InvoiceAmount = 1150m, PaidAmount = 1150m } }
-            }).Status);
+            });
             int receiptId;
             using (var db = Db())
             {
                 receiptId = db.Set<ClientCash>().Single(x => x.CheckNo == "CHK-1250" && x.CustomerId == customerId).Id;
             }
-            Assert.Equal(1, save(GlobalEnums.ClientMaintenanceType.OnAccountCash, new ClientCashModel
+            AssignmentFundingTests.Maintain(clientId, masterLoan, GlobalEnums.ClientMaintenanceType.OnAccountCash, User, m => m.ClientCash = new ClientCashModel
             {
                 ClientId = clientId, CustomerId = customerId, CashId = receiptId, CheckNo = "CHK-1250", CheckAmount = 100m, NonFactoredCash = 100m, InvoiceNo = "NF-9",
                 DocumentList = documents, InvoiceList = new List<ClientCashInvoiceModel>()
-            }).Status);
+            });
             int onAccountId = TestEnvironment.Get<IClientOnAccountCash>().GetOnAccountCashApprovalList().GetNonFactorCashApproval.Single(x => x.ClientName == name).Id;
 
             Assert.Equal(1, TestEnvironment.Get<IClientOnAccountCash>().ApproveNonFactoredCash(new ApprovalModel { Ids = new[] { onAccountId }, CreatedBy = User }).Status);

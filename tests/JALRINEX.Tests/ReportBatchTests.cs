@@ -96,7 +96,7 @@ namespace JALRINEX.Tests
             return rows.Single(r => r[Array.IndexOf(rows[0], column)] == value);
         }
 
-        private static decimal Amount(List<string[]> rows, string[] row, string column)
+        internal static decimal Amount(List<string[]> rows, string[] row, string column)
         {
             return decimal.Parse(row[Array.IndexOf(rows[0], column)].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -307,14 +307,7 @@ namespace JALRINEX.Tests
             ClientName = TestEnvironment.Unique("FigClient");
             ClientId = TestEnvironment.NewClient(ClientName, "FIG" + ClientName.Substring(ClientName.Length - 5).ToUpper() + "-1", true, creditLimit: 180000m);
             int masterLoan = TestEnvironment.MasterLoanId(ClientId), approver = TestEnvironment.NewUser().Id;
-            CustomerDetailModel customer = new CustomerDetailModel
-            {
-                CustomerName = TestEnvironment.Unique("FigCust "), Address1 = "1 Main Street", City = "Dallas", State = "TX", Zip = "75001",
-                Phone = "214-" + new Random().Next(100, 999) + "-" + new Random().Next(1000, 9999), CreatedBy = 1, IsActive = true
-            };
-            customer.CreditInsurance.CreatedBy = 1;
-            int customerId = TestEnvironment.Get<ICustomerDetail>().Save(customer).Id;
-            TestEnvironment.Get<ICustomerClientRelationship>().SaveCustClientRelationship(new CustomerClientRelationshipModel { ClientId = ClientId, CustomerId = customerId.ToString(), CreatedBy = 1, IsActive = true });
+            int customerId = CashParticipantTests.CreateCustomer(ClientId);
 
             int assignmentId = TestEnvironment.Get<IAssignment>().SubmitAssignment(new AssignmentModel
             {
@@ -334,24 +327,19 @@ namespace JALRINEX.Tests
                 Assert.True(act.Status == 1, "assignment " + act.Message);
             }
 
-            int fundingRequest = Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.Funding, 1, m => m.ClientFunding = new ClientFundingModel
-            {
-                FeeType = (int)GlobalEnums.ClientMaintenanceFeeType.Wire, AvailableAmount = 90000m, FundingAmount = 1000m, FeeAmount = 25m, Notes = "payroll"
-            });
-            int fundingId;
+            int fundingId = AssignmentFundingTests.RequestFunding(ClientId, masterLoan, 1000m);
             int overAdvanceFee;
             using (var db = new JALRINEXEntities())
             {
-                fundingId = db.Set<ClientFunding>().Single(x => x.MaintenanceId == fundingRequest).Id;
                 overAdvanceFee = db.Set<FeeType>().Single(x => x.FeeTypeName == "Over Advance Fee").Id;
             }
             TestEnvironment.Get<IClientFunding>().ApproveFundingI(new ApprovalModel { Ids = new[] { fundingId }, CreatedBy = approver });
             Assert.Equal(1, TestEnvironment.Get<IClientFunding>().FundingApprovalII(new[] { new ClientFundingApprovalIIModel { Id = fundingId, AmountFunded = 1000m, FundDate = DateTimeOffset.Now.Date, ReferenceNo = "W1", CreatedBy = approver } }).Status);
-            Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.LoanAdjustment, 1, m => m.LoanAdjustment = new ClientLoanAdjustMentModel
+            AssignmentFundingTests.Maintain(ClientId, masterLoan, GlobalEnums.ClientMaintenanceType.LoanAdjustment, 1, m => m.LoanAdjustment = new ClientLoanAdjustMentModel
             {
                 AdjustmentTypeId = (int)GlobalEnums.AdjustmentType.FeeAdjustment, FeeTypeId = overAdvanceFee, LoanAdjustmentAmount = 40m, Notes = "over advance"
             });
-            Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.CashApplication, 1, m => m.ClientCash = new ClientCashModel
+            AssignmentFundingTests.Maintain(ClientId, masterLoan, GlobalEnums.ClientMaintenanceType.CashApplication, 1, m => m.ClientCash = new ClientCashModel
             {
                 ClientId = ClientId, CustomerId = customerId, CheckNo = TestEnvironment.Unique("CHK"), CheckAmount = 950m, ReceivedFrom = 2,
                 DocumentList = new List<DocumentGridModel> { new DocumentGridModel { FileName = "check.pdf", FileData = "data:application/pdf;base64,JVBERg==" } },
@@ -361,7 +349,7 @@ namespace JALRINEX.Tests
             string code = TestEnvironment.Unique("CB");
             TestEnvironment.Get<IChargeBackCode>().Save(new ChargeBackCodeModel { ChargeBackCode = code, IsActive = true, CreatedBy = 1 });
             int codeId = TestEnvironment.Get<IChargeBackCode>().GetChargeBackCodeList().Single(x => x.ChargeBackCode == code).Id;
-            Maintain(masterLoan, GlobalEnums.ClientMaintenanceType.ChargeBackDilutive, 1, m => m.ClientChargeBack = new ClientChargeBackModel
+            AssignmentFundingTests.Maintain(ClientId, masterLoan, GlobalEnums.ClientMaintenanceType.ChargeBackDilutive, 1, m => m.ClientChargeBack = new ClientChargeBackModel
             {
                 ClientId = ClientId, CustomerId = customerId, ChargeBackCodeId = codeId, Notes = "disputed",
                 ChargeBackInvoiceList = new[] { new ClientCashInvoiceModel { Id = invoices[1], CustomerId = customerId, InvoiceAmount = 3200m } }
@@ -373,25 +361,6 @@ namespace JALRINEX.Tests
                 UserId = approver, IsActive = true, IsApproved = true
             });
             Assert.True(approved.Status == 1, approved.Message);
-        }
-
-        private int Maintain(int subLoanSetupId, GlobalEnums.ClientMaintenanceType type, int user, Action<ClientMaintenanceModel> fill)
-        {
-            string clientNo;
-            using (var db = new JALRINEXEntities())
-            {
-                clientNo = db.Set<MasterClientSetup>().Single(x => x.ClientId == ClientId).ClientNo;
-            }
-            var model = new ClientMaintenanceModel { MaintenanceTypeId = (int)type, ClientId = ClientId, ClientNo = clientNo, SubLoanSetupId = subLoanSetupId, IsActive = true, CreatedBy = user };
-            fill(model);
-            ResponseModel saved = TestEnvironment.Get<IClientMaintenance>().Save(model);
-            Assert.True(saved.Status == 1, saved.Message);
-            return saved.Id;
-        }
-
-        private static decimal Amount(List<string[]> rows, string[] row, string column)
-        {
-            return decimal.Parse(row[Array.IndexOf(rows[0], column)].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private List<string[]> Sheet(string batchName, string subject, string fileName = "")
@@ -422,11 +391,11 @@ namespace JALRINEX.Tests
         public void Jobs109_116_TheChargedBackInvoiceLeavesTheAgingAndTheBBCRollForwardBalances()
         {
             List<string[]> aging = Sheet("SendMonthlyARandCustomerAgingReport", "Monthly Aging Reports", "MonthlyARAgingReport");
-            Assert.Equal(1500m, Amount(aging, aging.Single(r => r.Contains(ClientName)), "Balance"));
+            Assert.Equal(1500m, ReportBatchTests.Amount(aging, aging.Single(r => r.Contains(ClientName)), "Balance"));
 
             List<string[]> bbc = Sheet("SendZALVOLORReport", "JALRINEX BBC Extract");
             string[] row = bbc.Single(r => r.Contains(ClientName));
-            Assert.Equal(new[] { 5700m, 3200m, 1500m }, new[] { "NetPurchases", "chargebackDaily", "GrossARAF" }.Select(c => Amount(bbc, row, c)));
+            Assert.Equal(new[] { 5700m, 3200m, 1500m }, new[] { "NetPurchases", "chargebackDaily", "GrossARAF" }.Select(c => ReportBatchTests.Amount(bbc, row, c)));
             // 0 before + 5,700 purchased - 950 collected - 50 discount - 3,200 charged back - 1,500 after = 0
             Assert.Equal(0m, new JALRINEX.Repository.ZALVOLORReportRepository().GetZALVOLORReport().Single(x => x.ClientName == ClientName).CheckSumAR);
         }
@@ -444,7 +413,7 @@ namespace JALRINEX.Tests
             List<string[]> rows = Sheet("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report");
             string[] row = rows.Single(r => r.Contains(ClientName));
             // B: 1,000 eligible x 80 % = 800, C: 500 ineligible, D: 115 funds employed; I = MAX(B, C) - D = 685
-            decimal[] bcd = new[] { 1, 2, 3 }.Select(i => decimal.Parse(row[i].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            decimal[] bcd = new[] { 1, 2, 3 }.Select(i => ReportBatchTests.Amount(rows, row, rows[0][i])).ToArray();
             Assert.Equal(new[] { 800m, 500m, 115m }, bcd);
             Assert.StartsWith("ROUND(MAX(B", row[8]);
             Assert.Equal(685m, Math.Max(bcd[0], bcd[1]) - bcd[2]);
