@@ -15,7 +15,7 @@ RETURNS TABLE("InvoiceId" int, "ClientId" int, "CustomerId" int, "InvoiceNo" tex
               "IsVerified" bool, "DocumentType" int)
 LANGUAGE sql STABLE AS $$
     SELECT i."Id", a."ClientId", i."CustomerId", i."InvoiceNo"::text, i."InvoiceDate", i."InvoiceDueDate",
-           COALESCE(i."InvoiceAmount", 0) - COALESCE(i."PaidAmount", 0),
+           COALESCE(i."InvoiceAmount", 0) - CASE WHEN i."PaidDate" <= p_asof THEN COALESCE(i."PaidAmount", 0) ELSE 0 END,
            (p_asof::date - COALESCE(i."InvoiceDate", a."AssignmentDate")::date),
            (p_asof::date - COALESCE(i."InvoiceDueDate", i."InvoiceDate", a."AssignmentDate")::date),
            COALESCE(i."IsEligible", true), COALESCE(i."IsVerified", false), i."DocumentType"
@@ -301,12 +301,12 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- WeeklyCreditLineDataReportRepository: EXEC [JALRINEX_SP_GetCreditLineData] — per client, in the workbook's column order
--- (WeeklyCreditLineDataModel): the maximum funds employed (eligible collateral x advance rate, within the credit line),
--- the ineligible collateral, funds employed, the credit line, the eligible collateral, the last 7 days' sales and
--- collections, and availability (maximum funds employed - funds employed).
+-- (WeeklyCreditLineDataModel): the credit line, the maximum funds employed (eligible collateral x advance rate), funds
+-- employed, the ineligible and eligible collateral, the last 7 days' sales and collections, and availability (the
+-- lesser of the credit line and the maximum funds employed, less funds employed).
 CREATE OR REPLACE FUNCTION dbo.JALRINEX_SP_GetCreditLineData()
-RETURNS TABLE("ClientName" text, "MaximumFundsEmployed" numeric, "InEligibleCollateral" numeric, "FundsEmployed" numeric,
-              "CreditLineLimit" numeric, "EligibleCollateral" numeric, "Sales" numeric, "GrossCollections" numeric,
+RETURNS TABLE("ClientName" text, "CreditLineLimit" numeric, "MaximumFundsEmployed" numeric, "FundsEmployed" numeric,
+              "InEligibleCollateral" numeric, "EligibleCollateral" numeric, "Sales" numeric, "GrossCollections" numeric,
               "Availability" numeric)
 LANGUAGE sql STABLE AS $$
     WITH o AS (SELECT "ClientId", SUM("Balance") AS coll, COALESCE(SUM("Balance") FILTER (WHERE "IsEligible"), 0) AS elig
@@ -320,20 +320,22 @@ LANGUAGE sql STABLE AS $$
     r AS (SELECT c."CompanyName"::text AS name, COALESCE(mc."ClientCreditLimit", 0) AS line, COALESCE(o.elig, 0) AS elig,
                  COALESCE(o.coll, 0) - COALESCE(o.elig, 0) AS inel, COALESCE(fe."FundsEmployed", 0) AS fe,
                  COALESCE(wk.sales, 0) AS sales, COALESCE(wk.coll, 0) AS coll,
-                 LEAST(COALESCE(o.elig, 0) * COALESCE(mc."AdvanceRate", 0) / 100,
-                       COALESCE(NULLIF(mc."ClientCreditLimit", 0), COALESCE(o.elig, 0))) AS maxfe
+                 COALESCE(o.elig, 0) * COALESCE(mc."AdvanceRate", 0) / 100 AS maxfe
           FROM dbo."ClientDetail" c
           LEFT JOIN dbo."MasterClientSetup" mc ON mc."ClientId" = c."Id"
           LEFT JOIN o ON o."ClientId" = c."Id"
           LEFT JOIN wk ON wk."ClientId" = c."Id"
           LEFT JOIN dbo.r18_fundsemployed(now()) fe ON fe."ClientId" = c."Id"
           WHERE NOT COALESCE(c."IsArchive", false))
-    SELECT name, maxfe, inel, fe, line, elig, sales, coll, maxfe - fe FROM r ORDER BY 1
+    SELECT name, line, maxfe, fe, inel, elig, sales, coll, LEAST(line, maxfe) - fe FROM r ORDER BY 1
 $$;
 
 -- The borrowing-base (BBC) extract per client for a period [p_from, p_to): AR before and after, the period's
 -- purchases, credit memos, collections, charge-backs and write-offs, funds employed by sub-loan type, the
 -- aging by due date and by invoice date, ineligibles and availability (helper of the ZALVOLOR reports).
+-- The AR columns carry the signs of the workbook's CheckSumAR formula G+H+I-J-L-M+N+O-P+Q-S: net collections
+-- are the AR that payments closed (paid and discount; a short-paid invoice its paid amount), charge-backs are
+-- negative, short pays are the shortage posted back to collateral (its remainder invoice is a purchase).
 CREATE OR REPLACE FUNCTION dbo.r18_zalvolor(p_from timestamptz, p_to timestamptz)
 RETURNS TABLE("ClientName" text, "AccountExecutive" text, "Status" text, "ClientNo" text, "Sortfield2" text,
               "LoanType" text, "GrossARBF" numeric, "NetPurchases" numeric, "CreditMemo" text, "NetCollections" numeric,
@@ -374,16 +376,16 @@ LANGUAGE sql STABLE AS $$
                        AND COALESCE(a."ApprovedDate", a."AssignmentDate") >= p_from AND COALESCE(a."ApprovedDate", a."AssignmentDate") < p_to) AS credits,
                    SUM(COALESCE(i."InvoiceAmount", 0) - COALESCE(i."PaidAmount", 0)) FILTER (WHERE COALESCE(i."IsChargeBack", false)
                        AND i."ChargeBackDate" >= p_from AND i."ChargeBackDate" < p_to) AS chargebacks,
-                   SUM(COALESCE(i."DiscountAmount", 0)) FILTER (WHERE NOT COALESCE(i."IsPaid", false)) AS discount
+                   SUM(COALESCE(i."DiscountAmount", 0)) FILTER (WHERE NOT COALESCE(i."IsPaid", false)) AS discount,
+                   SUM(CASE WHEN i."PaymentType" IN (2, 4) THEN COALESCE(i."PaidAmount", 0) ELSE COALESCE(i."InvoiceAmount", 0) END)
+                       FILTER (WHERE COALESCE(i."IsPaid", false) AND i."PaidDate" >= p_from AND i."PaidDate" < p_to) AS paid
             FROM dbo."Invoice" i JOIN dbo."Assignment" a ON a."Id" = i."AssignmentId"
             WHERE a."WorkFlowRuleId" = 16 AND COALESCE(i."IsActive", true)
             GROUP BY 1),
     tx AS (SELECT t."ClientId",
-                  SUM(COALESCE(t."CollectedAmount", 0)) FILTER (WHERE t."DateApproved" >= p_from) AS collections,
                   SUM(COALESCE(t."CollectedAmount", 0)) FILTER (WHERE t."DateApproved" >= p_from AND t."SubLoanTypeId" = 6) AS bulkcollections,
-                  SUM(COALESCE(t."CollectedAmount", 0)) FILTER (WHERE t."DateApproved" >= p_from AND t."TypeId" = 17) AS shortpays,
+                  SUM(COALESCE(t."CollateralAmount", 0)) FILTER (WHERE t."DateApproved" >= p_from AND t."TypeId" = 17) AS shortpays,
                   SUM(COALESCE(t."WriteOff", 0)) FILTER (WHERE t."DateApproved" >= p_from) AS writeoffs,
-                  SUM(COALESCE(t."Discounts", 0)) FILTER (WHERE t."DateApproved" >= p_from) AS cashdiscounts,
                   SUM(COALESCE(t."Fees", 0)) FILTER (WHERE t."DateApproved" >= date_trunc('month', p_to - interval '1 microsecond')) AS feesmtd,
                   SUM(COALESCE(t."TotalReserves", 0)) AS reserves,
                   SUM(COALESCE(t."ClientAdvances", 0) + COALESCE(t."Fees", 0) - COALESCE(t."CollectedAmount", 0)) AS fe,
@@ -415,9 +417,9 @@ LANGUAGE sql STABLE AS $$
                  af.a135, af.a136, af.i30, af.i60, af.i90, af.i120, af.i121, COALESCE(af.inel, 0) AS inelar,
                  COALESCE(af.elig90, 0) AS elig90, COALESCE(af.over90, 0) AS over90,
                  COALESCE(inv.purchases, 0) AS purchases, COALESCE(inv.credits, 0) AS credits,
-                 COALESCE(inv.chargebacks, 0) AS chargebacks, COALESCE(inv.discount, 0) AS discount,
-                 COALESCE(tx.collections, 0) AS collections, COALESCE(tx.bulkcollections, 0) AS bulkcollections,
-                 COALESCE(tx.shortpays, 0) AS shortpays, COALESCE(tx.writeoffs, 0) AS writeoffs, COALESCE(tx.cashdiscounts, 0) AS cashdiscounts,
+                 COALESCE(inv.chargebacks, 0) AS chargebacks, COALESCE(inv.discount, 0) AS discount, COALESCE(inv.paid, 0) AS paid,
+                 COALESCE(tx.bulkcollections, 0) AS bulkcollections,
+                 COALESCE(tx.shortpays, 0) AS shortpays, COALESCE(tx.writeoffs, 0) AS writeoffs,
                  COALESCE(tx.feesmtd, 0) AS feesmtd, COALESCE(tx.reserves, 0) AS reserves, COALESCE(tx.fe, 0) AS fe,
                  COALESCE(tx.fe_ar, 0) AS fe_ar, COALESCE(tx.fe_bulk, 0) AS fe_bulk, COALESCE(tx.fe_inv, 0) AS fe_inv,
                  COALESCE(tx.fe_eq, 0) AS fe_eq, COALESCE(tx.fe_part, 0) AS fe_part, COALESCE(tx.fe_oth, 0) AS fe_oth,
@@ -436,8 +438,8 @@ LANGUAGE sql STABLE AS $$
           LEFT JOIN setaside ON setaside."ClientId" = c."Id"
           WHERE NOT COALESCE(c."IsArchive", false) AND (bf.bal IS NOT NULL OR af.bal IS NOT NULL OR tx.fe IS NOT NULL))
     SELECT name, ae, status, clientno, clientno, loantype, grossbf, purchases, to_char(credits, 'FM999999999990.00'),
-           collections, bulkcollections, nonfactored, '0.00', '', chargebacks, shortpays, 0::numeric, writeoffs, grossaf,
-           grossbf + purchases + credits - collections - cashdiscounts - chargebacks - writeoffs - grossaf,
+           paid, bulkcollections, nonfactored, '0.00', '', -chargebacks, shortpays, 0::numeric, writeoffs, grossaf,
+           grossbf + purchases + credits - paid - nonfactored - chargebacks - shortpays - grossaf,
            reserves, fe, fe - (fe_ar + fe_bulk + fe_inv + fe_eq + fe_oth + fe_re),
            fe_ar, fe_bulk, fe_inv, fe_eq, fe_part, fe_oth, fe_re,
            COALESCE(cur, 0), COALESCE(a30, 0), COALESCE(a60, 0), COALESCE(a90, 0), COALESCE(a120, 0), COALESCE(a135, 0),

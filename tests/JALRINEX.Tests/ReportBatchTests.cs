@@ -47,11 +47,24 @@ namespace JALRINEX.Tests
                     {
                         IXLWorksheet sheet = workbook.Worksheets.First();
                         int columns = sheet.LastColumnUsed() == null ? 0 : sheet.LastColumnUsed().ColumnNumber();
-                        books[part.FileName] = sheet.RowsUsed().Select(r => Enumerable.Range(1, columns).Select(c => r.Cell(c).HasFormula ? r.Cell(c).FormulaA1 : r.Cell(c).GetString()).ToArray()).ToList();
+                        books[part.FileName] = sheet.RowsUsed().Select(r => Enumerable.Range(1, columns).Select(c => Text(r.Cell(c))).ToArray()).ToList();
                     }
                 }
             }
             return books;
+        }
+
+        /// <summary>A cell's text; a formula cell's is what the formula computes, or the formula where that fails (a division by 0).</summary>
+        private static string Text(IXLCell cell)
+        {
+            try
+            {
+                return cell.HasFormula ? Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture) : cell.GetString();
+            }
+            catch (ClosedXML.Excel.CalcEngine.Exceptions.CalcEngineException)
+            {
+                return cell.FormulaA1;
+            }
         }
 
         private static int CreateClient(string name, decimal creditLimit)
@@ -286,9 +299,9 @@ namespace JALRINEX.Tests
 {
     /// <summary>
     /// Report figures read against their inputs (jobs 77, 109, 111, 114, 116): a client (credit line 180,000, advance rate
-    /// 80 %) with an assignment approved today of invoices A 1,000, B 3,200, C 1,000 and D 500 (ineligible); a funding of
+    /// 80 %) with an assignment approved today of invoices A 1,000, B 3,200, C 1,000 and D 5,000 (ineligible); a funding of
     /// 1,000 with a 25 wire fee; an over-advance fee of 40 (loan adjustment); 950 received on C (a cash discount of 50);
-    /// B charged back and approved. Open AR 1,500 (eligible 1,000), funds employed 1,000 + 25 + 40 - 950 = 115.
+    /// B charged back and approved. Open AR 6,000 (eligible 1,000), funds employed 1,000 + 25 + 40 - 950 = 115.
     /// </summary>
     public class ReportFiguresTests
     {
@@ -312,10 +325,10 @@ namespace JALRINEX.Tests
             int assignmentId = TestEnvironment.Get<IAssignment>().SubmitAssignment(new AssignmentModel
             {
                 ClientId = ClientId, AssignmentNumber = TestEnvironment.Unique("A"), AssignmentDate = DateTimeOffset.Now.Date,
-                WorkflowRuleId = (int)GlobalEnums.WorkFlowRule.AssignmentPendingReview, TotalAmount = 5700m, InvoiceSum = 5700m, EligibleSum = 5200m,
+                WorkflowRuleId = (int)GlobalEnums.WorkFlowRule.AssignmentPendingReview, TotalAmount = 10200m, InvoiceSum = 10200m, EligibleSum = 5200m,
                 CreatedBy = 1, AssignmentDocumentList = new List<DocumentGridModel>()
             }).Id;
-            int[] invoices = new[] { 1000m, 3200m, 1000m, 500m }.Select((amount, i) => TestEnvironment.Get<IInvoice>().InsertInvoice(new InvoiceModel
+            int[] invoices = new[] { 1000m, 3200m, 1000m, 5000m }.Select((amount, i) => TestEnvironment.Get<IInvoice>().InsertInvoice(new InvoiceModel
             {
                 ClientId = ClientId, AssignmentId = assignmentId, CustomerId = customerId, DocumentType = (int)GlobalEnums.AssignmentDocType.I,
                 InvoiceNo = TestEnvironment.Unique("INV"), InvoiceDate = DateTimeOffset.Now.Date.AddDays(-10), DueDate = DateTimeOffset.Now.Date.AddDays(20),
@@ -378,7 +391,7 @@ namespace JALRINEX.Tests
             ResultModel client = (ResultModel)TestEnvironment.Get<ITransactionReport>().GetClientTransactionSummary(
                 new ClientTransactionSummarySearchModel { ClientId = ClientId, StartDate = DateTimeOffset.Now.Date, EndDate = DateTimeOffset.Now }).Data;
             ClientTransactionSummaryListModel parent = client.Datas["TransactionSummaryList"].Cast<ClientTransactionSummaryListModel>().Single();
-            Assert.Equal(new[] { 25m, 40m, 5700m }, new[] { parent.ACHorWireFees, parent.OverAdvanceFees, parent.Assignment });
+            Assert.Equal(new[] { 25m, 40m, 10200m }, new[] { parent.ACHorWireFees, parent.OverAdvanceFees, parent.Assignment });
             Assert.Single(client.Datas["ClientTransactionSummaryList"]);
 
             List<TransactionListModel> rows = TestEnvironment.Get<ITransactionReport>().GetTransactionReportList(new TransactionFilterModel { ClientId = ClientId }).ToList();
@@ -391,12 +404,17 @@ namespace JALRINEX.Tests
         public void Jobs109_116_TheChargedBackInvoiceLeavesTheAgingAndTheBBCRollForwardBalances()
         {
             List<string[]> aging = Sheet("SendMonthlyARandCustomerAgingReport", "Monthly Aging Reports", "MonthlyARAgingReport");
-            Assert.Equal(1500m, ReportBatchTests.Amount(aging, aging.Single(r => r.Contains(ClientName)), "Balance"));
+            Assert.Equal(6000m, ReportBatchTests.Amount(aging, aging.Single(r => r.Contains(ClientName)), "Balance"));
 
+            // CheckSumAR (T) = G + H + I - J - L - M + N + O - P + Q - S: 0 + 10,200 purchased - 1,000 paid (950 and the
+            // 50 discount) - 3,200 charged back - 6,000 after = 0; the short-pay client (ReportData.Cash, rule 95 %, 900
+            // paid on 1,000): 1,100 purchased (with the 100 remainder) - 900 paid - 100 short - 100 after = 0.
+            string shortPayClient = ReportData.Cash.ClientName;
             List<string[]> bbc = Sheet("SendZALVOLORReport", "JALRINEX BBC Extract");
-            string[] row = bbc.Single(r => r.Contains(ClientName));
-            Assert.Equal(new[] { 5700m, 3200m, 1500m }, new[] { "NetPurchases", "chargebackDaily", "GrossARAF" }.Select(c => ReportBatchTests.Amount(bbc, row, c)));
-            // 0 before + 5,700 purchased - 950 collected - 50 discount - 3,200 charged back - 1,500 after = 0
+            string[] row = bbc.Single(r => r.Contains(ClientName)), shortPay = bbc.Single(r => r.Contains(shortPayClient));
+            string[] columns = { "NetPurchases", "NetCollectionsDaily", "chargebackDaily", "shortpays", "GrossARAF", "CheckSumAR" };
+            Assert.Equal(new[] { 10200m, 1000m, -3200m, 0m, 6000m, 0m }, columns.Select(c => ReportBatchTests.Amount(bbc, row, c)));
+            Assert.Equal(new[] { 1100m, 900m, 0m, 100m, 100m, 0m }, columns.Select(c => ReportBatchTests.Amount(bbc, shortPay, c)));
             Assert.Equal(0m, new JALRINEX.Repository.ZALVOLORReportRepository().GetZALVOLORReport().Single(x => x.ClientName == ClientName).CheckSumAR);
         }
 
@@ -408,15 +426,11 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job114_AvailabilityIsTheMaximumFundsEmployedLessFundsEmployed()
+        public void Job114_AvailabilityIsTheLesserOfTheLineAndTheBorrowingBaseLessFundsEmployed()
         {
             List<string[]> rows = Sheet("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report");
-            string[] row = rows.Single(r => r.Contains(ClientName));
-            // B: 1,000 eligible x 80 % = 800, C: 500 ineligible, D: 115 funds employed; I = MAX(B, C) - D = 685
-            decimal[] bcd = new[] { 1, 2, 3 }.Select(i => ReportBatchTests.Amount(rows, row, rows[0][i])).ToArray();
-            Assert.Equal(new[] { 800m, 500m, 115m }, bcd);
-            Assert.StartsWith("ROUND(MAX(B", row[8]);
-            Assert.Equal(685m, Math.Max(bcd[0], bcd[1]) - bcd[2]);
+            // B: line 180,000, C: 1,000 eligible x 80 % = 800, D: 115 funds employed, E: 5,000 ineligible; I = MIN(B, C) - D = 685
+            Assert.Equal(new[] { 180000m, 800m, 115m, 5000m, 685m }, new[] { 1, 2, 3, 4, 8 }.Select(i => ReportBatchTests.Amount(rows, rows.Single(r => r.Contains(ClientName)), rows[0][i])));
         }
     }
 }
