@@ -190,7 +190,7 @@ namespace JALRINEX.Business
             if (customerDetail.Count() > 0 && !cleanedAddress.Phone.Contains("5555555555"))
             {
                 var checkCompareAddress = customerDetail.AsQueryable().Where(x => x.CustomerName.Contains(cleanedAddress.CustomerName) && x.Address1.Contains(cleanedAddress.Address1)
-                 && x.Address2.Contains(cleanedAddress.Address2));
+                 && (x.Address2 ?? "").Contains(cleanedAddress.Address2));
                 if (checkCompareAddress.Any())//Name and Address is same - Existing customer
                 {
                     // Uses the first customer found with this phone.
@@ -215,7 +215,7 @@ namespace JALRINEX.Business
                         // A full name and address match on the referenced customer returns that
                         // customer. If it does not match, responseModel keeps its defaults and is
                         // returned as is.
-                        if (cust2.CustomerName.Contains(cleanedAddress.CustomerName) && cust2.Address1.Contains(cleanedAddress.Address1) && cust2.Address2.Contains(cleanedAddress.Address2))
+                        if (cust2.CustomerName.Contains(cleanedAddress.CustomerName) && cust2.Address1.Contains(cleanedAddress.Address1) && (cust2.Address2 ?? "").Contains(cleanedAddress.Address2))
                         {
                             var refCustomer = Repository.GetById(cust2.CustomerId.Value);
                             responseModel.Status = 1;

@@ -252,7 +252,8 @@ INSERT INTO dbo."AuditHeader" ("Id", "EntityName") OVERRIDING SYSTEM VALUE VALUE
 DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('dbo."AuditHeader"', 'Id'), (SELECT max("Id") FROM dbo."AuditHeader")); END $$;
 
 -- AuditDetail: one row per audited column of the entity each header saves (AuditTrailRepository reads
--- PropertyName back from the entity); ids are plain identity values, no enum names them.
+-- PropertyName back from the entity; header 11 only the columns of MasterCustomerCreditInformationModel, from
+-- which the edited row is mapped); ids are plain identity values, no enum names them.
 INSERT INTO dbo."AuditDetail" ("AuditHeaderId", "PropertyName") VALUES
     (1, 'ClientId'),
     (1, 'InterestRate'),
@@ -420,22 +421,15 @@ INSERT INTO dbo."AuditDetail" ("AuditHeaderId", "PropertyName") VALUES
     (10, 'NOANotes'),
     (11, 'CustomerId'),
     (11, 'Refactored'),
-    (11, 'RefactoredCustomerNo'),
     (11, 'ApprovedLimit'),
     (11, 'LineType'),
-    (11, 'RefactorCustomerType'),
     (11, 'Surcharge'),
-    (11, 'SurchargeAgreement'),
     (11, 'SurchargeFee'),
     (11, 'CreditInsured'),
     (11, 'CreditInsuranceLimit'),
-    (11, 'RefactorClientLimit'),
     (11, 'InternalCreditLimit'),
-    (11, 'CreditInsuranceClientLimit'),
     (11, 'CreditRating'),
     (11, 'Notes'),
-    (11, 'CreditCodeId'),
-    (11, 'CreditCodeDate'),
     (11, 'LimitSetBy'),
     (11, 'ExpirationDate'),
     (11, 'Statements'),

@@ -162,7 +162,8 @@ $$;
 -- CustomerClientListRepository.GetCustomerClientFilteredList: "JALRINEX_SP_GetCustomerClientList" (a dummy p0,
 -- no arguments; the caller filters in memory). One row per active link of an active customer: the customer's
 -- credit data, the link's credit line (RefactorClientLimit) and approved orders (SOA), the open AR of that
--- client's invoices, and the client risk (the AR above the credit line).
+-- client's invoices, and the client risk (the AR above the credit line). A customer without a number has '', which
+-- the caller's CustomerNo filter can read.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getcustomerclientlist()
 RETURNS TABLE("Id" int, "CustomerId" int, "ClientId" int, "ClientName" text, "CustomerName" text, "CustomerDBA" text,
               "CustomerNo" text, "Refactored" bool, "RefactoredTxt" text, "RefractorDebtor" text, "RefactorNumber" text,
@@ -172,7 +173,7 @@ RETURNS TABLE("Id" int, "CustomerId" int, "ClientId" int, "ClientName" text, "Cu
               "Credits" numeric, "ClientRisk" numeric, "RefId" int, "IsClient" bool)
 LANGUAGE sql STABLE AS $$
     SELECT r."Id", r."CustomerId", r."ClientId", cl."CompanyName"::text, c."CustomerName"::text, b."CustomerDBA"::text,
-           c."CustomerNo"::text, ci."Refactored", CASE WHEN ci."Refactored" THEN 'Yes' ELSE 'No' END,
+           COALESCE(c."CustomerNo", '')::text, ci."Refactored", CASE WHEN ci."Refactored" THEN 'Yes' ELSE 'No' END,
            CASE WHEN ci."Refactored" THEN ci."RefactoredCustomerNo"::text END,
            CASE WHEN ci."Refactored" THEN ci."RefactoredCustomerNo"::text END,
            ci."CreditInsured", CASE WHEN ci."CreditInsured" THEN 'Yes' ELSE 'No' END,

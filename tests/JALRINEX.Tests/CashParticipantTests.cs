@@ -175,7 +175,7 @@ namespace JALRINEX.Tests
         {
             int clientId = CreateClient(TestEnvironment.Unique("OnAccClient"));
             int customerId = CreateCustomer(clientId);
-            SubLoanSetup receivable = Add(new SubLoanSetup { ClientId = clientId, SubLoanType = (int)GlobalEnums.SubLoanType.Receivable, IsMasterLoan = true, IsActive = true, CreatedBy = User });
+            SubLoanSetup receivable = Add(new SubLoanSetup { ClientId = clientId, SubLoanType = (int)GlobalEnums.SubLoanType.Receivable, ParticipantId = 0, IsMasterLoan = true, IsActive = true, CreatedBy = User });
             ClientMaintenance maintenance = CreateMaintenance(clientId, GlobalEnums.ClientMaintenanceType.OnAccountCash, DateTimeOffset.Now.AddDays(-3), receivable.Id);
             // The receipt whose unapplied 300 went on account.
             ClientCash receipt = Add(new ClientCash

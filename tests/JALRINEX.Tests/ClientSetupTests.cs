@@ -257,6 +257,7 @@ namespace JALRINEX.Tests
             Assert.DoesNotContain(TestEnvironment.Get<ISubLoanSetup>().GetSubLoanLookupbyClient(clientId), x => x.value == first.ToString());
             TestEnvironment.Get<IApproval>().SaveFinal(new ApprovalModel { SubLoanIds = new[] { first }, CreatedBy = User, IsActive = true });
             Assert.Contains(TestEnvironment.Get<ISubLoanSetup>().GetSubLoanLookupbyClient(clientId), x => x.value == first.ToString());
+            Assert.Contains(TestEnvironment.Get<ISubLoanSetup>().GetSubLoanSetupList(), x => x.Id == first && x.ParticipantId == 0);
 
             // An edit is audited old -> new under the client.
             int editor = TestEnvironment.NewUser().Id;

@@ -127,7 +127,7 @@ namespace JALRINEX.Tests
             int clientId = NewClient(clientName);
             CustomerDetailModel model = CustomerModel(TestEnvironment.Unique("Order Cust "), Phone());
             model.Address1 = TestEnvironment.Unique("Lone Road ");
-            model.Address2 = TestEnvironment.Unique("Suite ");
+            model.Address2 = null; // stored cleaned as NULL, entered again cleaned as ""
             model.Zip = "10001";
             model.ClientId = clientId;
 
@@ -248,8 +248,11 @@ namespace JALRINEX.Tests
         [Fact]
         public void Job35_CreditInfoUpdateStoresTheLimitsAndALineTypeHistoryEntryAndAuditsIt()
         {
+            // a customer the order screen made, stored with the refactored number 9999999 and its type
             string name = TestEnvironment.Unique("Credit Cust ");
-            int id = NewCustomer(name);
+            CustomerDetailModel model = CustomerModel(name, Phone());
+            model.ClientId = NewClient(TestEnvironment.Unique("Client"));
+            int id = Get<ICustomerDetail>().SaveClientCustomer(model).Id;
             int editor = TestEnvironment.NewUser().Id;
             int creditId;
             using (JALRINEXEntities db = Db())
@@ -266,10 +269,12 @@ namespace JALRINEX.Tests
             AuditTrailListModel limit = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.CustomerCreditInsurance, editor, "ApprovedLimit");
             Assert.Equal(20000m, decimal.Parse(limit.NewValue));
             Assert.Equal(name, limit.CustomerName);
+            Assert.DoesNotContain(Get<IAuditTrail>().GetAuditTrailList(new AuditTrailModel { AuditHeaderId = (int)GlobalEnums.AuditHeader.CustomerCreditInsurance, UserId = editor, Index = 0, Length = 100000, SortBy = "Id" }),
+                x => x.Detail == "RefactoredCustomerNo" || x.Detail == "RefactorCustomerType");
             using (JALRINEXEntities db = Db())
             {
                 CustomerCreditInsurance credit = db.Set<CustomerCreditInsurance>().Single(x => x.Id == creditId);
-                Assert.Equal(20000m, credit.ApprovedLimit);
+                Assert.Equal(new object[] { 20000m, "9999999" }, new object[] { credit.ApprovedLimit, credit.RefactoredCustomerNo });
                 Assert.Equal(83, credit.LineType);
                 Assert.True(credit.CreditInsured);
             }
@@ -383,8 +388,8 @@ namespace JALRINEX.Tests
         public void Job39_CustomerClientListAndOrderSubmissionInfoCarryTheOpenAR()
         {
             int clientId = NewClient(TestEnvironment.Unique("Client"));
-            string name = TestEnvironment.Unique("List Cust ");
-            int id = NewCustomer(name);
+            string name = TestEnvironment.Unique("List Cust "), phone = Phone();
+            int id = NewCustomer(name, phone);
             int idle = NewCustomer(TestEnvironment.Unique("Idle Cust "));
             Link(id, clientId, 1000m);
             Link(idle, clientId, 1000m);
@@ -406,6 +411,21 @@ namespace JALRINEX.Tests
 
             Assert.Equal(2, Get<ICustomerClientList>().GetCustomerLookupforClient(clientId).Count());
             Assert.Equal(name, Assert.Single(Get<ICustomerClientList>().GetUnPaidCustomerLookupforClient(clientId)).text);
+
+            // The phone-matched branch links an unnumbered customer to the client; the number filter passes over it.
+            CustomerDetailModel matched = CustomerModel(TestEnvironment.Unique("Matched Cust "), phone);
+            matched.Address1 = TestEnvironment.Unique("Other Road ");
+            matched.ClientId = clientId;
+            Assert.Equal(1, Get<ICustomerDetail>().SaveClientCustomer(matched).Status);
+            string number;
+            using (JALRINEXEntities db = Db())
+            {
+                number = db.Set<CustomerDetail>().Single(x => x.Id == id).CustomerNo;
+            }
+            Assert.Equal(id, Assert.Single(Get<ICustomerClientList>().getCustomerClientFilteredList(new CustomerClientSearchModel
+            {
+                Refractored = -1, CreditInsured = -1, ClientId = clientId, CustomerNo = number
+            })).CustomerId);
         }
 
         [Fact]
