@@ -269,8 +269,7 @@ namespace JALRINEX.Tests
             AuditTrailListModel limit = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.CustomerCreditInsurance, editor, "ApprovedLimit");
             Assert.Equal(20000m, decimal.Parse(limit.NewValue));
             Assert.Equal(name, limit.CustomerName);
-            Assert.DoesNotContain(Get<IAuditTrail>().GetAuditTrailList(new AuditTrailModel { AuditHeaderId = (int)GlobalEnums.AuditHeader.CustomerCreditInsurance, UserId = editor, Index = 0, Length = 100000, SortBy = "Id" }),
-                x => x.Detail == "RefactoredCustomerNo" || x.Detail == "RefactorCustomerType");
+            Assert.DoesNotContain(TestEnvironment.AuditTrail(GlobalEnums.AuditHeader.CustomerCreditInsurance, editor), x => x.Detail == "RefactoredCustomerNo" || x.Detail == "RefactorCustomerType");
             using (JALRINEXEntities db = Db())
             {
                 CustomerCreditInsurance credit = db.Set<CustomerCreditInsurance>().Single(x => x.Id == creditId);

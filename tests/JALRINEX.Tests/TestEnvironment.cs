@@ -99,8 +99,13 @@ namespace JALRINEX.Tests
         /// <summary>The Update row the audit trail screen lists under the header for the user's change of the property.</summary>
         public static AuditTrailListModel AuditUpdate(GlobalEnums.AuditHeader header, int userId, string property)
         {
-            return Get<IAuditTrail>().GetAuditTrailList(new AuditTrailModel { AuditHeaderId = (int)header, UserId = userId, Index = 0, Length = 100000, SortBy = "Id" })
-                .Single(x => x.Action == "Update" && x.Detail == property);
+            return AuditTrail(header, userId).Single(x => x.Action == "Update" && x.Detail == property);
+        }
+
+        /// <summary>The rows the audit trail screen lists under the header for the user's changes.</summary>
+        public static IEnumerable<AuditTrailListModel> AuditTrail(GlobalEnums.AuditHeader header, int userId)
+        {
+            return Get<IAuditTrail>().GetAuditTrailList(new AuditTrailModel { AuditHeaderId = (int)header, UserId = userId, Index = 0, Length = 100000, SortBy = "Id" });
         }
 
         /// <summary>The raw text of every message the local SMTP server delivered that names the text given.</summary>
