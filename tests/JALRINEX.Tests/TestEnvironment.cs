@@ -29,6 +29,12 @@ namespace JALRINEX.Tests
             }
             Root = dir;
             Environment.CurrentDirectory = Root;
+            // The tests record their work as user 1; making that user first keeps every approver a later test makes
+            // another user, whichever test runs first on a fresh database.
+            if (!Get<IUserAuthority>().GetUserList().Any(u => u.Id == 1))
+            {
+                NewUser();
+            }
         }
 
         public static IKernel CreateKernel()
