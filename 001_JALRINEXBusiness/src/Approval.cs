@@ -201,14 +201,15 @@ namespace JALRINEX.Business
                 a.AddRange((IEnumerable<int>)obj.ResponseObject);
             }
             
-            if (obj.Status == 1)
+            if (a.Count > 0)
             {
                 List<Transaction> newTrans = new List<Transaction>();
-                // The loop stops at the first selected transfer whose Id is not in the ids the
-                // repository returned, so later transfers are not posted even if they were
-                // approved; a null Id is tested as 0.
-                for(int i = 0; i < rec.selctedClientTransfers.Count && a.Contains(rec.selctedClientTransfers[i].Id ?? default(int)); i++)
+                // The loop skips each selected transfer whose Id is not in the ids the
+                // repository returned; a null Id is tested as 0.
+                for(int i = 0; i < rec.selctedClientTransfers.Count; i++)
                 {
+                    if (!a.Contains(rec.selctedClientTransfers[i].Id ?? default(int)))
+                        continue;
                     var fromType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selctedClientTransfers[i].FromSubLoanSetupId.Value);
                     var toType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selctedClientTransfers[i].ToSubLoanSetupId.Value);
 
@@ -223,9 +224,9 @@ namespace JALRINEX.Business
                     newTrans.Add(transFrom);
                 }
                 
-                // Entries are saved only after the repository reports Status 1, so a failed
-                // approval writes no ledger rows; the approval itself is not undone if this save
-                // fails.
+                // Entries are saved only for the ids the repository approved, also when it refused
+                // others (Status 0), so a failed approval writes no ledger rows; the approval
+                // itself is not undone if this save fails.
                 TransactionReportRepository.Save(newTrans);
             }
             return obj;
@@ -284,13 +285,15 @@ namespace JALRINEX.Business
                 a.AddRange((IEnumerable<int>)obj.ResponseObject);
             }
 
-            if (obj.Status == 1)
+            if (a.Count > 0)
             {
                 List<Transaction> newTrans = new List<Transaction>();
-                // Same early stop as for client transfers: the first selected Id missing from the
-                // approved ids ends the posting loop.
-                for (int i = 0; i < rec.selectedParticipantTransfers.Count && a.Contains(rec.selectedParticipantTransfers[i].Id ?? default(int)); i++)
+                // Same as for client transfers: a selected Id missing from the approved ids is
+                // skipped.
+                for (int i = 0; i < rec.selectedParticipantTransfers.Count; i++)
                 {
+                    if (!a.Contains(rec.selectedParticipantTransfers[i].Id ?? default(int)))
+                        continue;
                     var fromType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selectedParticipantTransfers[i].FromSubLoanSetupId.Value);
                     var toType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selectedParticipantTransfers[i].ToSubLoanSetupId.Value);
 

@@ -415,18 +415,23 @@ namespace JALRINEX.Tests
             int toClient = NewClient(out int toLoan);
             int requester = TestEnvironment.NewUser().Id, approver = TestEnvironment.NewUser().Id;
             Maintain(fromClient, fromLoan, GlobalEnums.ClientMaintenanceType.Transfer, requester, m => m.ClientTransfer = new ClientTransferModel { ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" });
+            Maintain(fromClient, fromLoan, GlobalEnums.ClientMaintenanceType.Transfer, approver, m => m.ClientTransfer = new ClientTransferModel { ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 50m, Notes = "own" });
 
-            ClientTransferListModel pending = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient);
+            ClientTransferListModel pending = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient && x.TransferAmount == 300m);
+            ClientTransferListModel own = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient && x.TransferAmount == 50m);
             Assert.Equal(300m, pending.TransferAmount);
             Assert.Equal("Receivable", pending.SubLoanType);
             var record = new List<OtherApprovalRecord> { new OtherApprovalRecord { Id = pending.Id, FromClientId = fromClient, FromSubLoanSetupId = fromLoan, ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" } };
 
             Assert.Equal(0, TestEnvironment.Get<IApproval>().AppOrDelClientTransfer(new OtherApprovalUpdateModel { selctedClientTransfers = record, UserId = requester, IsActive = true, IsApproved = true }).Status);
-            Assert.Equal(1, TestEnvironment.Get<IApproval>().AppOrDelClientTransfer(new OtherApprovalUpdateModel { selctedClientTransfers = record, UserId = approver, IsActive = true, IsApproved = true }).Status);
+            // The approver's own transfer, listed first, is refused to them (Status 0); the one after it is approved and posted.
+            record.Insert(0, new OtherApprovalRecord { Id = own.Id, FromClientId = fromClient, FromSubLoanSetupId = fromLoan, ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 50m, Notes = "own" });
+            Assert.Equal(0, TestEnvironment.Get<IApproval>().AppOrDelClientTransfer(new OtherApprovalUpdateModel { selctedClientTransfers = record, UserId = approver, IsActive = true, IsApproved = true }).Status);
             using (var db = Db())
             {
                 Assert.Equal(300m, db.Set<Transaction>().Single(x => x.TypeValue == pending.Id && x.ClientId == fromClient).ClientAdvances);
                 Assert.Equal(-300m, db.Set<Transaction>().Single(x => x.TypeValue == pending.Id && x.ClientId == toClient).ClientAdvances);
+                Assert.False(db.Set<Transaction>().Any(x => x.TypeValue == own.Id && x.TypeId == (int)GlobalEnums.TransactionType.ClientTransfer));
             }
             Assert.DoesNotContain(TestEnvironment.Get<IApproval>().GetClientTransferList(), x => x.Id == pending.Id);
 
