@@ -30,15 +30,14 @@ namespace JALRINEX.Business
             {
                 return new ResponseModel() { Id = 0, Message = JALRINEXResources.BDOExists, Status = (int)GlobalEnums.TransactionStatus.Failed };
             }
-            // This replaces the global AutoMapper configuration, which other classes here also
-            // reset before they map.
-            Mapper.Initialize(x =>
+            // This builds a local AutoMapper configuration for this save.
+            var config = new MapperConfiguration(x =>
             {
                 x.CreateMap<BDOModel, Models.BDO>()
                     .ForMember(y => y.CreatedOn, y => y.UseValue(System.DateTimeOffset.Now));
             });
 
-            var bdo = Mapper.Map<BDOModel, Models.BDO>(BDO, new Models.BDO());
+            var bdo = config.CreateMapper().Map<BDOModel, Models.BDO>(BDO, new Models.BDO());
             Repository.Save(bdo);
 
             return new ResponseModel() { Id = BDO.Id, Message = "BDO " + (BDO.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated), Status = (int)GlobalEnums.TransactionStatus.Success };
