@@ -34,7 +34,7 @@ namespace JALRINEX.Business
         {
             var date = DateTimeOffset.Now;
             date = date.ToUniversalTime();
-            return date.Date;
+            return new DateTimeOffset(date.Date, TimeSpan.Zero);
         }
     }
 }
