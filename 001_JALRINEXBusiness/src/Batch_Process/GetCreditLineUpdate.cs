@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Entity.Validation;
 using System.IO;
 using System.Text;
+using System.Globalization;
 using JALRINEX.Models;
 using JALRINEX.Repository;
 using System.Data.Entity;
@@ -91,9 +92,9 @@ namespace JALRINEX.Business.Batch_Process
                         {
                             batchprocess.GroupClientNo = creditLineRecord.Substring(0, 4);
                             // The extract date is built as "01/" plus two two-digit parts from
-                            // columns 6-9, so for "0324" the string is "01/03/24", read with the
-                            // current culture.
-                            batchprocess.DateOfExtract = Convert.ToDateTime("01" + "/" + creditLineRecord.Substring(6, 2) + "/" + creditLineRecord.Substring(8, 2));
+                            // columns 6-9, so for "0324" the string is "01/03/24", read in a fixed
+                            // day/month/year format with the invariant culture.
+                            batchprocess.DateOfExtract = DateTime.ParseExact("01" + "/" + creditLineRecord.Substring(6, 2) + "/" + creditLineRecord.Substring(8, 2), "dd/MM/yy", CultureInfo.InvariantCulture);
                             batchprocess.RecordCount = Convert.ToInt32(creditLineRecord.Substring(46, 7));
 
                             FileProcessor.WriteToFile("Record Count :" + batchprocess.RecordCount.ToString(), errorPath);
