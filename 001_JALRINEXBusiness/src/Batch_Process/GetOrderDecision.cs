@@ -70,8 +70,8 @@ namespace JALRINEX.Business.Batch_Process
 
                 FileProcessor.WriteToFile("Credit Decision Process Service started {0}", errorPath);
 
-                // One model is reused for every file, so if a download throws, the next step runs
-                // with the previous file's values.
+                // One model is reused for every file; a file whose download or processing throws
+                // is logged and skipped.
                 FileProcessModel fileprocessModel = new FileProcessModel();
 
                 foreach (RemoteFileInfo fileinfo in files)
@@ -95,18 +95,17 @@ namespace JALRINEX.Business.Batch_Process
                             fileprocessModel.FileName = "";
                             fileprocessModel.ErrorMessage = "Error Downloading File: " + fileinfo.Name;
                         }
+
+                        // A new context per file means a failure in one file's save does not roll back
+                        // files already committed.
+                        using (IUnitOfWork uow = new UnitOfWork(new JALRINEXEntities()))
+                        {
+                            ReadAndUpdateDataFromFile(fileprocessModel, uow);
+                        }
                     }
                     catch (Exception e)
                     {
                         FileProcessor.WriteToFile("Error processing file " + fileinfo.Name + ": " + e.Message, errorPath);
-                    }
-
-                    // A new context per file means a failure in one file's save does not roll back
-                    // files already committed.
-                    using (IUnitOfWork uow = new UnitOfWork(new JALRINEXEntities()))
-                    {
-                        ReadAndUpdateDataFromFile(fileprocessModel, uow);
-                        uow.SaveChanges();
                     }
                 }
 
@@ -154,8 +153,6 @@ namespace JALRINEX.Business.Batch_Process
             if (fileprocess.FileName != "")
             {
 
-                FileInfo fi1 = new FileInfo(localPath + fileprocess.FileName);
-
                 var fileStream = new FileStream(localPath + fileprocess.FileName, FileMode.Open, FileAccess.Read);
 
                 using (var streamReader = new StreamReader(fileStream, Encoding.UTF8))
@@ -182,18 +179,21 @@ namespace JALRINEX.Business.Batch_Process
                 }
 
                 fileStream.Close();
-
-                // The file is archived before the records are saved, so a save failure leaves it
-                // moved but not stored.
-                fi1.MoveTo((ConfigurationManager.AppSettings["CreditDecisionFilePath"] + fileprocess.FileName));
-
-                FileProcessor.WriteToFile("The file moved to : " + ConfigurationManager.AppSettings["CreditDecisionFilePath"] + fileprocess.FileName, errorPath);
             }
 
             model.batchProcess = batchmodel;
             model.lstCreditDecisionRecord = lstCreditDecisionRecord;
 
             orderDecision.Save(model, uow);
+            uow.SaveChanges();
+
+            // The file is archived only after the records are saved.
+            if (fileprocess.FileName != "")
+            {
+                File.Move(localPath + fileprocess.FileName, ConfigurationManager.AppSettings["CreditDecisionFilePath"] + fileprocess.FileName);
+
+                FileProcessor.WriteToFile("The file moved to : " + ConfigurationManager.AppSettings["CreditDecisionFilePath"] + fileprocess.FileName, errorPath);
+            }
 
             FileProcessor.WriteToFile("Data saved Successfully", errorPath);
 
