@@ -109,10 +109,11 @@ namespace JALRINEX.Business.Batch_Process
 
         public void FormatNumeriColumns(IXLWorksheet Worksheet, DataSet ds)
         {
-            // The totals row comes from configuration, not from the data row count, so it must be
-            // set to a row below the last data row or the totals overwrite data. A missing or
+            // The totals row comes from configuration, but is moved down when needed so that it
+            // stays below the last data row with one blank row between. A missing or
             // non-numeric setting throws here.
             int totalRowNum = int.Parse(ConfigurationManager.AppSettings["MonthlyVerificationReportTotalRowNum"]);
+            totalRowNum = Math.Max(totalRowNum, ds.Tables[0].Rows.Count + 3);
             // Sums run from row 2 through two rows above the totals row, leaving one blank row
             // between. For example, a setting of 40 sums rows 2 to 38.
             int tempRow = totalRowNum - 2;
