@@ -416,6 +416,8 @@ namespace JALRINEX.Tests
             Assert.StartsWith(clientNo.Substring(4, 4) + "  R", orderLine);
             Assert.Contains(order.JALRINEXDecisionNo.PadRight(22) + "00001234", orderLine);
             Assert.StartsWith("999999T", lines.Last());
+            // The trailer is as long as the subtotal record before it.
+            Assert.Equal(lines[lines.Length - 2].Length, lines.Last().Length);
             Assert.Equal((int)GlobalEnums.OrderSentToIXRERIA.AlreadySent, Db(db => db.Set<Order>().Single(x => x.Id == order.Id).OrdSentToIXRERIA));
         }
 

@@ -100,10 +100,9 @@ namespace JALRINEX.Business.Batch_Process
                         int RefactorCustomerType = (customerType != null && customerType.RefactorCustomerType != null) ? customerType.RefactorCustomerType.Value : 0;
                         foreach (var cust in customerList)
                         {
-                            // The comparison is against the nullable value itself, so a customer
-                            // with a null type differs from a seed of 0 and starts a new group,
-                            // while line 97 then sets the key to 0.
-                            if (RefactorCustomerType != cust.RefactorCustomerType)
+                            // The comparison counts a null type as 0, the same value line 97 then
+                            // sets as the key, so a null type matches a seed of 0.
+                            if (RefactorCustomerType != (cust.RefactorCustomerType ?? 0))
                             {
                                 // The subtotal is written before this customer's record, so it
                                 // closes the group just ended; SubTotalRecord.ClientNo still holds
@@ -292,12 +291,11 @@ namespace JALRINEX.Business.Batch_Process
             string finalNumber = "";
             if (!string.IsNullOrEmpty(phonenumber))
             {
-                if (phonenumber.Length > 12)
+                if (phonenumber.Length > 12 && phonenumber.IndexOf("-") >= 0)
                 {
-                    // For input longer than 12 characters, this keeps the text from index 1 up to
-                    // the first "-", taking IndexOf as a length. If there is no "-" it throws,
-                    // because the length is -1.
-                    phonenumber = phonenumber.Substring(1, phonenumber.IndexOf("-")).Trim();
+                    // For input longer than 12 characters that contains a "-", this keeps the text
+                    // before the first "-". Without a "-" the number is kept whole.
+                    phonenumber = phonenumber.Substring(0, phonenumber.IndexOf("-")).Trim();
                 }
                 if (!string.IsNullOrEmpty(phonenumber))
                 {
@@ -354,7 +352,7 @@ namespace JALRINEX.Business.Batch_Process
             totalRow.Append("".PadLeft(12, ' '));
             // The trailer carries the run date in the same MMddyy format used by the order dates.
             totalRow.Append(System.DateTime.Now.ToString("MMddyy"));
-            totalRow.Append("".PadLeft(118, ' '));
+            totalRow.Append("".PadLeft(100, ' '));
             writer.WriteLine(totalRow);
         }
     }
