@@ -145,10 +145,9 @@ namespace JALRINEX.Business
         }
 
         /// <summary>
-        /// Builds the maintenance header and the child record for the requested type. The static
-        /// Mapper is re-initialized before each map, so each map must run right after its own
-        /// Initialize call; mapping a type pair configured earlier will fail or use the wrong
-        /// settings. An unmatched type, or a transfer with a null ClientTransfer, yields a header
+        /// Builds the maintenance header and the child record for the requested type. Each map
+        /// uses its own mapper, configured just before it runs. An unmatched type, or a transfer
+        /// with a null ClientTransfer, yields a header
         /// with no child record.
         /// </summary>
         private ClientMaintenanceSetupModel SetClientMaintenanceSetup(ClientMaintenanceModel model)
@@ -156,28 +155,28 @@ namespace JALRINEX.Business
             var details = new ClientMaintenanceSetupModel();
             // UseValue captures its value when the map is configured. GetTransactionNo therefore
             // runs once per call, and CreatedOn and TransactionDate share the same timestamp.
-            Mapper.Initialize(x =>
+            var headerMapper = new MapperConfiguration(x =>
             {
                 x.CreateMap<ClientMaintenanceModel, JALRINEX.Models.ClientMaintenance>()
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.TransactionDate, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.TransactionNo, y => y.UseValue(Repository.GetTransactionNo(model.ClientId)));
-            });
-            // The header must be mapped now, before a branch replaces the Mapper configuration.
-            var clienMaintenance = Mapper.Map<ClientMaintenanceModel, JALRINEX.Models.ClientMaintenance>(model, new JALRINEX.Models.ClientMaintenance());
+            }).CreateMapper();
+            // The header is mapped now, with its own mapper configuration.
+            var clienMaintenance = headerMapper.Map<ClientMaintenanceModel, JALRINEX.Models.ClientMaintenance>(model, new JALRINEX.Models.ClientMaintenance());
 
             if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.Funding)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientFundingModel, ClientFunding>()
                     .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                         .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.FundingPhase1))
                         .ForMember(y => y.IsActive, y => y.UseValue(true));
-                });
+                }).CreateMapper();
 
-                var fundingMapped = Mapper.Map<ClientFundingModel, ClientFunding>(model.ClientFunding, new ClientFunding());
+                var fundingMapped = mapper.Map<ClientFundingModel, ClientFunding>(model.ClientFunding, new ClientFunding());
                 clienMaintenance.ClientFundings.Add(fundingMapped);
                 // The contingent status is updated here, before Repository.Save runs. The update
                 // is only made when a contingent id is present and the funding does not exceed the
@@ -198,7 +197,7 @@ namespace JALRINEX.Business
             }
             else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.CashApplication)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientCashModel, ClientCash>()
                         .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
@@ -206,8 +205,8 @@ namespace JALRINEX.Business
                         .ForMember(y => y.Discount, y => y.UseValue(model.ClientCash.NonFactoredCash < 0 ? model.ClientCash.NonFactoredCash : 0))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                         .ForMember(y => y.IsActive, y => y.UseValue(true));
-                });
-                var cashMapped = Mapper.Map<ClientCashModel, ClientCash>(model.ClientCash, new ClientCash());
+                }).CreateMapper();
+                var cashMapped = mapper.Map<ClientCashModel, ClientCash>(model.ClientCash, new ClientCash());
                 clienMaintenance.ClientCashes.Add(cashMapped);
                 // DocumentList and InvoiceList must be non-null; only emptiness is checked.
                 if (model.ClientCash.DocumentList.Count() > 0)
@@ -274,15 +273,15 @@ namespace JALRINEX.Business
                     // Returning null tells Save to stop and report ErrorMessage.
                     return null;
                 }
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientChargeBackModel, ClientChargeBack>()
                     .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                     .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ClientChargeBackPhase1))
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.IsActive, y => y.UseValue(true));
-                });
-                var chargeMapped = Mapper.Map<ClientChargeBackModel, ClientChargeBack>(model.ClientChargeBack, new ClientChargeBack());
+                }).CreateMapper();
+                var chargeMapped = mapper.Map<ClientChargeBackModel, ClientChargeBack>(model.ClientChargeBack, new ClientChargeBack());
                 // One mapping serves both types. Only ChargeBackTypeId tells a charge back apart
                 // from a dispute.
                 chargeMapped.ChargeBackTypeId = model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ChargeBackDilutive ? (int)GlobalEnums.ChargeBackType.Dilutive : (int)GlobalEnums.ChargeBackType.NonDilutive;
@@ -311,25 +310,25 @@ namespace JALRINEX.Business
             }
             else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.CollateralAdjustment)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientCollateralAdjustmentModel, ClientCollateralAdjustment>()
                      .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now));
-                });
-                var collatreralMapped = Mapper.Map<ClientCollateralAdjustmentModel, ClientCollateralAdjustment>(model.CollateralAdjustment, new ClientCollateralAdjustment());
+                }).CreateMapper();
+                var collatreralMapped = mapper.Map<ClientCollateralAdjustmentModel, ClientCollateralAdjustment>(model.CollateralAdjustment, new ClientCollateralAdjustment());
                 clienMaintenance.ClientCollateralAdjustments.Add(collatreralMapped);
             }
             else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.LoanAdjustment)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientLoanAdjustMentModel, ClientLoanAdjustment>()
                     .ForMember(y => y.IsActive, y => y.UseValue(true))
                      .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now));
-                });
-                var loanMapped = Mapper.Map<ClientLoanAdjustMentModel, ClientLoanAdjustment>(model.LoanAdjustment, new ClientLoanAdjustment());
+                }).CreateMapper();
+                var loanMapped = mapper.Map<ClientLoanAdjustMentModel, ClientLoanAdjustment>(model.LoanAdjustment, new ClientLoanAdjustment());
                 clienMaintenance.ClientLoanAdjustments.Add(loanMapped);
 
             }
@@ -382,22 +381,22 @@ namespace JALRINEX.Business
             else if (model.MaintenanceTypeId == Convert.ToInt32(GlobalEnums.ClientMaintenanceType.Transfer)
                 && model.ClientTransfer != null)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientTransferModel, ClientTransfer>()
                     .ForMember(y => y.IsActive, y => y.UseValue(true))
                     .ForMember(y => y.IsApproved, y => y.UseValue(false))
                      .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now));
-                });
-                var clientMapped = Mapper.Map<ClientTransferModel, ClientTransfer>(model.ClientTransfer, new ClientTransfer());
+                }).CreateMapper();
+                var clientMapped = mapper.Map<ClientTransferModel, ClientTransfer>(model.ClientTransfer, new ClientTransfer());
                 clienMaintenance.ClientTransfers.Add(clientMapped);
             }
             // NonFactoring credit and debit
             else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.OnAccountCash)
             {
 
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientCashModel, ClientOnAccountCash>()
                         .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
@@ -408,8 +407,8 @@ namespace JALRINEX.Business
                         .ForMember(y => y.IsActive, y => y.UseValue(true))
                         .ForMember(y => y.IsNonFactoredApproved, y => y.UseValue(false))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now));
-                });
-                var cashMapped = Mapper.Map<ClientCashModel, ClientOnAccountCash>(model.ClientCash, new ClientOnAccountCash());
+                }).CreateMapper();
+                var cashMapped = mapper.Map<ClientCashModel, ClientOnAccountCash>(model.ClientCash, new ClientOnAccountCash());
                 clienMaintenance.ClientOnAccountCashes.Add(cashMapped);
 
                 // Documents is always assigned in this branch, even when empty, because it also
@@ -487,14 +486,14 @@ namespace JALRINEX.Business
             /* Maturity Payment Code */
             else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.MaturityPayment)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientMaturityPaymentModel, ClientMaturityPayment>()
                         .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                         .ForMember(y => y.IsActive, y => y.UseValue(true));
-                });
-                var cashMapped = Mapper.Map<ClientMaturityPaymentModel, ClientMaturityPayment>(model.ClientMaturityPayment, new ClientMaturityPayment());
+                }).CreateMapper();
+                var cashMapped = mapper.Map<ClientMaturityPaymentModel, ClientMaturityPayment>(model.ClientMaturityPayment, new ClientMaturityPayment());
                 clienMaintenance.ClientMaturityPayments.Add(cashMapped);
                 // DocumentList and InvoiceList on the maturity payment must be non-null.
                 if (model.ClientMaturityPayment.DocumentList.Count() > 0)
@@ -536,15 +535,15 @@ namespace JALRINEX.Business
             }
             else if (model.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.ContingentLiability)
             {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ContingentLiabilityModel, JALRINEX.Models.ContingentLiability>()
                         .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                         .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                         .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ContingentNew))
                         .ForMember(y => y.IsActive, y => y.UseValue(true));
-                });
-                var ContingentLiabilityMapped = Mapper.Map<ContingentLiabilityModel, JALRINEX.Models.ContingentLiability>(model.ContingentLiability, new JALRINEX.Models.ContingentLiability());
+                }).CreateMapper();
+                var ContingentLiabilityMapped = mapper.Map<ContingentLiabilityModel, JALRINEX.Models.ContingentLiability>(model.ContingentLiability, new JALRINEX.Models.ContingentLiability());
                 clienMaintenance.ContingentLiabilities.Add(ContingentLiabilityMapped);
                 // The generated PDF always comes first, and supporting uploads follow it.
                 var documents = new List<Document>();
@@ -653,15 +652,15 @@ namespace JALRINEX.Business
         public ClientMaintenanceModel GetbyId(int id)
         {
             var clientMaintenance = Repository.GetById(id);
-            Mapper.Initialize(x =>
+            var maintenanceMapper = new MapperConfiguration(x =>
             {
                 x.CreateMap<JALRINEX.Models.ClientMaintenance, ClientMaintenanceModel>()
                     .ForMember(y => y.MaintenanceTypeId, y => y.UseValue(GlobalEnums.ClientMaintenanceType.OnAccountCash))
                     .ForMember(y => y.TransactionDate, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.TransactionNo, y => y.UseValue("Auto Generated"))
                     .ForMember(y => y.Id, y => y.UseValue(0));
-            });
-            var maintenance = Mapper.Map<JALRINEX.Models.ClientMaintenance, ClientMaintenanceModel>(clientMaintenance, new ClientMaintenanceModel());
+            }).CreateMapper();
+            var maintenance = maintenanceMapper.Map<JALRINEX.Models.ClientMaintenance, ClientMaintenanceModel>(clientMaintenance, new ClientMaintenanceModel());
             // The default is an empty cash model, so callers never get a null ClientCash for other
             // types.
             maintenance.ClientCash = new ClientCashModel();
@@ -670,7 +669,7 @@ namespace JALRINEX.Business
                 // Only the first cash row for the maintenance is used. If there is none,
                 // cashDetils is null and the UseValue lines throw.
                 var cashDetils = ClientCashRepository.Get(x => x.MaintenanceId == id).FirstOrDefault();
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientCash, ClientCashModel>()
                         .ForMember(y => y.CashId, y => y.UseValue(cashDetils.Id))
@@ -680,8 +679,8 @@ namespace JALRINEX.Business
                         .ForMember(y => y.NonFactoredCash, y => y.UseValue(null))
                         .ForMember(y => y.ReasonCodeId, y => y.UseValue(0))
                         .ForMember(y => y.InvoiceNo, y => y.UseValue(string.Empty));
-                });
-                var cashMapped = Mapper.Map<ClientCash, ClientCashModel>(cashDetils, new ClientCashModel());
+                }).CreateMapper();
+                var cashMapped = mapper.Map<ClientCash, ClientCashModel>(cashDetils, new ClientCashModel());
                 // This reads cashMapped.Id, the source entry's id. ParentId stays 0, so Save
                 // copies the ClientCash documents for that id.
                 cashMapped.SupportingDocuments = DocRepository.GetClientDocument((int)GlobalEnums.DocumentType.CashDocument, cashMapped.Id);
@@ -691,7 +690,7 @@ namespace JALRINEX.Business
             else if (clientMaintenance.MaintenanceTypeId == (int)GlobalEnums.ClientMaintenanceType.OnAccountCash)
             {
                 var cashDetils = OnAccountCashRepository.Get(x => x.MaintenanceId == id).FirstOrDefault();
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<ClientOnAccountCash, ClientCashModel>()
                         .ForMember(y => y.ParentId, y => y.UseValue(cashDetils.Id))
@@ -701,8 +700,8 @@ namespace JALRINEX.Business
                         .ForMember(y => y.NonFactoredCash, y => y.UseValue(null))
                         .ForMember(y => y.ReasonCodeId, y => y.UseValue(0))
                         .ForMember(y => y.InvoiceNo, y => y.UseValue(string.Empty));
-                });
-                var cashMapped = Mapper.Map<ClientOnAccountCash, ClientCashModel>(cashDetils, new ClientCashModel());
+                }).CreateMapper();
+                var cashMapped = mapper.Map<ClientOnAccountCash, ClientCashModel>(cashDetils, new ClientCashModel());
                 cashMapped.SupportingDocuments = DocRepository.GetClientDocument((int)GlobalEnums.DocumentType.OnAccountCashDocumnet, cashMapped.Id);
                 maintenance.ClientCash = cashMapped;
             }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
+using AutoMapper;
 
 namespace JALRINEX.Business
 {
@@ -47,18 +48,18 @@ namespace JALRINEX.Business
             // status for a modified or adjusted limit. Any other type goes through the normal
             // order submission.
             if (model.CustomerType == 1) {
-                // Mapper.Initialize resets AutoMapper's global configuration on every call. The
-                // UseValue values such as CreatedBy and the current time are fixed each time it
-                // runs, so the map must be set up again before each Map.
-                Mapper.Initialize(x =>
+                // A local AutoMapper configuration is built on every call. The UseValue values
+                // such as CreatedBy and the current time are fixed when it is built, so the map
+                // must be set up again before each Map.
+                var mapper = new MapperConfiguration(x =>
                            x.CreateMap<ClientOrderDetailModel, JALRINEX.Models.Order>()
                            .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                            .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                             .ForMember(y => y.ReasonCodeId, y => y.UseValue(Convert.ToInt32(GlobalEnums.ReasonCode.ModifiedAdjustedLimit)))
                            .ForMember(y => y.OrderDate, y => y.UseValue(DateTimeOffset.Now))
-                           .ForMember(y => y.OrdSentToIXRERIA, y => y.UseValue(Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.ModifyAdjustedLimit))));
+                           .ForMember(y => y.OrdSentToIXRERIA, y => y.UseValue(Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.ModifyAdjustedLimit)))).CreateMapper();
 
-                var order = Mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
+                var order = mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
                 // The decision number is read and then incremented without a lock, so two saves at
                 // the same time can produce the same number.
                 order.JALRINEXDecisionNo = SetDecissionNo();
@@ -67,15 +68,15 @@ namespace JALRINEX.Business
                 return new ResponseModel { Id = Id, Message = (JALRINEXResources.OrderSubmittedSuccessfully), Status = 1 };
             }
             else if (model.CustomerType == 2) {
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                           x.CreateMap<ClientOrderDetailModel, JALRINEX.Models.Order>()
                           .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                           .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                           .ForMember(y => y.OrderDate, y => y.UseValue(DateTimeOffset.Now))
                           .ForMember(y => y.ReasonCodeId, y => y.UseValue(Convert.ToInt32(GlobalEnums.ReasonCode.ModifiedAdjustedLimit)))
-                          .ForMember(y => y.OrdSentToIXRERIA, y => y.UseValue(Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.ModifyAdjustedLimit))));
+                          .ForMember(y => y.OrdSentToIXRERIA, y => y.UseValue(Convert.ToInt32(GlobalEnums.OrderSentToIXRERIA.ModifyAdjustedLimit)))).CreateMapper();
 
-                var order = Mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
+                var order = mapper.Map<ClientOrderDetailModel, JALRINEX.Models.Order>(model, new JALRINEX.Models.Order());
                 order.JALRINEXDecisionNo = SetDecissionNo();
                 Id = OrderRepository.Save(order);
 
@@ -85,13 +86,13 @@ namespace JALRINEX.Business
             {
                 // Here the request becomes a single OrderDetailModel and is sent through
                 // Order.SubmitOrder. TermsId on the input maps to TermId.
-                Mapper.Initialize(x =>
+                var mapper = new MapperConfiguration(x =>
                  x.CreateMap<ClientOrderDetailModel, OrderDetailModel>()
                  .ForMember(y => y.TermId, y => y.UseValue(model.TermsId))
                  .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
-                 .ForMember(y => y.OrderDate, y => y.UseValue(DateTimeOffset.Now)));
+                 .ForMember(y => y.OrderDate, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
 
-                var orderDetailModel = Mapper.Map<ClientOrderDetailModel, OrderDetailModel>(model, new OrderDetailModel());
+                var orderDetailModel = mapper.Map<ClientOrderDetailModel, OrderDetailModel>(model, new OrderDetailModel());
                 List<OrderDetailModel> orderDetailModels = new List<OrderDetailModel>();
                 orderDetailModels.Add(orderDetailModel);
                 // This replaces the injected OrderRepository property with a new instance, and

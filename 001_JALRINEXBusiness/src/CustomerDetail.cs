@@ -85,17 +85,16 @@ namespace JALRINEX.Business
             else
             {
 
-                // The static AutoMapper Initialize replaces the whole global configuration on
-                // every call. This map must therefore be set up again immediately before each use,
-                // and it captures this customer's cleaned values through UseValue.
-                Mapper.Initialize(x =>
+                // A local AutoMapper configuration is built on every call, immediately before its
+                // use, and it captures this customer's cleaned values through UseValue.
+                var mapper = new MapperConfiguration(x =>
                 x.CreateMap<Models.CustomerDetail, CustomerCleanedAddress>()
                     .ForMember(y => y.CustomerName, y => y.UseValue(AddressCleaner.CleanName(customerDetail.CustomerName)))
                     .ForMember(y => y.Address1, y => y.UseValue(AddressCleaner.CleanAddress(customerDetail.Address1)))
                     .ForMember(y => y.Address2, y => y.UseValue(customerDetail.Address2 != null ? AddressCleaner.CleanAddress(customerDetail.Address2) : null))
-                    .ForMember(y => y.Phone, y => y.UseValue(AddressCleaner.CleanPhone(customerDetail.Phone))));
+                    .ForMember(y => y.Phone, y => y.UseValue(AddressCleaner.CleanPhone(customerDetail.Phone)))).CreateMapper();
 
-                var cleanedAddress = Mapper.Map<Models.CustomerDetail, CustomerCleanedAddress>(customerDetail, new CustomerCleanedAddress());
+                var cleanedAddress = mapper.Map<Models.CustomerDetail, CustomerCleanedAddress>(customerDetail, new CustomerCleanedAddress());
                 customerDetail.CustomerCleanedAddresses.Add(cleanedAddress);
                 // The first address of this host is written into the audit trail as the origin of
                 // the change.
@@ -154,16 +153,15 @@ namespace JALRINEX.Business
 
         public IEnumerable<CustomerDetailModel> SearchCustomer(CustomerDetailModel model)
         {
-            // Mapping is reconfigured in each direction because Initialize discards the previous
-            // map.
-            Mapper.Initialize(x => x.CreateMap<CustomerDetailModel, Models.CustomerDetail>());
-            Models.CustomerDetail cust = Mapper.Map<CustomerDetailModel, Models.CustomerDetail>(model, new Models.CustomerDetail());
+            // Each direction gets its own local AutoMapper configuration.
+            var searchMapper = new MapperConfiguration(x => x.CreateMap<CustomerDetailModel, Models.CustomerDetail>()).CreateMapper();
+            Models.CustomerDetail cust = searchMapper.Map<CustomerDetailModel, Models.CustomerDetail>(model, new Models.CustomerDetail());
             var customers = this.Repository.SearchCustomer(cust).ToList();
-            Mapper.Initialize(x => x.CreateMap<Models.CustomerDetail, CustomerDetailModel>());
+            var resultMapper = new MapperConfiguration(x => x.CreateMap<Models.CustomerDetail, CustomerDetailModel>()).CreateMapper();
             List<CustomerDetailModel> customerDetailmodel = new List<CustomerDetailModel>();
             foreach (var customer in customers)
             {
-                customerDetailmodel.Add(Mapper.Map<Models.CustomerDetail, CustomerDetailModel>(customer, new CustomerDetailModel()));
+                customerDetailmodel.Add(resultMapper.Map<Models.CustomerDetail, CustomerDetailModel>(customer, new CustomerDetailModel()));
             }
             return customerDetailmodel;
         }
@@ -175,14 +173,14 @@ namespace JALRINEX.Business
         /// </summary>
         public ResponseModel SaveClientCustomer(CustomerDetailModel model)
         {
-            Mapper.Initialize(x =>
+            var mapper = new MapperConfiguration(x =>
                 x.CreateMap<CustomerDetailModel, CustomerCleanedAddress>()
                 .ForMember(y => y.CustomerName, y => y.UseValue(AddressCleaner.CleanName(model.CustomerName)))
                 .ForMember(y => y.Address1, y => y.UseValue(AddressCleaner.CleanAddress(model.Address1)))
                 .ForMember(y => y.Address2, y => y.UseValue(!string.IsNullOrWhiteSpace(model.Address2) ? AddressCleaner.CleanAddress(model.Address2) : string.Empty))
-                .ForMember(y => y.Phone, y => y.UseValue(AddressCleaner.CleanPhone(model.Phone))));
+                .ForMember(y => y.Phone, y => y.UseValue(AddressCleaner.CleanPhone(model.Phone)))).CreateMapper();
 
-            var cleanedAddress = Mapper.Map<CustomerDetailModel, CustomerCleanedAddress>(model, new CustomerCleanedAddress());
+            var cleanedAddress = mapper.Map<CustomerDetailModel, CustomerCleanedAddress>(model, new CustomerCleanedAddress());
             ResponseModel responseModel = new ResponseModel();
             var customerDetail = CleanedAddressRepository.GetCustomerbyPhone(cleanedAddress.Phone);
             // The all-fives placeholder phone is excluded from phone matching, so those customers
@@ -258,9 +256,9 @@ namespace JALRINEX.Business
         /// </summary>
         private ResponseModel CreateCustomer(CustomerDetailModel model, int type)
         {
-            Mapper.Initialize(x => x.CreateMap<CustomerDetailModel, Models.CustomerDetail>()
-            .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now)));
-            var customerModel = Mapper.Map<CustomerDetailModel, Models.CustomerDetail>(model, new Models.CustomerDetail());
+            var customerMapper = new MapperConfiguration(x => x.CreateMap<CustomerDetailModel, Models.CustomerDetail>()
+            .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
+            var customerModel = customerMapper.Map<CustomerDetailModel, Models.CustomerDetail>(model, new Models.CustomerDetail());
             var customerContact = new CustomerContact { ContactName = model.ContactName, Email = model.Email, CreatedOn = DateTimeOffset.Now, CreatedBy = model.CreatedBy, IsActive = true };
             var customerBillingInfolist = new List<CustomerBillingInfo>() {
             new CustomerBillingInfo {IsMasterCustAddress=true,Address1=customerModel.Address1,Address2=customerModel.Address2,SuiteNo=customerModel.SuiteNo,Country=customerModel.Country,City=customerModel.City,State=customerModel.State,Zip=customerModel.Zip,
@@ -309,13 +307,13 @@ namespace JALRINEX.Business
                 modelType = 1;
             }
 
-            Mapper.Initialize(x =>
+            var addressMapper = new MapperConfiguration(x =>
                 x.CreateMap<Models.CustomerDetail, CustomerCleanedAddress>()
                 .ForMember(y => y.CustomerName, y => y.UseValue(AddressCleaner.CleanName(customerModel.CustomerName)))
                 .ForMember(y => y.Address1, y => y.UseValue(AddressCleaner.CleanAddress(customerModel.Address1)))
                 .ForMember(y => y.Address2, y => y.UseValue(customerModel.Address2 != null ? AddressCleaner.CleanAddress(customerModel.Address2) : null))
-                .ForMember(y => y.Phone, y => y.UseValue(AddressCleaner.CleanPhone(customerModel.Phone))));
-            var cleanedAddress = Mapper.Map<Models.CustomerDetail, CustomerCleanedAddress>(customerModel, new CustomerCleanedAddress());
+                .ForMember(y => y.Phone, y => y.UseValue(AddressCleaner.CleanPhone(customerModel.Phone)))).CreateMapper();
+            var cleanedAddress = addressMapper.Map<Models.CustomerDetail, CustomerCleanedAddress>(customerModel, new CustomerCleanedAddress());
             customerModel.CustomerCleanedAddresses.Add(cleanedAddress);
             // The contact is saved together with the customer in a single repository call.
             var customerId = this.Repository.Save(customerModel, customerContact);

@@ -1,5 +1,6 @@
 namespace JALRINEX.Business
 {
+    using AutoMapper;
     using JALRINEX.Models;
     using JALRINEX.Repository;
     using System;
@@ -62,13 +63,13 @@ namespace JALRINEX.Business
             // customer.
             JALRINEX.Models.Order order = OrderRep.GetById(model.Id);
             OrderRep = new OrderRepository();
-            // Mapper.Initialize replaces the static AutoMapper configuration for the whole process
-            // and runs again on every call.
-            Mapper.Initialize(cfg =>
+            // A local AutoMapper configuration is built on every call, so no other maps are
+            // touched.
+            var mapper = new MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<JALRINEX.Models.Order, OrderDetailModel>(); // Mapping for Entity to View Model
-            });
-            var objOrder = Mapper.Map<JALRINEX.Models.Order, OrderDetailModel>(order, new OrderDetailModel());
+            }).CreateMapper();
+            var objOrder = mapper.Map<JALRINEX.Models.Order, OrderDetailModel>(order, new OrderDetailModel());
             OrderSubmissionModel orderModel = new OrderSubmissionModel();
             List<OrderDetailModel> NewOrderList = new List<OrderDetailModel>();
             NewOrderList.Add(objOrder);

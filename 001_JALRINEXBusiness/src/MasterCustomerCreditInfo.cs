@@ -33,9 +33,9 @@ namespace JALRINEX.Business
             // CreatedOn and ModifiedOn are both set to the current time on every update.
             info.CreatedOn = DateTimeOffset.Now;
            
-            Mapper.Initialize(x => x.CreateMap<MasterCustomerCreditInformationModel, JALRINEX.Models.CustomerCreditInsurance>()
-                .ForMember(y => y.ModifiedOn, y => y.UseValue(DateTimeOffset.Now)));
-            var creditinfo = Mapper.Map<MasterCustomerCreditInformationModel, JALRINEX.Models.CustomerCreditInsurance>(info, new JALRINEX.Models.CustomerCreditInsurance());
+            var mapper = new MapperConfiguration(x => x.CreateMap<MasterCustomerCreditInformationModel, JALRINEX.Models.CustomerCreditInsurance>()
+                .ForMember(y => y.ModifiedOn, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
+            var creditinfo = mapper.Map<MasterCustomerCreditInformationModel, JALRINEX.Models.CustomerCreditInsurance>(info, new JALRINEX.Models.CustomerCreditInsurance());
 
             //Save Audit Trail
             string strHostName = Dns.GetHostName();

@@ -23,14 +23,14 @@ namespace JALRINEX.Business
         public ResponseModel AddNotesForCustomer(MasterCustomerNotesModel note)
         {
             ResponseModel result = null;
-            // The global AutoMapper configuration is rebuilt on every call, which replaces any
-            // maps registered elsewhere.
-            Mapper.Initialize(x =>
+            // A local AutoMapper configuration is built on every call, so no maps registered
+            // elsewhere are touched.
+            var mapper = new MapperConfiguration(x =>
             {
                 x.CreateMap<MasterCustomerNotesModel, CustomerNote>()
                 .ForMember(y => y.ActionDate, y => y.UseValue(DateTimeOffset.Now));
-            });
-            CustomerNote customerNoteModel = Mapper.Map<MasterCustomerNotesModel, CustomerNote>(note, new CustomerNote());
+            }).CreateMapper();
+            CustomerNote customerNoteModel = mapper.Map<MasterCustomerNotesModel, CustomerNote>(note, new CustomerNote());
             // A nonzero return from Save counts as success, and zero is reported as a failure. Id
             // is 0 in both responses, so the caller learns only the status.
             if (Repository.Save(customerNoteModel) != 0)

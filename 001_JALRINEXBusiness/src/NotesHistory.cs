@@ -22,17 +22,17 @@ namespace JALRINEX.Business
             ResponseModel response = new ResponseModel();
             try
             {
-                // Mapper.Initialize resets AutoMapper's static configuration process-wide on every
-                // call, so this replaces any other maps set up through the static Mapper.
-                Mapper.Initialize(x =>
+                // A local AutoMapper configuration is built on every call, so no other maps are
+                // touched.
+                var mapper = new MapperConfiguration(x =>
                 {
                     // UseValue is evaluated once when the map is built. It is correct here only
                     // because the map is rebuilt on every save.
                     x.CreateMap<NotesHistoryModel, JALRINEX.Models.NotesHistory>()
                      .ForMember(y => y.CreatedOn, opt => opt.UseValue(System.DateTimeOffset.Now));
-                 });
+                 }).CreateMapper();
 
-                var notes = Mapper.Map<NotesHistoryModel, JALRINEX.Models.NotesHistory>(note, new JALRINEX.Models.NotesHistory());
+                var notes = mapper.Map<NotesHistoryModel, JALRINEX.Models.NotesHistory>(note, new JALRINEX.Models.NotesHistory());
 
                 if (Repository.Save(notes) > 0)
                 {

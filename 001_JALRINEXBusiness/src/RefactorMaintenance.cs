@@ -16,6 +16,7 @@ using System.Net.Sockets;
 using ServiceStack.Text;
 using System.Security.AccessControl;
 using System.Security.Principal;
+using AutoMapper;
 
 namespace JALRINEX.Business
 {
@@ -180,11 +181,11 @@ namespace JALRINEX.Business
             }
             batchProcess.FileName = fileprocess.FileName; 
             batchProcess.ProcessMessage = fileprocess.FileName == "" ? fileprocess.ErrorMessage : "CreditLine File Update Initiated ";
-            Mapper.Initialize(cfg =>
+            var mapper = new MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<BatchProcessModel, BatchProcess>();
-            });
-            var batchProcessModel = Mapper.Map<BatchProcessModel, BatchProcess>(batchProcess, new BatchProcess());
+            }).CreateMapper();
+            var batchProcessModel = mapper.Map<BatchProcessModel, BatchProcess>(batchProcess, new BatchProcess());
 
             return BatchRepository.Save(batchProcessModel);
         }

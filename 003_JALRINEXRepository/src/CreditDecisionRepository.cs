@@ -22,14 +22,14 @@ namespace JALRINEX.Repository
         /// </summary>
         public void Save(CreditDecisionModel creditDecision, IUnitOfWork uow)
         {
-            // Mapper.Initialize replaces the static AutoMapper configuration on every call and
-            // affects other users of Mapper.
-            Mapper.Initialize(x =>
+            // A local AutoMapper configuration is built on every call and does not affect other
+            // users of AutoMapper.
+            var mapper = new MapperConfiguration(x =>
             {
                 x.CreateMap<BatchProcessModel, BatchProcess>();
-            });
+            }).CreateMapper();
 
-            BatchProcess batch = Mapper.Map<BatchProcessModel, BatchProcess>(creditDecision.batchProcess, new BatchProcess());
+            BatchProcess batch = mapper.Map<BatchProcessModel, BatchProcess>(creditDecision.batchProcess, new BatchProcess());
             batchProcessRepository = new BatchProcessRepository();
 
             int batchId = batchProcessRepository.Save(batch);

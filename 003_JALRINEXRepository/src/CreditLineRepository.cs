@@ -25,12 +25,12 @@ namespace JALRINEX.Repository
 
             using (var uow = new UnitOfWork(Entities as JALRINEXEntities))
             {
-                // Mapper.Initialize resets the static AutoMapper configuration on every call.
-                Mapper.Initialize(x =>
+                // A local AutoMapper configuration is built on every call.
+                var mapper = new MapperConfiguration(x =>
                 {
                     x.CreateMap<BatchProcessModel, BatchProcess>();
-                });
-                BatchProcess batch = Mapper.Map<BatchProcessModel, BatchProcess>(creditLineChanges.batchProcess, new BatchProcess());
+                }).CreateMapper();
+                BatchProcess batch = mapper.Map<BatchProcessModel, BatchProcess>(creditLineChanges.batchProcess, new BatchProcess());
                 batchProcessRepository = new BatchProcessRepository();
                 // The batch id must exist before the records, because each record is stamped with
                 // it.

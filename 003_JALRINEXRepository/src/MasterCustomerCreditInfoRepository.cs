@@ -158,9 +158,9 @@ namespace JALRINEX.Repository
                 // commit together or not at all.
                 using (TransactionScopeUnitOfWork unitOfWork = new TransactionScopeUnitOfWork(System.Transactions.IsolationLevel.Serializable))
                 {
-                    // Mapper.Initialize resets the global AutoMapper configuration on every call,
-                    // replacing any maps set elsewhere.
-                    Mapper.Initialize(x =>
+                    // A local AutoMapper configuration is built on every call, so no maps set
+                    // elsewhere are replaced.
+                    var mapper = new MapperConfiguration(x =>
                     {
                         x.CreateMap<MasterCustomerCreditInformationModel, CustomerCreditInsurance>()
                             .ForMember(y => y.ModifiedOn, y =>
@@ -169,7 +169,7 @@ namespace JALRINEX.Repository
                                 // this call, so ModifiedOn gets the current time.
                                 y.UseValue(DateTimeOffset.Now);
                             });
-                    });
+                    }).CreateMapper();
 
                     var dbCustomerCredit = new CustomerCreditInsurance();
                     dbCustomerCredit = (from x in Entities.Set<CustomerCreditInsurance>()
@@ -180,11 +180,11 @@ namespace JALRINEX.Repository
                     {
                         // A missing row is mapped onto a fresh entity, and the Save below then
                         // inserts it when its Id is zero.
-                        dbCustomerCredit = Mapper.Map<MasterCustomerCreditInformationModel, CustomerCreditInsurance>(cr,
+                        dbCustomerCredit = mapper.Map<MasterCustomerCreditInformationModel, CustomerCreditInsurance>(cr,
                             new CustomerCreditInsurance());
                     } else
                     {
-                        dbCustomerCredit = Mapper.Map<MasterCustomerCreditInformationModel, CustomerCreditInsurance>(cr,
+                        dbCustomerCredit = mapper.Map<MasterCustomerCreditInformationModel, CustomerCreditInsurance>(cr,
                             dbCustomerCredit);
                     }
                     dbCustomerCredit.CreatedOn = DateTimeOffset.Now;

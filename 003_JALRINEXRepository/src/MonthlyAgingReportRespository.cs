@@ -430,7 +430,8 @@ namespace JALRINEX.Repository
         {
             var participantInterestStatement = Entities.Set<ParticipantInterestStatementReport>()
                                 .Where(x => x.ParticipantId == model.ParticipantId && x.InterestDate >= model.StartDate && x.InterestDate <= model.EndDate).ToList();
-            var returnRecord = Mapper.Map<IEnumerable<ParticipantInterestStatementReport>, IEnumerable<Models.ParticipantInterestStatementListModel>>(participantInterestStatement);
+            var mapper = new MapperConfiguration(x => x.CreateMap<ParticipantInterestStatementReport, Models.ParticipantInterestStatementListModel>()).CreateMapper();
+            var returnRecord = mapper.Map<IEnumerable<ParticipantInterestStatementReport>, IEnumerable<Models.ParticipantInterestStatementListModel>>(participantInterestStatement);
             // An empty result returns at once, before Min is called, because Min throws on an
             // empty sequence.
             if (!returnRecord.Any())

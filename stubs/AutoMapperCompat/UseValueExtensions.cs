@@ -1,6 +1,6 @@
 // Stand-in for what AutoMapper 8 dropped: the member option UseValue(value) of AutoMapper before 8.
 // Written from the project's calls (ForMember(d => d.X, o => o.UseValue(v)), also UseValue(null)).
-// It sits in the global namespace because some callers (ClientOrder.cs) have no `using AutoMapper;`.
+// It sits in the global namespace, so a caller needs no using of its own for it.
 // The value is taken when the map is configured, as UseValue did, and handed to MapFrom.
 using AutoMapper;
 
