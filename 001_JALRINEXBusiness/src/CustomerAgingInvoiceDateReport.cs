@@ -35,7 +35,7 @@ namespace JALRINEX.Business
             // The path is joined to the name as given, so it must end with a separator. The stamp
             // uses a 12-hour clock with no AM/PM, so exports twelve hours apart, or in the same
             // second, produce the same name, and FileMode.Create overwrites the older file.
-            var fullname = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var fullname = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (var memoryStream = new System.IO.MemoryStream())
             {
