@@ -21,6 +21,7 @@ namespace JALRINEX.Business
         {
            var doc= new JALRINEX.Models.Document()
             {
+                Id = DocumentModel.Id,
                 FileName = DocumentModel.FileName,
                 DocumentTypeId = DocumentModel.DocumentTypeId,
                 DocumentTypeValue = DocumentModel.DocumentTypeValue,

@@ -245,7 +245,7 @@ namespace JALRINEX.Tests
             Assert.DoesNotContain("{{", mail.HtmlBody);
         }
 
-        /// <summary>Job 122: a document saved from a data URL is read back, listed under its type and deleted; bad base64 is refused.</summary>
+        /// <summary>Job 122: a document saved from a data URL is read back, listed under its type, updated in place and deleted; bad base64 is refused.</summary>
         [Fact]
         public void Job122_DocumentStoreSavesListsReadsAndDeletes()
         {
@@ -261,6 +261,13 @@ namespace JALRINEX.Tests
             Assert.Equal("contract.pdf", read.FileName);
             Assert.Equal(bytes, read.FileData);
             Assert.Equal(new[] { saved.Id }, TestEnvironment.Get<IDocument>().GetDocumentList(owner, (int)GlobalEnums.DocumentType.ClientDocument).Select(d => d.Id).ToArray());
+            // Saved again under its id, the document is updated in place, not added a second time.
+            Assert.Equal("Document Updated!...", TestEnvironment.Get<IDocument>().Save(new DocumentModel
+            {
+                Id = saved.Id, DocumentTypeId = (int)GlobalEnums.DocumentType.ClientDocument, DocumentTypeValue = owner, Description = "contract",
+                FileName = "contract-2.pdf", FileDataString = Convert.ToBase64String(bytes), CreatedBy = User
+            }).Message);
+            Assert.Equal(new[] { "contract-2.pdf" }, TestEnvironment.Get<IDocument>().GetDocumentList(owner, (int)GlobalEnums.DocumentType.ClientDocument).Select(d => d.FileName).ToArray());
             TestEnvironment.Get<IDocument>().Delete(new DeleteBaseModel { Ids = new[] { saved.Id }, DeletedBy = User });
             Assert.Empty(TestEnvironment.Get<IDocument>().GetDocumentList(owner, (int)GlobalEnums.DocumentType.ClientDocument));
             Assert.Throws<FormatException>(() => TestEnvironment.Get<IDocument>().Save(new DocumentModel { FileName = "x", FileDataString = "not base64!", CreatedBy = User }));
