@@ -327,7 +327,7 @@ namespace JALRINEX.Business
             
             // The path is joined without a separator, so it must end with one. The time stamp goes
             // down to the second.
-            var outputfilePath = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var outputfilePath = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (System.IO.MemoryStream myMemoryStream = new System.IO.MemoryStream())
             {
                 // The workbook is saved to memory first and then copied to disk. FileMode.Create
