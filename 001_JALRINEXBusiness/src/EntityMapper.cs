@@ -23,7 +23,7 @@ namespace JALRINEX.Business
 
         internal static UserLiteModel Map(User user)
         {
-            // The stored password is copied into the screen model exactly as it is stored.
+            // The stored password is not copied into the screen model.
             return user == null ? null : new UserLiteModel
             {
                 Id = user.Id,
@@ -31,7 +31,7 @@ namespace JALRINEX.Business
                 Email = user.Email,
                 Phone = user.Phone,
                 UserName = user.LoginName,
-                Password = user.Password,
+                Password = null,
                 Extn = user.Extn
             };
         }

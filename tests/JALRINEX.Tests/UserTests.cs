@@ -123,7 +123,7 @@ namespace JALRINEX.Tests
             UserLiteModel edited = Get<IUserAuthority>().GetUserDetail(user.Id);
             Assert.Equal(user.Name + " C", edited.Name);
             Assert.Equal("777", edited.Phone);
-            Assert.Equal(password, edited.Password);
+            Assert.Null(edited.Password);
 
             Get<IUserAuthority>().deleteUserList(new DeleteBaseModel { Ids = new[] { user.Id } });
             Assert.DoesNotContain(Get<IUserAuthority>().GetUsersForLookup(), l => l.value == user.Id.ToString());
