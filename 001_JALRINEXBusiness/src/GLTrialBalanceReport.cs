@@ -75,10 +75,9 @@ namespace JALRINEX.Business
 
         public void FormatNumeriColumns(IXLWorksheet Worksheet, DataSet ds)
         {
-            // The total row's position comes from configuration, not from the data. If the number
-            // of ledger rows changes, the formulas miss rows or overwrite data, and a missing
-            // setting makes int.Parse throw.
-            int TOTAL_ROW_NUM = int.Parse(ConfigurationManager.AppSettings["GLTrialBalanceReportTotalRowNum"]);
+            // The total row's position comes from configuration, moved down when the ledger rows
+            // would reach it, and a missing setting makes int.Parse throw.
+            int TOTAL_ROW_NUM = Math.Max(int.Parse(ConfigurationManager.AppSettings["GLTrialBalanceReportTotalRowNum"]), ds.Tables[0].Rows.Count + 3);
             // The sum stops two rows above the total row, e.g. a setting of 50 sums E2:E48.
             int lastRow = TOTAL_ROW_NUM - 2;
 
