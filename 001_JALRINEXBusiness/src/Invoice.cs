@@ -32,16 +32,16 @@ namespace JALRINEX.Business
                     Status = 0
                 };
             }
-            // Mapper.Initialize resets the static AutoMapper configuration on every call. This
-            // invoice's values are baked into the map through UseValue.
-            Mapper.Initialize(x => x.CreateMap<InvoiceModel, JALRINEX.Models.Invoice>()
+            // A local AutoMapper configuration is built on every call. This invoice's values are
+            // baked into the map through UseValue.
+            var config = new MapperConfiguration(x => x.CreateMap<InvoiceModel, JALRINEX.Models.Invoice>()
                   .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                   .ForMember(y => y.IsActive, y => y.UseValue(true))
                   .ForMember(y => y.InvoiceDueDate, y => y.UseValue(inv.DueDate))
                   .ForMember(y => y.TermsId, y => y.UseValue(inv.TermId))
                    .ForMember(y => y.InEligibleId, y => y.UseValue(inv.InEligiblityId))
                   .ForMember(y => y.PONumber, y => y.UseValue(inv.PONumber == "Not Provided" ? inv.PONumberCustom : inv.PONumber)));
-            var invoice = Mapper.Map<InvoiceModel, JALRINEX.Models.Invoice>(inv, new JALRINEX.Models.Invoice());
+            var invoice = config.CreateMapper().Map<InvoiceModel, JALRINEX.Models.Invoice>(inv, new JALRINEX.Models.Invoice());
             // Ineligible invoices get the current time as their ineligibility date. Eligible
             // invoices have both ineligibility fields cleared, which overrides the mapped
             // InEligibleId.
