@@ -10,6 +10,8 @@ namespace JALRINEX.Business
     {
         IMasterCustomerContactsRepository Repository;
 
+        private static readonly IMapper ContactMapper = new MapperConfiguration(x => x.CreateMap<MasterCustomerContactsModel, JALRINEX.Models.CustomerContact>()).CreateMapper();
+
         public MasterCustomerContacts(IMasterCustomerContactsRepository repo)
         {
             this.Repository = repo;
@@ -26,9 +28,8 @@ namespace JALRINEX.Business
             contact.IsActive = true;
             contact.CreatedOn = DateTimeOffset.Now;
 
-            // This call resets the static AutoMapper configuration on every save.
-            Mapper.Initialize(x => x.CreateMap<MasterCustomerContactsModel, JALRINEX.Models.CustomerContact>());
-            var cc = Mapper.Map<MasterCustomerContactsModel, CustomerContact>(contact, new JALRINEX.Models.CustomerContact());
+            // This class uses its own AutoMapper configuration, built once.
+            var cc = ContactMapper.Map<MasterCustomerContactsModel, CustomerContact>(contact, new JALRINEX.Models.CustomerContact());
             res = this.Repository.Save(cc);
 
             // -1 from the repository means failure. Id 0 means an add and a positive Id means an
