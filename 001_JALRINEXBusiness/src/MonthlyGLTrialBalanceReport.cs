@@ -68,11 +68,11 @@ namespace JALRINEX.Business
 
         /// <summary>
         /// The total row number is read from config; a missing or non-numeric setting throws. It
-        /// does not depend on the number of data rows.
+        /// is moved down when the data rows would otherwise reach the gap row or the total row.
         /// </summary>
         public void FormatNumeriColumns(IXLWorksheet Worksheet, DataSet ds)
         {
-            var totalrow = int.Parse(ConfigurationManager.AppSettings["MonthlyGLTrialBalanceReportTotalRowNum"]);
+            var totalrow = Math.Max(int.Parse(ConfigurationManager.AppSettings["MonthlyGLTrialBalanceReportTotalRowNum"]), ds.Tables[0].Rows.Count + 3);
             // The SUM stops two rows above the total row, e.g. a total row of 50 sums D2:D48,
             // leaving a gap row out of the range.
             var stoprow = totalrow - 2;
