@@ -90,7 +90,7 @@ namespace JALRINEX.Business
                 // Example: 2,000 already approved plus a 500 order gives 2,500, which is stored
                 // when the order succeeds.
                 decimal ApprovedOrder = (decimal)(orderDecision.ApprovedOrders + orderdet.OrderAmount);
-                decimal RemainingClientLimit = (decimal)(ApprovedOrder + orderDecision.RefactorClientLimit + orderDecision.OutStandingAR);
+                decimal RemainingClientLimit = (decimal)(orderDecision.RefactorClientLimit - ApprovedOrder - orderDecision.OutStandingAR);
 
                 OrderDecisionBasedOnRelationship(orderdet, orderDecision, CustRepository, lineType, ApprovedOrder, RemainingClientLimit);
 
@@ -106,7 +106,7 @@ namespace JALRINEX.Business
                     // For ineligible, declined or pending-for-credit codes the order amount is
                     // left out, so the stored approved total stays at the prior value.
                     ApprovedOrder = (decimal)(orderDecision.ApprovedOrders + Convert.ToDecimal(0));
-                    RemainingClientLimit = (decimal)(ApprovedOrder + orderDecision.RefactorClientLimit + orderDecision.OutStandingAR);
+                    RemainingClientLimit = (decimal)(orderDecision.RefactorClientLimit - ApprovedOrder - orderDecision.OutStandingAR);
                     CustRepository.Update(orderdet.ClientId, orderdet.CustomerId, ApprovedOrder, RemainingClientLimit);
                 }
                 else if (!(lineType == "Y" || lineType == "X" || lineType == "Z"))

@@ -153,6 +153,9 @@ namespace JALRINEX.Tests
             Assert.Equal(3000m, first.ApprovedAmount);
             Assert.Equal((int)GlobalEnums.ReasonCode.PENDING, second.ReasonCodeId);
             Assert.Null(second.ApprovedAmount);
+            // What the client limit leaves after the approved 3000 (no AR yet): 5000 - 3000.
+            int linkId = Db(db => db.Set<CustomerClientRelationship>().Single(x => x.ClientId == clientId && x.CustomerId == customer.Id).Id);
+            Assert.Equal(2000m, Db(db => db.Set<CustomerClientCreditInsurance>().Single(x => x.CustomerClientId == linkId).RemainingClientLimit));
         }
 
         [Fact]
