@@ -49,9 +49,13 @@ namespace JALRINEX.Business
 
         public ResponseModel ApproveParticipantFundingI(ApprovalModel model)
         {
-            // The email goes out whatever Status the approval returns; the client-side version
-            // checks Status first.
+            // The email goes out only when the approval returns a non-zero Status, as the
+            // client-side version checks first.
             var response = Repository.FundingApprovalI(model);
+            if (response.Status == 0)
+            {
+                return response;
+            }
             var fundingEmailModels = GetClientEmail(model.Ids);
 
             EmailServices emailServices = new EmailServices();
