@@ -69,38 +69,37 @@ namespace JALRINEX.Business
         {
             var setup = new ParticipantMaintenanceSetupModel();
 
-            // Mapper.Initialize replaces the whole static configuration on every call, so each
-            // branch below must initialize again before its own Map, and the maps here must be
-            // used before the next Initialize.
-            Mapper.Initialize(x => x.CreateMap<ParticipantMaintenanceModel, global::JALRINEX.Models.ParticipantMaintenance>()
+            // Each call builds its own mapper configuration, so each branch below creates its
+            // own mapper before its own Map.
+            IMapper mapper = new MapperConfiguration(x => x.CreateMap<ParticipantMaintenanceModel, global::JALRINEX.Models.ParticipantMaintenance>()
              .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
-             .ForMember(y => y.TransactionNo, y => y.UseValue(this.Repository.GetTransactionNo(model.ClientId))));
+             .ForMember(y => y.TransactionNo, y => y.UseValue(this.Repository.GetTransactionNo(model.ClientId)))).CreateMapper();
 
-            var ParticipantMaintenance = Mapper.Map<ParticipantMaintenanceModel, global::JALRINEX.Models.ParticipantMaintenance>(model, new global::JALRINEX.Models.ParticipantMaintenance());
+            var ParticipantMaintenance = mapper.Map<ParticipantMaintenanceModel, global::JALRINEX.Models.ParticipantMaintenance>(model, new global::JALRINEX.Models.ParticipantMaintenance());
 
             // Funding: the child record is tagged with workflow rule 22 and the caller's
             // CreatedBy.
             if (model.ParticipantMaintenanceTypeId == 1)
             {
-                Mapper.Initialize(x => x.CreateMap<ParticipantFundingModel, global::JALRINEX.Models.ParticipantFunding>()
+                mapper = new MapperConfiguration(x => x.CreateMap<ParticipantFundingModel, global::JALRINEX.Models.ParticipantFunding>()
                                 .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                                 .ForMember(y => y.WorkFlowRuleId, y => y.UseValue(22))
-                                .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now)));
+                                .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
 
-                var ParticipantFunding = Mapper.Map<ParticipantFundingModel, global::JALRINEX.Models.ParticipantFunding>(model.ParticipantFunding, new global::JALRINEX.Models.ParticipantFunding());
+                var ParticipantFunding = mapper.Map<ParticipantFundingModel, global::JALRINEX.Models.ParticipantFunding>(model.ParticipantFunding, new global::JALRINEX.Models.ParticipantFunding());
 
                 ParticipantMaintenance.ParticipantFundings.Add(ParticipantFunding);
                 setup.ParticipantMaintenance = ParticipantMaintenance;
             }
             else if (model.ParticipantMaintenanceTypeId == 2)
             {
-                Mapper.Initialize(x => x.CreateMap<ParticipantCashModel, ParticipantCash>()
+                mapper = new MapperConfiguration(x => x.CreateMap<ParticipantCashModel, ParticipantCash>()
                     .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.IsActive, y => y.UseValue(true))
-                    );
+                    ).CreateMapper();
 
-                var ParticipantCash = Mapper.Map<ParticipantCashModel, global::JALRINEX.Models.ParticipantCash>(model.ParticipantCash, new global::JALRINEX.Models.ParticipantCash());
+                var ParticipantCash = mapper.Map<ParticipantCashModel, global::JALRINEX.Models.ParticipantCash>(model.ParticipantCash, new global::JALRINEX.Models.ParticipantCash());
                 ParticipantMaintenance.ParticipantCashes.Add(ParticipantCash);
                 setup.ParticipantMaintenance = ParticipantMaintenance;
 
@@ -135,24 +134,24 @@ namespace JALRINEX.Business
             }
             else if (model.ParticipantMaintenanceTypeId == 3)
             {
-                Mapper.Initialize(x => x.CreateMap<ParticipantLoanAdjustmentModel, ParticipantLoanAdjustment>()
+                mapper = new MapperConfiguration(x => x.CreateMap<ParticipantLoanAdjustmentModel, ParticipantLoanAdjustment>()
                                 .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
-                                .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now)));
+                                .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
 
-                var ParticipantLoanAdjustment = Mapper.Map<ParticipantLoanAdjustmentModel, global::JALRINEX.Models.ParticipantLoanAdjustment>(model.ParticipantLoanAdjustment, new global::JALRINEX.Models.ParticipantLoanAdjustment());
+                var ParticipantLoanAdjustment = mapper.Map<ParticipantLoanAdjustmentModel, global::JALRINEX.Models.ParticipantLoanAdjustment>(model.ParticipantLoanAdjustment, new global::JALRINEX.Models.ParticipantLoanAdjustment());
 
                 ParticipantMaintenance.ParticipantLoanAdjustments.Add(ParticipantLoanAdjustment);
                 setup.ParticipantMaintenance = ParticipantMaintenance;
             }
             else if (model.ParticipantMaintenanceTypeId == 4)
             {
-                Mapper.Initialize(x => x.CreateMap<ParticipantTransferModel, ParticipantTransfer>()
+                mapper = new MapperConfiguration(x => x.CreateMap<ParticipantTransferModel, ParticipantTransfer>()
                                 .ForMember(y => y.IsActive, y => y.UseValue(true))
                                 .ForMember(y => y.IsApproved, y => y.UseValue(false))
                                 .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
-                                .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now)));
+                                .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
 
-                var ParticipantTransfer = Mapper.Map<ParticipantTransferModel, global::JALRINEX.Models.ParticipantTransfer>(model.ParticipantTransfer, new global::JALRINEX.Models.ParticipantTransfer());
+                var ParticipantTransfer = mapper.Map<ParticipantTransferModel, global::JALRINEX.Models.ParticipantTransfer>(model.ParticipantTransfer, new global::JALRINEX.Models.ParticipantTransfer());
 
                 ParticipantMaintenance.ParticipantTransfers.Add(ParticipantTransfer);
                 setup.ParticipantMaintenance = ParticipantMaintenance;
