@@ -10,6 +10,8 @@ namespace JALRINEX.Business
     {
         public IScreenAccessRepository Repository { get; set; }
 
+        private static readonly IMapper TopMenuMapper = new MapperConfiguration((x) => x.CreateMap<MenuAccessLiteModel, MenuAccessParentModel>()).CreateMapper();
+
         public ScreenAccess(IScreenAccessRepository repository)
         {
             Repository = repository;
@@ -66,8 +68,7 @@ namespace JALRINEX.Business
         public MenuAccessParentModel GetScreenAccessTopListbyUser(int userId)
         {
             var topMenuList = Repository.GetScreenAccessbyUser(userId);
-            Mapper.Initialize((x) => x.CreateMap<MenuAccessLiteModel, MenuAccessParentModel>());
-            var MenuAccessList = Mapper.Map(topMenuList, new MenuAccessParentModel());
+            var MenuAccessList = TopMenuMapper.Map(topMenuList, new MenuAccessParentModel());
             return MenuAccessList;
         }
 
