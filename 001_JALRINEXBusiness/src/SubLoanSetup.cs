@@ -54,10 +54,9 @@ namespace JALRINEX.Business
                         : 0)
                 : subLoanSetup.SubLoanNo;
 
-            // Mapper.Initialize replaces the global AutoMapper configuration on every call. Each
-            // map therefore has to be set up right before its own Map call. UseValue is resolved
+            // Each map gets its own configuration, used for this save only. UseValue is resolved
             // here, so CreatedOn and ParticipantLoanNo are fixed for this save.
-            Mapper.Initialize(x =>
+            var setupMapper = new MapperConfiguration(x =>
             {
                 x.CreateMap<SubLoanSetupModel, Models.SubLoanSetup>()
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
@@ -66,25 +65,25 @@ namespace JALRINEX.Business
                             y.UseValue(subLoanSetup.SubLoanType == (int) GlobalEnums.SubLoanType.Participation
                                 ? this.GetParticipantNo(subLoanSetup.ClientId, subLoanSetup.SubLoanNo)
                                 : string.Empty));
-            });
-            var @new = Mapper.Map<SubLoanSetupModel, Models.SubLoanSetup>(subLoanSetup, new Models.SubLoanSetup());
+            }).CreateMapper();
+            var @new = setupMapper.Map<SubLoanSetupModel, Models.SubLoanSetup>(subLoanSetup, new Models.SubLoanSetup());
 
-            // Replaces the setup map configured above. That map has already been applied to @new,
-            // so it is no longer needed.
-            Mapper.Initialize(x =>
+            // A separate configuration for the schedule dates. The setup map above has already
+            // been applied to @new.
+            var dateMapper = new MapperConfiguration(x =>
             {
                 x.CreateMap<SubLoanSetupDateModel, SubLoanSetupDate>()
                     .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))
                     .ForMember(y => y.SubLoanSetupId, y => y.UseValue(subLoanSetup.Id));
-            });
+            }).CreateMapper();
             if (subLoanSetup.SubLoanInterestDueDate != null)
             {
-                var subLoanSetupDateModel = Mapper.Map<SubLoanSetupDateModel, SubLoanSetupDate>(subLoanSetup.SubLoanInterestDueDate, new SubLoanSetupDate());
+                var subLoanSetupDateModel = dateMapper.Map<SubLoanSetupDateModel, SubLoanSetupDate>(subLoanSetup.SubLoanInterestDueDate, new SubLoanSetupDate());
                 @new.SubLoanSetupDates.Add(subLoanSetupDateModel);
             }
             if (subLoanSetup.SubLoanSetupSettlementDate != null)
             {
-                var subLoanSetupDateModel = Mapper.Map<SubLoanSetupDateModel, SubLoanSetupDate>(subLoanSetup.SubLoanSetupSettlementDate, new SubLoanSetupDate());
+                var subLoanSetupDateModel = dateMapper.Map<SubLoanSetupDateModel, SubLoanSetupDate>(subLoanSetup.SubLoanSetupSettlementDate, new SubLoanSetupDate());
                 @new.SubLoanSetupDates.Add(subLoanSetupDateModel);
             }
             
@@ -154,7 +153,7 @@ namespace JALRINEX.Business
                 MinimumInterestFee = subLoanSetup.MinimumInterestFee,
                 InterestFeeType = subLoanSetup.InterestFeeType,
                 CollateralType = subLoanSetup.CollateralType,
-                ParticipantId = subLoanSetup.ParticipantId.Value,
+                ParticipantId = subLoanSetup.ParticipantId ?? 0,
                 ParticipantLoanTypeId = subLoanSetup.ParticipantLoanTypeId,
                 ParticipantLoanNo = subLoanSetup.ParticipantLoanNo,
                 SettlementDate = subLoanSetup.SettlementDate,
@@ -307,7 +306,7 @@ namespace JALRINEX.Business
                         MinimumInterestFee = subLoanSetup.MinimumInterestFee,
                         InterestFeeType = subLoanSetup.InterestFeeType,
                         CollateralType = subLoanSetup.CollateralType,
-                        ParticipantId = subLoanSetup.ParticipantId.Value,
+                        ParticipantId = subLoanSetup.ParticipantId ?? 0,
                         ParticipantLoanTypeId = subLoanSetup.ParticipantLoanTypeId,
                         ParticipantLoanNo = subLoanSetup.ParticipantLoanNo,
                         InterestCalcDays = subLoanSetup.InterestCalcDays,
