@@ -29,7 +29,7 @@ namespace JALRINEX.Business
 
             var oXLWorkbook = ExportVerificationAnalysisReportDTInExcel(dataSet);
 
-            string strCsvFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string strCsvFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (var stream = new MemoryStream())
             {
                 oXLWorkbook.SaveAs(stream);
