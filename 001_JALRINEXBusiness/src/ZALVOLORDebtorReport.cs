@@ -33,7 +33,7 @@ namespace JALRINEX.Business
 
             // The path needs a trailing separator, and because the 12-hour stamp has no AM/PM,
             // exports twelve hours apart can overwrite each other.
-            var fullname = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var fullname = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (var memoryStream = new System.IO.MemoryStream())
             {
