@@ -19,7 +19,7 @@ namespace JALRINEX.Business
         }
 
         /// <summary>
-        /// Writes the workbook to path + filename + "_" + timestamp + ".xls" and returns that full
+        /// Writes the workbook to path + filename + "_" + timestamp + ".xlsx" and returns that full
         /// path. The path must end with a separator, because nothing is inserted between it and the
         /// name.
         /// </summary>
@@ -42,7 +42,7 @@ namespace JALRINEX.Business
             var wb = ExportDailySalesReportDTInExcel(ds);
             // "hh" is a 12-hour clock with no AM/PM, so exports made 12 hours apart on the same
             // day get the same name, and FileMode.Create overwrites the earlier file.
-            var fileReturn = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var fileReturn = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             //Naming the File.  
             using (MemoryStream memoryStream = new MemoryStream())
             {

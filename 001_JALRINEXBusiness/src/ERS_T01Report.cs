@@ -318,7 +318,7 @@ namespace JALRINEX.Business
             // Uses a 12-hour clock with no AM/PM, so runs at 1:00 and 13:00 give the same name and
             // the later file overwrites the earlier one. The path must end with a separator,
             // because it is joined by plain concatenation.
-            string fullFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string fullFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (var stream = new MemoryStream())
             {

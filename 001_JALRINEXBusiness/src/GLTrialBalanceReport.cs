@@ -38,7 +38,7 @@ namespace JALRINEX.Business
 
             XLWorkbook workbook = ExportGLTrialBalanceReportDTInExcel(ds);
 
-            string fullFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string fullFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (var stream = new MemoryStream())
             {

@@ -40,7 +40,7 @@ namespace JALRINEX.Business
             // Path and name are joined with no separator, so path must end with one. The hh in the
             // time stamp is a 12-hour clock, so runs twelve hours apart can get the same name and
             // the file is overwritten.
-            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (MemoryStream memoryStream = new MemoryStream())
             {
@@ -108,7 +108,7 @@ namespace JALRINEX.Business
             dt.Tables[0].TableName = "Monthly_CustomerAging_Report";
 
             var workbook = ExportMonthlyCustomerAgingReportDTInExcel(dt);
-            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (MemoryStream memoryStream = new MemoryStream())
             {

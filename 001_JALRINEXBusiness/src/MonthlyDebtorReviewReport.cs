@@ -34,7 +34,7 @@ namespace JALRINEX.Business
             // The same naming rules apply as in the other exports: the path needs a trailing
             // separator, and the 12-hour stamp can repeat, which lets one export overwrite
             // another.
-            var fullname = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var fullname = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (var memoryStream = new System.IO.MemoryStream())
             {

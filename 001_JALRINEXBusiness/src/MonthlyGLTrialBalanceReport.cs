@@ -36,7 +36,7 @@ namespace JALRINEX.Business
             dt.Tables[0].TableName = "MonthlyGLTrialBalanceReport";
 
             var workbook = ExportMonthlyGLTrialBalanceReportDTInExcel(dt);
-            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (MemoryStream memoryStream = new MemoryStream())
             {

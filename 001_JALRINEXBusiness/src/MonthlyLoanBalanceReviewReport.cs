@@ -37,7 +37,7 @@ namespace JALRINEX.Business
             var workbook = ExportZALVOLORMonthEndBalanceReportDTInExcel(dt);
             // Same naming as the other exports: path needs a trailing separator, and runs twelve
             // hours apart can overwrite each other.
-            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            var destination = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
 
             using (MemoryStream memoryStream = new MemoryStream())
             {

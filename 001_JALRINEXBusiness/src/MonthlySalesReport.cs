@@ -34,8 +34,8 @@ namespace JALRINEX.Business
 
             // The 12-hour "hh" has no AM/PM marker, so exports made twelve hours apart in the same
             // day get the same name, and FileMode.Create overwrites the earlier one. For example,
-            // 3:05:09 PM on March 7 gives "_03072024-030509.xls".
-            string filePath = path + filename + "_" + System.DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            // 3:05:09 PM on March 7 gives "_03072024-030509.xlsx".
+            string filePath = path + filename + "_" + System.DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (MemoryStream stream = new MemoryStream())
             {
 

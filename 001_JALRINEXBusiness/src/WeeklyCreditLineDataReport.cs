@@ -22,7 +22,7 @@ namespace JALRINEX.Business
         }
         /// <summary>
         /// The path is joined without a separator, so it must end in one. For example "C:\out\"
-        /// plus "Weekly" gives "C:\out\Weekly_03052024-021530.xls". The hh format is a 12-hour
+        /// plus "Weekly" gives "C:\out\Weekly_03052024-021530.xlsx". The hh format is a 12-hour
         /// clock, so runs twelve hours apart in the same second get the same name.
         /// </summary>
         public string ExportWeeklyCreditLineDataReport(string filename, string path)
@@ -35,7 +35,7 @@ namespace JALRINEX.Business
             // The worksheet takes this table name, and the lookup below finds it by the same name.
             ds.Tables[0].TableName = "Weekly_CreditLine_Data";
             XLWorkbook wb = ExportWeeklyCreditLineDataReportDTInExcel(ds);
-            string strfileNameWithFolderPath = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string strfileNameWithFolderPath = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (MemoryStream stream = new MemoryStream())
             {
                 wb.SaveAs(stream);

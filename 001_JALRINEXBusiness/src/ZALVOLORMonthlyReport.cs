@@ -52,7 +52,7 @@ namespace JALRINEX.Business
             // with a separator. The time stamp uses the 12-hour "hh" with no AM/PM marker, so a
             // run at 2 AM and one at 2 PM on the same day produce the same name. FileMode.Create
             // then overwrites the earlier file.
-            string path1 = path + filename + "_" + System.DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string path1 = path + filename + "_" + System.DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (MemoryStream MyMemoryStream = new MemoryStream())
             {
                 // The workbook is saved to memory first and then copied to disk in one write.

@@ -38,7 +38,7 @@ namespace JALRINEX.Business
             // The timestamp in the file name is built with a 12-hour clock and no AM/PM marker, so
             // runs exactly twelve hours apart produce the same name and FileMode.Create overwrites
             // the earlier file.
-            string filepath = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string filepath = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 // The workbook is saved to memory first and then copied into the file on disk.

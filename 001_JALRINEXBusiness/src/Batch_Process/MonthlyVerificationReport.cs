@@ -64,7 +64,7 @@ namespace JALRINEX.Business.Batch_Process
             XLWorkbook wb = ExportMonthlyVerificationReportDTInExcel(ds);
             // The timestamp uses "hh" (12-hour clock) with no AM/PM, so runs twelve hours apart on
             // the same day produce the same name and FileMode.Create overwrites the earlier file.
-            string finalFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xls";
+            string finalFileName = path + filename + "_" + DateTime.Now.ToString("MMddyyyy-hhmmss") + ".xlsx";
             using (var stream = new System.IO.MemoryStream())
             {
                 wb.SaveAs(stream);
