@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace JALRINEX.Models
 {
@@ -71,7 +72,7 @@ namespace JALRINEX.Models
 
 
         /// <summary>
-        /// The totals are strings, so Validate compares them with the check amount as text.
+        /// The totals are strings, so Validate parses them before comparing with the check amount.
         /// </summary>
         [DisplayName("Total Invoice Amount")]
         public string TotalInvoiceAmount { get; set; }
@@ -92,14 +93,21 @@ namespace JALRINEX.Models
         {
             List<ValidationResult> errors = new List<ValidationResult>();
 
-            // This compares text, not numbers. 1000.50m becomes "1000.50" and only matches a total
-            // written the same way. A check amount of exactly 0 skips the check.
-            if (CheckAmount.ToString() != TotalInvoiceAmount && CheckAmount.ToString() != TotalAmountPaid && CheckAmount != 0)
+            // The totals are parsed and compared as numbers. A check amount of exactly 0 skips the check.
+            if (!AmountMatches(CheckAmount, TotalInvoiceAmount) && !AmountMatches(CheckAmount, TotalAmountPaid) && CheckAmount != 0)
             {
                 errors.Add(new ValidationResult("Check Amount should be equal to Invoice Amount"));
             }
 
             return errors;
+        }
+
+        private static bool AmountMatches(decimal? amount, string total)
+        {
+            decimal value;
+            if (!amount.HasValue || string.IsNullOrWhiteSpace(total)) return false;
+            return (decimal.TryParse(total, NumberStyles.Number, CultureInfo.CurrentCulture, out value) && value == amount.Value)
+                || (decimal.TryParse(total, NumberStyles.Number, CultureInfo.InvariantCulture, out value) && value == amount.Value);
         }
     }
 }
