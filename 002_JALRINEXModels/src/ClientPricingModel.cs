@@ -193,9 +193,8 @@ namespace JALRINEX.Models
             {
                 if (this.EffectiveDate != this.EffectiveDateOldValue)
                 {
-                    // Compares month only, not year: with today in March, a new date in March of
-                    // any year passes.
-                    if (this.EffectiveDate.Value.Month != DateTime.Now.Month)
+                    // Compares both month and year against today.
+                    if (this.EffectiveDate.Value.Month != DateTime.Now.Month || this.EffectiveDate.Value.Year != DateTime.Now.Year)
                     {                     
                        results.Add(new ValidationResult("Effective Date Can Be Updated Only In Current Month"));
                     }
