@@ -171,9 +171,9 @@ namespace JALRINEX.Models
             {
                 results.Add(new ValidationResult(("Discount Amount must be equal to " + Decimal.Round(((GrossAmount * DiscountPercent) / GrossAmountInPercent).GetValueOrDefault(), 2, MidpointRounding.AwayFromZero) + " which is " + DiscountPercent + "% of Gross Amount")));
             }
-            // Only flags a net amount above gross; a net below gross minus discount passes. The
+            // Flags a net amount above gross, or one that differs from gross minus discount. The
             // message shows gross minus discount, empty when DiscountAmount is null.
-            if (DiscountPercent > 0 && InvoiceAmount > GrossAmount && (DiscountPercent != null && InvoiceAmount != null && GrossAmount != null))
+            if (DiscountPercent > 0 && (InvoiceAmount > GrossAmount || (DiscountAmount != null && InvoiceAmount != GrossAmount - DiscountAmount)) && (DiscountPercent != null && InvoiceAmount != null && GrossAmount != null))
             {
                 results.Add(new ValidationResult(("Net Amount be equal to " + (GrossAmount - DiscountAmount) + " when Discount % is " + DiscountPercent)));
 
