@@ -104,9 +104,8 @@ namespace JALRINEX.Models
             // Only NonClient customers need a country code.
             if (CustomerType == (int)CustomerTypeEnum.NonClient)
             {
-                // A null CountryCode is not equal to 0, so this check does not fire when no value
-                // was posted; only an explicit 0 fails it.
-                if (CountryCode == 0)
+                // A missing CountryCode (null) and an explicit 0 both fail this check.
+                if (CountryCode == null || CountryCode == 0)
                 {
                     errorMessages.Add(new ValidationResult("Please Enter Country Code"));
                 }
