@@ -18,9 +18,9 @@ namespace JALRINEX.Models
         public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
         {
             List<ValidationResult> errorMessages = new List<ValidationResult>();
-            // Only the client transfer list must contain something; a request with participant
-            // transfers alone fails this check.
-            if (selctedClientTransfers == null || selctedClientTransfers.Count() == 0)
+            // At least one of the client or participant transfer lists must contain something.
+            if ((selctedClientTransfers == null || selctedClientTransfers.Count() == 0)
+                && (selectedParticipantTransfers == null || selectedParticipantTransfers.Count() == 0))
             {
                 errorMessages.Add(new ValidationResult("Please Select atleast One record"));
             }
