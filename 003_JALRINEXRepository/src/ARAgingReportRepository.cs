@@ -145,10 +145,10 @@ namespace JALRINEX.Repository
             {
                 var param1 = (arAgingSearch.AsofDate == null) ? new SqlParameter("AsofDate", "") : new SqlParameter("AsofDate", arAgingSearch.AsofDate);
 
-                // The export checks for the literal text "null", as sent from a query string,
-                // instead of a real null; a real null value is passed through unchanged.
-                var param2 = new SqlParameter("InvoiceNo", arAgingSearch.InvoiceNo == "null" ? "" : arAgingSearch.InvoiceNo);
-                var param3 = new SqlParameter("PONumber", arAgingSearch.PONumber == "null" ? "" : arAgingSearch.PONumber);
+                // The export blanks both a real null and the literal text "null", as sent from a
+                // query string.
+                var param2 = new SqlParameter("InvoiceNo", (arAgingSearch.InvoiceNo == null || arAgingSearch.InvoiceNo == "null") ? "" : arAgingSearch.InvoiceNo);
+                var param3 = new SqlParameter("PONumber", (arAgingSearch.PONumber == null || arAgingSearch.PONumber == "null") ? "" : arAgingSearch.PONumber);
                 var param4 = new SqlParameter("IsEligible", arAgingSearch.Eligibility);
                 var param5 = new SqlParameter("AccExecutive", arAgingSearch.AccountExecutive);
                 // Past due is blanked for null, "0" or the text "null", so all three reach the
