@@ -107,9 +107,14 @@ namespace JALRINEX.Repository
                 bool isNumeric = decimal.TryParse(value, out val);
                 if (isNumeric)
                 {
-                    // Only the old value is normalized. "G29" drops trailing zeros, so a stored
+                    // Both numeric values are normalized. "G29" drops trailing zeros, so a stored
                     // 12.500 becomes "12.5" and compares equal to a new value entered as "12.5".
                     value = val.ToString("G29");
+                }
+                decimal newVal;
+                if (decimal.TryParse(newValue, out newVal))
+                {
+                    newValue = newVal.ToString("G29");
                 }
                 // The comparisons below call Equals on these strings, so both must be non-null
                 // here.
