@@ -27,7 +27,7 @@ namespace JALRINEX.Repository
             {
                 var clientId = new System.Data.SqlClient.SqlParameter("@ClientId", availabilitysearch.ClientId);
                 var subLoanSetupId = new System.Data.SqlClient.SqlParameter("@SubloansetupId", availabilitysearch.SubLoanSetupId);
-                var date = new System.Data.SqlClient.SqlParameter("@Asofdate", availabilitysearch.AsofDate);
+                var date = new System.Data.SqlClient.SqlParameter("@Asofdate", (object)availabilitysearch.AsofDate ?? DBNull.Value);
                 var accountExecutive = new System.Data.SqlClient.SqlParameter("@Accountexecutive", availabilitysearch.AccountExecutive);
                 // ToList reads every row before returning, so the caller gets a complete list.
                 var queryResult = ExecuteStoredProcedure<Models.AvailabilityReportListModel>(
@@ -46,7 +46,7 @@ namespace JALRINEX.Repository
             {
                 var clientId = new System.Data.SqlClient.SqlParameter("@ClientId", availabilitysearch.ClientId);
                 var subLoanSetupId = new System.Data.SqlClient.SqlParameter("@SubloansetupId", availabilitysearch.SubLoanSetupId);
-                var date = new System.Data.SqlClient.SqlParameter("@Asofdate", availabilitysearch.AsofDate);
+                var date = new System.Data.SqlClient.SqlParameter("@Asofdate", (object)availabilitysearch.AsofDate ?? DBNull.Value);
                 var accountExecutive = new System.Data.SqlClient.SqlParameter("@Accountexecutive", availabilitysearch.AccountExecutive);
                 var queryResult = ExecuteStoredProcedure<Models.AvailabilityReportListModel>(
                         "EXEC [JALRINEX_SP_GetAvailabilityReportDetail] @ClientId, @SubloansetupId,@Asofdate,@Accountexecutive", clientId,
