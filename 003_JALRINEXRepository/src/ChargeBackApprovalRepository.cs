@@ -84,7 +84,7 @@ namespace JALRINEX.Repository
 
                                 int subLoanSetupId = 0;
                                 int subLoanSetupTypeId = 0;
-                                if (chargebacks != null && chargebacks.MaintenanceId != 0)
+                                if (chargebacks != null && chargebacks.MaintenanceId != 0 && clientMaintenance != null)
                                 {
                                     subLoanSetupId = clientMaintenance.subLoanId;
                                 }
@@ -127,11 +127,11 @@ namespace JALRINEX.Repository
                                     unitOfWork1.SaveChanges();
                                 }
                             }
-                            SBSuccess.Append("<li> Customer :<b>" + customername + "</b> for Amount = " + chargeBackApproval[count].InvoiceSum.ToString("c") + "</li>");
+                            SBSuccess.Append("<li> Customer :<b>" + System.Net.WebUtility.HtmlEncode(customername) + "</b> for Amount = " + chargeBackApproval[count].InvoiceSum.ToString("c") + "</li>");
                             recordSuccessCount++;
                             continue;
                         }
-                        SBFailure.Append("<li> Customer :<b>" + customername + "</b> for Amount = " + chargeBackApproval[count].InvoiceSum.ToString("c") + "</li>");
+                        SBFailure.Append("<li> Customer :<b>" + System.Net.WebUtility.HtmlEncode(customername) + "</b> for Amount = " + chargeBackApproval[count].InvoiceSum.ToString("c") + "</li>");
                         recordCount++;
                     }
                 }
