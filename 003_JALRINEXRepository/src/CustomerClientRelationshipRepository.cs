@@ -53,14 +53,13 @@ namespace JALRINEX.Repository
 
         public IEnumerable<MasterCustomerLiteModel> GetCustomerClientRelationshipFilteredList(string phone, string searchTerm)
         {
-            // && binds tighter than ||, so IsActive limits only the phone match. A city, state or
-            // zip match returns inactive customers as well.
+            // IsActive limits every match, whether on phone, city, state or zip.
             var result = Entities.Set<CustomerDetail>()
                  .Where(x => x.IsActive == true
-                                && x.Phone.ToLower().Trim().Contains(phone.ToLower().Trim())
+                                && (x.Phone.ToLower().Trim().Contains(phone.ToLower().Trim())
                              || x.City.ToLower().Trim().Contains(searchTerm.ToLower().Trim())
                              || x.State.ToLower().Trim().Contains(searchTerm.ToLower().Trim())
-                             || x.Zip.ToLower().Trim().Contains(searchTerm.ToLower().Trim()))
+                             || x.Zip.ToLower().Trim().Contains(searchTerm.ToLower().Trim())))
                  .Select(customerDet => new MasterCustomerLiteModel()
                  {
                      Id = customerDet.Id,
