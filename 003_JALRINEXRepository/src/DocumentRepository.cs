@@ -57,11 +57,16 @@ namespace JALRINEX.Repository
             {
                 // Always looks only at type 7, whatever DocumentTypeId the argument carries.
                 Document docs = Entities.Set<Document>().Where(d => d.DocumentTypeId == 7 && d.DocumentTypeValue == Document.DocumentTypeValue).FirstOrDefault();
-                // When a row exists the incoming values are not copied onto it, so Update receives
-                // the stored row unchanged.
+                // When a row exists the incoming file data, name and description are copied onto it
+                // before Update.
                 Document.Id = (docs != null) ? docs.Id : 0;
                 if (docs != null)
+                {
+                    docs.FileData = Document.FileData;
+                    docs.FileName = Document.FileName;
+                    docs.Description = Document.Description;
                     Update(docs);
+                }
                 else
                     Create(Document);
                 unitOfWork.SaveChanges();
