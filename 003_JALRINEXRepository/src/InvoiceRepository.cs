@@ -362,7 +362,7 @@ namespace JALRINEX.Repository
                 // counted; a null InvoiceAmount throws inside Sum.
                 decimal ChargeBackSum = Entities.Set<Invoice>()
                     .Where(inv => inv.IsActive == true && inv.ChargeBackId == chrgbackid && invoicesIds.Contains(inv.Id))
-                    .Select(inv => inv.InvoiceAmount).Sum(x => x.Value);
+                    .Select(inv => inv.InvoiceAmount).Sum(x => (decimal?)x.Value) ?? 0M;
                 chargebacks[i].InvoiceSum = ChargeBackSum;
                 if (ChargeBackSum > maxChargeBackAmount)
                 {
