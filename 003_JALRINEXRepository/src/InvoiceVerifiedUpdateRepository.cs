@@ -26,13 +26,12 @@ namespace JALRINEX.Repository
         public void Save(InvoiceVerifiedUpdateModel invoiceverified,IUnitOfWork uow)
         {
             
-            // Mapper.Initialize replaces the static AutoMapper configuration on every call, so any
-            // other maps configured globally are lost after this runs.
-            Mapper.Initialize(x =>
+            // A local AutoMapper configuration is built for this save.
+            var mapperConfig = new MapperConfiguration(x =>
             {
                 x.CreateMap<BatchProcessModel, BatchProcess>();
             });
-            BatchProcess batchProcess = Mapper.Map<BatchProcessModel, BatchProcess>(invoiceverified.batchProcess, new BatchProcess());
+            BatchProcess batchProcess = mapperConfig.CreateMapper().Map<BatchProcessModel, BatchProcess>(invoiceverified.batchProcess, new BatchProcess());
             batchProcessRepository = new BatchProcessRepository();
             int bpId = batchProcessRepository.Save(batchProcess);
             // This commit must precede the bulk insert and status update; an empty invoice list

@@ -380,9 +380,13 @@ namespace JALRINEX.Tests
             string good = PutRemote("aximoutbox", TestEnvironment.Unique("VERIFIEDINVOICE-a") + ".csv",
                 "Client Name,Customer Number,Customer Name,Invoice Number,Invoice Date,Invoice Total,Description",
                 "Client," + customer.CustomerNo + "," + customer.CustomerName + "," + invoiceNo + "," + DateTime.Now.ToString("MM/dd/yyyy") + ",$640.00,Verified by phone");
-            string bad = PutRemote("aximoutbox", TestEnvironment.Unique("VERIFIEDINVOICE-b") + ".csv", "Invoice Number,Shoe Size", invoiceNo + ",42");
             int mailsBefore = TestEnvironment.MailsWith("verification@jalrinex.local").Count;
 
+            // One file a run, a second apart: the batch keys each file on its name up to the last dash and
+            // the current second, so a second such file within the same second is left for the next run.
+            JALRINEX.Batch.Program.BatchProcesses["VerifiedInvoiceUpdate"]();
+            System.Threading.Thread.Sleep(1000);
+            string bad = PutRemote("aximoutbox", TestEnvironment.Unique("VERIFIEDINVOICE-b") + ".csv", "Invoice Number,Shoe Size", invoiceNo + ",42");
             JALRINEX.Batch.Program.BatchProcesses["VerifiedInvoiceUpdate"]();
 
             Assert.False(File.Exists(good));
