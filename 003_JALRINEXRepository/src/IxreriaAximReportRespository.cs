@@ -58,7 +58,7 @@ namespace JALRINEX.Repository {
 				// The query stays deferred and runs when the caller enumerates it. It yields at
 				// most ten active reports, newest id first. The type label is "IXRERIA" for true,
 				// "Axim" for false and empty when the flag is null.
-				IEnumerable<IxreriaAximListModel> data = Entities.Set<IxreriaAximReport>().AsNoTracking().Where(r => r.IsActive == true)
+				IQueryable<IxreriaAximListModel> data = Entities.Set<IxreriaAximReport>().AsNoTracking().Where(r => r.IsActive == true)
 									.OrderByDescending(r=>r.Id)
 									.Select(r => new IxreriaAximListModel
 									{
@@ -67,12 +67,12 @@ namespace JALRINEX.Repository {
 										IsIxreria = r.IsIXRERIA,
 										DocumentType = r.IsIXRERIA == true ? "IXRERIA" : r.IsIXRERIA == false ? "Axim" : "",
 										CreatedOn = r.CreatedOn
-									}).Take(10);
+									});
 
 				// An empty or null document type leaves the list unfiltered.
 				if(!string.IsNullOrEmpty(model.DocumentType))
 				data = data.Where(r => r.DocumentType == model.DocumentType);
-				return data;
+				return data.Take(10);
 			}
 			catch (Exception)
 			{
