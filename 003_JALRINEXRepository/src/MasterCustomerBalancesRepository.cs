@@ -36,10 +36,11 @@ namespace JALRINEX.Repository
                 // when Update and SaveChanges run.
                 using (IUnitOfWork unitOfWork = new UnitOfWork(Entities))
                 {
-                    // Matches on CustomerClientId rather than the row Id; when several rows share
-                    // the client, only the first one found is changed.
+                    // Matches on both CustomerClientId and the row Id, so only the row with the
+                    // supplied insurance id is changed.
                     var tdata = (from x in Entities.Set<CustomerClientCreditInsurance>()
                                  where x.CustomerClientId == cust.CustomerClientId
+                                    && x.Id == cust.CustomerClientCreditInsuranceId
                                  select x).FirstOrDefault();
 
                     // -1 is the failure value for both a missing row and any exception, so callers
@@ -48,8 +49,8 @@ namespace JALRINEX.Repository
                     {
                         return -1;
                     }
-                    // Overwrites the key of a tracked entity with the incoming id; the update
-                    // relies on the two being the same.
+                    // Assigns the incoming id to the key; the lookup above ensures the two are
+                    // the same.
                     tdata.Id = cust.CustomerClientCreditInsuranceId;
                     tdata.CustomerClientId = cust.CustomerClientId;
                     tdata.CreditInsuranceClientLimit = cust.CreditLine;
