@@ -104,11 +104,12 @@ namespace JALRINEX.Repository
                                     var customerCredit = (from c in Entities.Set<CustomerCreditInsurance>()
                                                           where c.CustomerId == cust.ReferenceId
                                                           select c).FirstOrDefault();
-                                    // A new object here is not added to any set, so SaveChanges
-                                    // does not insert it.
+                                    // A new object here is added to the set, so SaveChanges
+                                    // inserts it.
                                     if (customerCredit == null)
                                     {
                                         customerCredit = new CustomerCreditInsurance();
+                                        Entities.Set<CustomerCreditInsurance>().Add(customerCredit);
                                     }
                                     customerCredit.RefactoredCustomerNo = refactorCustomerNo;
                                     customerCredit.CustomerId = cust.ReferenceId ?? 0;
