@@ -107,6 +107,10 @@ namespace JALRINEX.Repository
                         dbData.YearEstablished = cust.YearEstablished == null ? cust.YearEstablished : cust.YearEstablished;
                         dbData.WebSite = cust.Website;
                         result = Save(dbData);
+                        if (result == -1)
+                        {
+                            return result;
+                        }
                     }
                     unitOfWork.SaveChanges();
                 }
