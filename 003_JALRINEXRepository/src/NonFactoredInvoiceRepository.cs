@@ -49,18 +49,18 @@ namespace JALRINEX.Repository
             }
 
             // Paid-date bounds compare dates only and include both ends; either bound may be given
-            // alone. Rows with no PaidDate would throw on .Value once a bound is set.
+            // alone. Rows with no PaidDate are left out once a bound is set.
             if (nonfactor.Paid_FromDate.HasValue && nonfactor.Paid_ToDate.HasValue)
             {
-                factor = factor.Where(x => x.PaidDate.Value.Date >= nonfactor.Paid_FromDate.Value.Date && x.PaidDate.Value.Date <= nonfactor.Paid_ToDate.Value.Date).ToList();
+                factor = factor.Where(x => x.PaidDate.HasValue && x.PaidDate.Value.Date >= nonfactor.Paid_FromDate.Value.Date && x.PaidDate.Value.Date <= nonfactor.Paid_ToDate.Value.Date).ToList();
             }
             else if (nonfactor.Paid_FromDate.HasValue)
             {
-                factor = factor.Where(x => x.PaidDate.Value.Date >= nonfactor.Paid_FromDate.Value.Date).ToList();
+                factor = factor.Where(x => x.PaidDate.HasValue && x.PaidDate.Value.Date >= nonfactor.Paid_FromDate.Value.Date).ToList();
             }
             else if (nonfactor.Paid_ToDate.HasValue)
             {
-                factor = factor.Where(x => x.PaidDate.Value.Date <= nonfactor.Paid_ToDate.Value.Date).ToList();
+                factor = factor.Where(x => x.PaidDate.HasValue && x.PaidDate.Value.Date <= nonfactor.Paid_ToDate.Value.Date).ToList();
             }
 
             return factor;
