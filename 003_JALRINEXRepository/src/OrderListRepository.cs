@@ -264,9 +264,9 @@ namespace JALRINEX.Repository
                     // FirstOrDefault yields null for an id that no longer exists, and the next
                     // line would then throw, so every OrderId in the list must exist.
                     var TobeUpdatedOrder = Entities.Set<Order>().Where(o => o.Id == tobeupdatedOrders.OrderId).FirstOrDefault();
-                    // The deciding user is written to CreatedBy here, not ModifiedBy, and
-                    // ModifiedOn is not touched.
-                    TobeUpdatedOrder.CreatedBy = OrderIds.ModifiedBy;
+                    // The deciding user and time are written to ModifiedBy and ModifiedOn.
+                    TobeUpdatedOrder.ModifiedBy = OrderIds.ModifiedBy;
+                    TobeUpdatedOrder.ModifiedOn = DateTimeOffset.Now;
                     TobeUpdatedOrder.ReasonCodeId = tobeupdatedOrders.ReasonId;
                     TobeUpdatedOrder.DecisionDate = DateTimeOffset.Now;
                     if (approvedReasonCodes != null && approvedReasonCodes.Contains(tobeupdatedOrders.ReasonId))
