@@ -217,7 +217,7 @@ namespace JALRINEX.Repository
                         {
                             FundsEmployed = x.FundsEmployed,
                             EstimatedFees = x.EstimatedFees,
-                            NetOutstanding = x.FundsEmployed - x.EstimatedFees,
+                            NetOutstanding = x.FundsEmployed + x.EstimatedFees,
                         };
                     }).FirstOrDefault(),
                     ParticipantStatusOther = participantStatusList.Where(x => x.SubLoanType == 6)
