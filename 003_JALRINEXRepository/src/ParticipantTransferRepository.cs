@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
+using System.Net;
 using System.Text;
 
 namespace JALRINEX.Repository
@@ -88,14 +89,14 @@ namespace JALRINEX.Repository
                             ids.Add(participanttransferId);
                             // TransferAmount must have a value, or Value throws. "c" formats it
                             // using the current culture's currency.
-                            SuccessString.Append("<li>PARTICIPANT : <b>" + ParticipantName + "</b> FROM : <b>" + FromClient + "</b> TO: " +
-                                ToClient + " for Amount = " + participantTransfer.selectedParticipantTransfers[i].TransferAmount.Value.ToString("c") + "</li>");
+                            SuccessString.Append("<li>PARTICIPANT : <b>" + WebUtility.HtmlEncode(ParticipantName) + "</b> FROM : <b>" + WebUtility.HtmlEncode(FromClient) + "</b> TO: " +
+                                WebUtility.HtmlEncode(ToClient) + " for Amount = " + participantTransfer.selectedParticipantTransfers[i].TransferAmount.Value.ToString("c") + "</li>");
                             successCount++;
                         }
                         else
                         {
-                            ErrorString.Append("<li>PARTICIPANT : <b>" + ParticipantName + "</b> FROM : <b>" + FromClient + "</b> TO: " +
-                               ToClient + " for Amount = " + participantTransfer.selectedParticipantTransfers[i].TransferAmount.Value.ToString("c") + "</li>");
+                            ErrorString.Append("<li>PARTICIPANT : <b>" + WebUtility.HtmlEncode(ParticipantName) + "</b> FROM : <b>" + WebUtility.HtmlEncode(FromClient) + "</b> TO: " +
+                               WebUtility.HtmlEncode(ToClient) + " for Amount = " + participantTransfer.selectedParticipantTransfers[i].TransferAmount.Value.ToString("c") + "</li>");
                             failCount++;
                         }
                     }
