@@ -265,18 +265,18 @@ namespace JALRINEX.Repository
             {
                 // The highest existing number is taken across the client's sub-loans of this type
                 // and the part of the client number from position 9 on, for a matching master loan
-                // type; the comparison is on strings, so "10" sorts below "9".
+                // type; longer numbers rank above shorter ones, so "10" ranks above "9".
                 var subLoanNoMax = Get().Where(x => x.SubLoanType == subLoanTypeId && x.ClientId == clientId)
                                         .Select(y => y.SubLoanNo)
                                         .Union(Entities.Set<MasterClientSetup>().Where(x => x.ClientId == clientId && x.MasterLoanType == subLoanTypeId)
-                                        .Select(y => y.ClientNo.Substring(9))).Max();
+                                        .Select(y => y.ClientNo.Substring(9))).OrderByDescending(s => s.Length).ThenByDescending(s => s).FirstOrDefault();
                 return subLoanNoMax;
             }
             else
             {
-                // Participant loans are numbered per parent sub-loan type; with no matching rows
-                // Max returns null.
-                var subLoanNoMax = Get().Where(x => x.SubLoanType == subLoanTypeId && x.ClientId == clientId && x.ParticipantLoanTypeId == subLoanSetupId).Select(y => y.SubLoanNo).Max();
+                // Participant loans are numbered per parent sub-loan type, longest number first;
+                // with no matching rows the result is null.
+                var subLoanNoMax = Get().Where(x => x.SubLoanType == subLoanTypeId && x.ClientId == clientId && x.ParticipantLoanTypeId == subLoanSetupId).Select(y => y.SubLoanNo).OrderByDescending(s => s.Length).ThenByDescending(s => s).FirstOrDefault();
                 return subLoanNoMax;
             }
 

@@ -269,6 +269,17 @@ namespace JALRINEX.Tests
             AuditTrailListModel rate = TestEnvironment.AuditUpdate(GlobalEnums.AuditHeader.SubLoan_Client, editor, "AdvanceRate");
             Assert.Equal(new[] { 50m, 60m }, new[] { decimal.Parse(rate.OldValue), decimal.Parse(rate.NewValue) });
             Assert.Equal(clientId, rate.ClientId);
+
+            // Numbers are compared as numbers: after "-10" comes "-11", not "-10" again.
+            int last = 0;
+            for (int n = 3; n <= 11; n++)
+            {
+                last = CreateSubLoan(clientId, ClientNo(name), (int)GlobalEnums.SubLoanType.Receivable, approve: false);
+            }
+            using (var db = Db())
+            {
+                Assert.Equal(ClientNo(name).Replace("-1", "-11"), db.Set<SubLoanSetup>().Single(x => x.Id == last).SubLoanNo);
+            }
         }
 
         [Fact]
