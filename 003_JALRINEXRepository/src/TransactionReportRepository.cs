@@ -245,7 +245,7 @@ namespace JALRINEX.Repository
                 // guarantees unless the property is reassigned.
                 var results = (this.Entities as JALRINEXEntities).JALRINEX_SP_ReverseTransaction((int?)data.TransactionId, (int?)data.ModifiedBy, data.ReversalNotes, Param);
                 var list = results.ToList();
-                mess = list == null ? "Error Occurred " : list[0];
+                mess = list.Count == 0 ? "Error Occurred " : list[0];
             }
             return mess;
         }
