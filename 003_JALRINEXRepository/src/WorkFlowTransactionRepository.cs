@@ -49,13 +49,13 @@ namespace JALRINEX.Repository
         }
         /// <summary>
         /// Inserts one transaction per client id, copying the rule, workflow, date and creator
-        /// fields from the passed template; the template itself is never saved. keepcontext is not
+        /// fields from the passed template; the template itself is never saved. keepcontext is
         /// passed to this unit of work.
         /// </summary>
         public void Save(WorkFlowTransaction workFlow, int[] clientIds, bool keepcontext = false)
         {
            
-            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities))
+            using (IUnitOfWork unitOfWork = new UnitOfWork(Entities, keepcontext))
             {
                 foreach (var id in clientIds)
                 {
