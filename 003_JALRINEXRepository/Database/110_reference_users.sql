@@ -1,5 +1,5 @@
--- Users, logins, MFA, screen access and the audit trail (issue 17): the PostgreSQL functions of the procedures
--- these jobs call, and the seed rows their look-ups need. (The reference-data jobs of issue 9 call no procedure.)
+-- Users, logins, MFA, screen access and the audit trail: the PostgreSQL functions of the procedures
+-- these jobs call, and the seed rows their look-ups need. (The reference-data jobs call no procedure.)
 -- Load after 001_schema.sql and 002_seed.sql.
 
 -- MenuList: the menu tree that screen access (ScreenAccessibility.ScreenId = MenuList.Id) grants, one row per

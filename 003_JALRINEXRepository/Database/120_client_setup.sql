@@ -1,4 +1,4 @@
--- Client setup (issue 10): the procedures of the client status, client list and client maintenance jobs as
+-- Client setup: the procedures of the client status, client list and client maintenance jobs as
 -- PostgreSQL functions, written from their callers (ClientStatusRepository, ClientListRepository,
 -- ClientEstimatedFeeRepository) and the ledger the code writes.
 --

@@ -1,4 +1,4 @@
--- Issue 11: customer (debtor) setup, jobs 31-42: the procedures they call, as PostgreSQL functions, and the
+-- Customer (debtor) setup: the procedures its jobs call, as PostgreSQL functions, and the
 -- seed rows they read. Written from the callers (the repositories' EXEC text), the result classes and the tables.
 -- Shared rules used below (the same as the report batches, 180_report_batches.sql):
 --   * an invoice is on the books when its assignment is approved (WorkFlowRule 16 AssignmentApproved), active,

@@ -1,4 +1,4 @@
--- Orders, the credit insurer's (IXRERIA) files and the AXIM files (issue 12): the procedures of
+-- Orders, the credit insurer's (IXRERIA) files and the AXIM files: the procedures of
 -- OrderList, Order (credit-order file), BatchProcess (credit-line changes), the three file imports
 -- (function imports after BulkInsert) and the two aging exports, as PostgreSQL functions.
 

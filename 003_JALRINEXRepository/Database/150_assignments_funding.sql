@@ -1,4 +1,4 @@
--- Assignments, invoices, funding and approvals (issue 13, jobs 49-61): the procedures these jobs
+-- Assignments, invoices, funding and approvals: the procedures these jobs
 -- call, as PostgreSQL functions (parameters in the order the code passes them, columns the result
 -- classes read).
 

@@ -1,4 +1,4 @@
--- Cash, chargeback and participant procedures (issue 14, jobs 62-71), as PostgreSQL functions in schema dbo.
+-- Cash, chargeback and participant procedures, as PostgreSQL functions in schema dbo.
 -- Parameters in the order the code passes them; the result columns are those the result classes read.
 
 -- Participant sub-loan balances shared by the participant procedures below: every active participant

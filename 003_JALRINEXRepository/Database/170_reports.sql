@@ -1,4 +1,4 @@
--- Reports (issues 15 and 16, jobs 72-89): the report procedures as PostgreSQL functions.
+-- Reports: the report procedures as PostgreSQL functions.
 -- Written from their callers (the repositories' EXEC texts and parameter mapping) and result classes.
 --
 -- Shared rules (one place, used by every report below):
@@ -72,7 +72,7 @@ CREATE OR REPLACE FUNCTION dbo.r_inv(p_asof timestamptz) RETURNS SETOF dbo.r_inv
   SELECT * FROM dbo.r_invall(p_asof) r WHERE r.is_open
 $$;
 
--- ========== AR aging (job 72) and invoice-date aging (job 74): ARAgingListModel rows ==========
+-- ========== AR aging and invoice-date aging: ARAgingListModel rows ==========
 CREATE TYPE dbo.r_agingrow AS ("ClientId" int, "CustomerId" int, "InvoiceId" int, "AssignmentId" int, "ClientName" text, "CustomerName" text,
     "InvoiceNo" text, "PONumber" text, "Status" text, "Notes" text, "EligibilityStatus" text, "Current_" numeric,
     "Days_1_30" numeric, "Days_31_60" numeric, "Days_61_90" numeric, "Days_91_120" numeric, "Days_Above120" numeric,
@@ -125,7 +125,7 @@ RETURNS SETOF dbo.r_agingrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_aging
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getinvoicedateagingreportforexport(p_asof timestamptz, p_invno text, p_po text, p_elig int, p_ae int, p_pastdue text, p_customer int, p_client int)
 RETURNS SETOF dbo.r_agingrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_aging('invoice', true, p_asof, p_invno, p_po, p_elig, p_ae, p_pastdue, -1, p_customer, p_client) $$;
 
--- ========== Customer aging (job 73): CustomerAgingListModel; p_level 'customer', 'client' (customer x client), 'invoice' ==========
+-- ========== Customer aging: CustomerAgingListModel; p_level 'customer', 'client' (customer x client), 'invoice' ==========
 -- SurchargeCustomerId: 1 = surcharge customers only, 0 = the others, -1 = all.
 CREATE TYPE dbo.r_custagingrow AS ("ClientId" int, "CustomerId" int, "InvoiceId" int, "ClientName" text, "CustomerName" text,
     "Current_" numeric, "Days_1_30" numeric, "Days_31_60" numeric, "Days_61_90" numeric, "Days_91_120" numeric, "Days_above120" numeric,
@@ -159,7 +159,7 @@ RETURNS SETOF dbo.r_custagingrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_c
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getcustomeragingforexport(p_customer int, p_surcharge int, p_asof timestamptz, p_invno text, p_po text, p_pastdue text, p_recourse int)
 RETURNS SETOF dbo.r_custagingrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_custaging('invoice', p_customer, p_surcharge, p_asof, p_invno, p_po, p_pastdue, p_recourse) $$;
 
--- ========== Transactions (jobs 75-80): the ledger rows with names and running balances ==========
+-- ========== Transactions: the ledger rows with names and running balances ==========
 CREATE TYPE dbo.r_txrow AS (id int, client_id int, client_name text, client_no text, participant_id int, participant_name text,
     subloan_id int, subloan_no text, subloan_type int, type_id int, type_name text, type_value text, assignment_no text,
     tx_date timestamptz, date_reversed timestamptz, collateral numeric, discounts numeric, fees numeric, collected numeric,
@@ -356,7 +356,7 @@ LANGUAGE sql STABLE AS $$
   ORDER BY 1
 $$;
 
--- ========== Loan ledger (job 78): one row per day of the sub-loan's transactions ==========
+-- ========== Loan ledger: one row per day of the sub-loan's transactions ==========
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getloanledgerreport(p_client int, p_subloan int, p_incpart boolean, p_start timestamptz, p_end timestamptz,
     p_subloantype int, p_recourse int)
 RETURNS TABLE("Id" int, "LedgerDate" timestamptz, "Sales" numeric, "CashReceipts" numeric, "Discounts" numeric, "ChargeBackDilutive" numeric,
@@ -377,7 +377,7 @@ LANGUAGE sql STABLE AS $$
   FROM b WHERE p_start IS NULL OR b.day >= p_start::date ORDER BY b.day
 $$;
 
--- ========== Client sub-loan status as of a date (jobs 75, 76, 80, 87) ==========
+-- ========== Client sub-loan status as of a date ==========
 -- Collateral of a receivable sub-loan is its client's open receivables; of any other sub-loan the ledger's collateral.
 -- Loan balance = funds employed from the ledger; availability = net (eligible) collateral x advance rate % - loan balance.
 -- Month-to-date figures run from the first of the as-of month.
@@ -415,7 +415,7 @@ CREATE OR REPLACE FUNCTION dbo.r_status(p_asof timestamptz) RETURNS SETOF dbo.r_
   WHERE s."IsActive"
 $$;
 
--- ========== Availability (job 75): AvailabilityReportListModel; summary per client, detail per sub-loan ==========
+-- ========== Availability: AvailabilityReportListModel; summary per client, detail per sub-loan ==========
 CREATE TYPE dbo.r_availrow AS ("ClientId" int, "ClientName" text, "SubLoanNo" text, "SubLoanSetupId" int, "AccountExecutive" int,
     "Date" timestamptz, "Sales" numeric, "GrossCollections" numeric, "Chargebacks" numeric, "CollateralBalance" numeric,
     "InEligibleCollateral" numeric, "EligibleCollateral" numeric, "AdvanceRate" numeric, "MaximumFundsEmployed" numeric,
@@ -437,7 +437,7 @@ RETURNS SETOF dbo.r_availrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_avail
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getavailabilityreportdetail(p_client int, p_subloan int, p_asof timestamptz, p_ae int)
 RETURNS SETOF dbo.r_availrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_avail(true, p_client, p_subloan, p_asof, p_ae) $$;
 
--- ========== Management dashboard (job 76): one row per sub-loan; ClientAgingSummaryModel per client ==========
+-- ========== Management dashboard: one row per sub-loan; ClientAgingSummaryModel per client ==========
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getmanagementdashboard(p_asof timestamptz)
 RETURNS TABLE("ClientId" int, "ParticipantId" int, "AccountExeId" int, "LoanTypeId" int, "Recourse" int, "ClientName" text,
     "ParticipantName" text, "LoanType" text, "CreditLimit" numeric, "GrossCollateral" numeric, "Ineligibles" numeric,
@@ -465,7 +465,7 @@ LANGUAGE sql STABLE AS $$
   FROM dbo.r_inv(p_asof) r WHERE coalesce(p_client, 0) <= 0 OR r.client_id = p_client GROUP BY r.client_id
 $$;
 
--- ========== ERS T01 (job 79): the transactions of the day (IsDailyClientReport) or of the month to that day ==========
+-- ========== ERS T01: the transactions of the day (IsDailyClientReport) or of the month to that day ==========
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_geters_t01report(p_start timestamptz, p_daily boolean)
 RETURNS TABLE("Id" int, "TransactionDate" timestamptz, "ClientNo" text, "ClientName" text, "ParticipantName" text, "SubLoanNo" text,
     "Type" text, "TransactionTypeValue" text, "CollateralAmount" numeric, "Discount" numeric, "Fees" numeric, "CollectedAmount" numeric,
@@ -491,7 +491,7 @@ LANGUAGE sql STABLE AS $$
   FROM dbo.jalrinex_sp_geters_t01report(p_start, p_daily) r
 $$;
 
--- ========== ERS C01 (job 80): each sub-loan's status with its open invoices (receivable sub-loans), aged by due date ==========
+-- ========== ERS C01: each sub-loan's status with its open invoices (receivable sub-loans), aged by due date ==========
 CREATE TYPE dbo.r_c01row AS ("ClientId" int, "ParticipantId" int, "AccountExeId" int, "LoanTypeId" int, "Recourse" int, "ClientName" text,
     "ClientNo" text, "ParticipantName" text, "LoanType" text, "SubLoanSetupId" int, "SubLoanNo" text, "CreditLimit" numeric,
     "GrossCollateral" numeric, "Ineligibles" numeric, "IneligiblePercent" numeric, "NetCollateral" numeric, "LoanBalance" numeric,
@@ -542,7 +542,7 @@ LANGUAGE sql STABLE AS $$
   FROM dbo.jalrinex_sp_getersc01report(p_date) r
 $$;
 
--- ========== Open discount (job 81): open short-pay remainders (Invoice.IsOpenDiscount), aged by due date ==========
+-- ========== Open discount: open short-pay remainders (Invoice.IsOpenDiscount), aged by due date ==========
 CREATE TYPE dbo.r_odrow AS ("CustomerId" int, "InvoiceId" int, "ClientId" int, "ClientName" text, "CustomerName" text, "InvoiceNo" text,
     "InvoiceDate" timestamptz, "DueDate" timestamptz, "Current_" numeric, "Days_1_30" numeric, "Days_31_60" numeric, "Days_61_90" numeric,
     "Days_91_120" numeric, "Days_above120" numeric, "Subtotal" numeric);
@@ -566,7 +566,7 @@ RETURNS SETOF dbo.r_odrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_opendisc
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getopendiscountinvoicelistonfilter(p_client int, p_customer int, p_ae int, p_invno text, p_date timestamptz)
 RETURNS SETOF dbo.r_odrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_opendiscount('invoice', p_client, p_customer, p_ae, p_invno, p_date) $$;
 
--- ========== NOA (job 82): each client-customer relationship's notice of assignment (CustomerSetup NOA dates) ==========
+-- ========== NOA: each client-customer relationship's notice of assignment (CustomerSetup NOA dates) ==========
 -- Type 1 Not Sent (no sent date), 2 Incomplete (sent, not confirmed), 3 Completed; 0 = all. Relationships created in StartDate..EndDate.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getnoareport(p_client int, p_customer int, p_type int, p_start timestamptz, p_end timestamptz)
 RETURNS TABLE("ClientId" int, "CustomerId" int, "ClientName" text, "CustomerName" text, "DateCreated" timestamptz, "DateSent" timestamptz,
@@ -588,7 +588,7 @@ LANGUAGE sql STABLE AS $$
   ORDER BY 3, 4
 $$;
 
--- ========== Surcharge (job 83): surcharge customers' invoices dated in the statement month (default: this month) ==========
+-- ========== Surcharge: surcharge customers' invoices dated in the statement month (default: this month) ==========
 -- customer % = CustomerCreditInsurance.SurchargeFee, client % = CustomerClientCreditInsurance.SurchargeFee; amounts = net x % / 100.
 -- ClientRisk = open receivables of the client-customer, CreditApproval = the relationship's client limit.
 CREATE TYPE dbo.r_surrow AS ("ClientId" int, "ClientName" text, "CustomerId" int, "CustomerName" text, "SurchargeDate" timestamptz,
@@ -622,7 +622,7 @@ LANGUAGE sql STABLE AS $$
   FROM dbo.r_surcharge(false, p_client, p_customer, p_date) s
 $$;
 
--- ========== Term changes (job 84): approved due-date changes (InvoiceTermChange) approved in StartDate..EndDate ==========
+-- ========== Term changes: approved due-date changes (InvoiceTermChange) approved in StartDate..EndDate ==========
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_gettermchangereport(p_client int, p_customer int, p_ae int, p_start timestamptz, p_end timestamptz)
 RETURNS TABLE("TermChangeDate" timestamptz, "ClientName" text, "CustomerName" text, "InvoiceNo" text, "DueDate" timestamptz,
     "RevisedDueDate" timestamptz, "InvoiceAmount" numeric, "Notes" text)
@@ -641,7 +641,7 @@ LANGUAGE sql STABLE AS $$
   ORDER BY 1 DESC, 2, 3, 4
 $$;
 
--- ========== Paid invoices (job 85): invoices paid in the month up to DATE ==========
+-- ========== Paid invoices: invoices paid in the month up to DATE ==========
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getmonthlypaidinvoicereport(p_date timestamptz)
 RETURNS TABLE("AssignmentId" int, "ClientId" int, "CustomerId" int, "InvoiceId" int, "CustomerName" text, "GrossAmount" numeric,
     "CollectedAmount" numeric, "InvoiceDeductions" numeric, "Type" text, "InvoiceDate" timestamptz, "InvoiceNo" text, "PaidDate" timestamptz,
@@ -656,7 +656,7 @@ LANGUAGE sql STABLE AS $$
   ORDER BY r.paid_date, r.invoice_no
 $$;
 
--- ========== Ineligible invoices (job 86): open ineligible invoices; ReasonCode matches the ineligible code name ==========
+-- ========== Ineligible invoices: open ineligible invoices; ReasonCode matches the ineligible code name ==========
 CREATE TYPE dbo.r_inelrow AS ("CustomerId" int, "InvoiceId" int, "ClientId" int, "ClientName" text, "CustomerName" text,
     "IneligibleAmount" numeric, "InvoiceNo" text, "InvoiceDate" timestamptz, "DueDate" timestamptz, "ReasonCode" text, "Current_" numeric,
     "Days_1_30" numeric, "Days_31_60" numeric, "Days_61_90" numeric, "Days_91_120" numeric, "Days_above120" numeric, "Subtotal" numeric);
@@ -720,7 +720,7 @@ CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getinvoicesonclientagingfilter(p_clie
     p_invdate timestamptz, p_customer int, p_asof timestamptz)
 RETURNS SETOF dbo.r_clagingrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_clientaging('invoice', p_client, p_invno, p_assignment, p_due, p_invdate, p_customer, p_asof) $$;
 
--- ========== Verification (jobs 87, 88) ==========
+-- ========== Verification ==========
 -- Per client: open receivables and how much of them is verified (Invoice.IsVerified). Status: 1 active, 0 inactive client, -1 all;
 -- BorrowingvsNonBorrowing: 1 clients with funds employed, 0 without, -1 all. The monthly batch passes 4 arguments
 -- (AsofDate, Status, AccountExecutive, BorrowingvsNonBorrowing) = (date, -1, 0, -1): they land on ClientId 0 (all) and AccountExecutive -1 (all),
@@ -782,7 +782,7 @@ RETURNS SETOF dbo.r_verrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_verific
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getverificationinvoicetotal(p_asof timestamptz, p_client int, p_customer int, p_ae int, p_status int, p_borrowing int, p_vstatus int)
 RETURNS SETOF dbo.r_verrow LANGUAGE sql STABLE AS $$ SELECT * FROM dbo.r_verification(true, p_asof, p_client, p_customer, p_ae, p_status, p_borrowing, p_vstatus) $$;
 
--- ========== Customer statement (job 89): TWO result sets, as SQL Server's procedure gives them ==========
+-- ========== Customer statement: TWO result sets, as SQL Server's procedure gives them ==========
 -- A PostgreSQL function cannot return two result sets, so it returns two refcursors (the customer with its aging, then its open
 -- invoices); the provider (stubs/EFPostgres) reads a refcursor-only result as the cursors' result sets, in order.
 CREATE OR REPLACE FUNCTION dbo.jalrinex_sp_getcustomerstatementreportdata(p_customer int) RETURNS SETOF refcursor LANGUAGE plpgsql AS $$

@@ -1,4 +1,4 @@
--- Issue 18: the procedures of the report batches (jobs 102-119), as PostgreSQL functions.
+-- The procedures of the report batches, as PostgreSQL functions.
 -- Written from their callers (the repositories' EXEC text), the result classes they read and the tables.
 -- Shared rules used below:
 --   * an invoice is on the books when its assignment is approved (WorkFlowRule 16 AssignmentApproved),
