@@ -8,7 +8,7 @@ using Xunit;
 
 namespace JALRINEX.Tests
 {
-    /// <summary>Assignments, invoices, funding and approvals: jobs 49-61 (issue 13).</summary>
+    /// <summary>Assignments, invoices, funding and approvals.</summary>
     public class AssignmentFundingTests
     {
         private static readonly Random Rnd = new Random();
@@ -139,7 +139,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job49_AssignmentIsSubmittedWithItsDocumentApprovedByTwoUsersAndPostsItsCollateral()
+        public void AssignmentIsSubmittedWithItsDocumentApprovedByTwoUsersAndPostsItsCollateral()
         {
             int clientId = NewClient(out int masterLoanId);
             int first = TestEnvironment.NewUser().Id, second = TestEnvironment.NewUser().Id;
@@ -168,7 +168,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job49_VerificationMustCompleteBeforeApprovalAndDeleteArchives()
+        public void VerificationMustCompleteBeforeApprovalAndDeleteArchives()
         {
             int clientId = NewClient(out _);
             int user = TestEnvironment.NewUser().Id;
@@ -186,7 +186,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job50_ArchivedAssignmentIsListedDeletedWithItsInvoicesAndRestored()
+        public void ArchivedAssignmentIsListedDeletedWithItsInvoicesAndRestored()
         {
             int clientId = NewClient(out _);
             int assignmentId = NewAssignment(clientId, NewCustomer(), 700m, out int invoiceId);
@@ -213,7 +213,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job51_InvoiceOfAnApprovedAssignmentIsLookedUpRefusedTwiceAndDeleted()
+        public void InvoiceOfAnApprovedAssignmentIsLookedUpRefusedTwiceAndDeleted()
         {
             int clientId = NewClient(out _);
             int customerId = NewCustomer();
@@ -227,7 +227,7 @@ namespace JALRINEX.Tests
             Assert.Equal(250m, TestEnvironment.Get<IInvoice>().getInvoiceListForClientMaintenance(new InvoiceEligibilityModel { ClientId = clientId, CustomerId = customerId }).Single().GrossAmount);
             Assert.Equal(invoiceId, TestEnvironment.Get<IInvoice>().getInvoiceLookup(invoiceNo).Single().value);
             Assert.NotNull(TestEnvironment.Get<IInvoice>().getInvoiceDetails(invoiceId).CustomerName);
-            // The invoice-number look-ups of the invoice and term-change screens (jobs 51 and 15) list it once the customer is linked.
+            // The invoice-number look-ups of the invoice and term-change screens list it once the customer is linked.
             TestEnvironment.Get<ICustomerClientRelationship>().SaveCustClientRelationship(new CustomerClientRelationshipModel { ClientId = clientId, CustomerId = customerId.ToString(), CreatedBy = 1, IsActive = true });
             Assert.Equal(invoiceNo, TestEnvironment.Get<IInvoice>().getInvoiceNoLookup(clientId, customerId).Single().value);
             Assert.Equal(invoiceNo, TestEnvironment.Get<ITerms>().getInvoiceNoLookup(clientId, 0).Single().text);
@@ -241,7 +241,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job52_NonFactoredCashIsListedByInvoiceAndSummedByCustomer()
+        public void NonFactoredCashIsListedByInvoiceAndSummedByCustomer()
         {
             int clientId = NewClient(out int masterLoanId);
             int customerId = NewCustomer();
@@ -264,7 +264,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job53_NoteIsSavedAndListedWithItsAuthor()
+        public void NoteIsSavedAndListedWithItsAuthor()
         {
             int user = TestEnvironment.NewUser().Id;
             int typeValue = Rnd.Next(1000000, 2000000);
@@ -275,7 +275,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job54_FundingIsApprovedTwiceMailedAndPostedAsAnAdvance()
+        public void FundingIsApprovedTwiceMailedAndPostedAsAnAdvance()
         {
             int clientId = NewClient(out int masterLoanId);
             string company;
@@ -314,7 +314,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job54_DeleteClientFundSwitchesOffTheSelectedFundingsAndTheirRequests()
+        public void DeleteClientFundSwitchesOffTheSelectedFundingsAndTheirRequests()
         {
             int clientId = NewClient(out int masterLoanId);
             int[] fundings = { RequestFunding(clientId, masterLoanId, 100m), RequestFunding(clientId, masterLoanId, 200m) };
@@ -333,7 +333,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job55_FundingApprovalQueueShowsEachStage()
+        public void FundingApprovalQueueShowsEachStage()
         {
             int clientId = NewClient(out int masterLoanId);
             int waiting = RequestFunding(clientId, masterLoanId, 100m);
@@ -349,7 +349,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job56_NewClientPassesPhaseIPhaseIIAndFinalApprovalOrIsDeleted()
+        public void NewClientPassesPhaseIPhaseIIAndFinalApprovalOrIsDeleted()
         {
             int underwriterUser = TestEnvironment.NewUser().Id;
             Assert.Equal(1, TestEnvironment.Get<IUnderWriter>().Save(new UnderWriterModel { UserId = underwriterUser, CreatedBy = 1 }).Status);
@@ -380,7 +380,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job57_ChargeBackIsRefusedToItsRequesterAndApprovedByAnotherUser()
+        public void ChargeBackIsRefusedToItsRequesterAndApprovedByAnotherUser()
         {
             int clientId = NewClient(out int masterLoanId);
             int customerId = NewCustomer(), requester = TestEnvironment.NewUser().Id, approver = TestEnvironment.NewUser().Id;
@@ -409,7 +409,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job58_ClientTransferIsRefusedToItsRequesterAndApprovedIntoTwoAdvances()
+        public void ClientTransferIsRefusedToItsRequesterAndApprovedIntoTwoAdvances()
         {
             int fromClient = NewClient(out int fromLoan);
             int toClient = NewClient(out int toLoan);
@@ -459,7 +459,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job59_TermChangeIsListedAndItsApprovalMovesTheDueDate()
+        public void TermChangeIsListedAndItsApprovalMovesTheDueDate()
         {
             int clientId = NewClient(out int masterLoanId);
             int customerId = NewCustomer();
@@ -484,7 +484,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job60_ContingentLiabilityIsIssuedWithItsPdfLetterThenReleasedAndClosedByTwoOtherUsers()
+        public void ContingentLiabilityIsIssuedWithItsPdfLetterThenReleasedAndClosedByTwoOtherUsers()
         {
             int clientId = NewClient(out int masterLoanId);
             int requester = TestEnvironment.NewUser().Id, approver = TestEnvironment.NewUser().Id, closer = TestEnvironment.NewUser().Id;
@@ -539,7 +539,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job61_BeginningCollateralIsTheCollateralPostedOnTheSubLoanAndLookupsListTheTypes()
+        public void BeginningCollateralIsTheCollateralPostedOnTheSubLoanAndLookupsListTheTypes()
         {
             int clientId = NewClient(out int masterLoanId);
             Assert.Equal(0m, TestEnvironment.Get<IClientCollateralAdjustment>().GetBeginningCollateralAdjustment(clientId, masterLoanId));

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace JALRINEX.Tests
 {
-    /// <summary>Cash, chargeback and participant jobs 62-71 (issue 14).</summary>
+    /// <summary>Cash, chargeback and participant jobs.</summary>
     public class CashParticipantTests
     {
         private const int User = 1;
@@ -146,7 +146,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job62_ClientCashListsTheClientsCustomersAndOnlyTheOpenInvoicesOfApprovedAssignments()
+        public void ClientCashListsTheClientsCustomersAndOnlyTheOpenInvoicesOfApprovedAssignments()
         {
             string name = TestEnvironment.Unique("CashClient");
             int clientId = CreateClient(name);
@@ -171,7 +171,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job63_OnAccountCashApprovesNonFactoredCashOnceAndDeletesUnappliedCash()
+        public void OnAccountCashApprovesNonFactoredCashOnceAndDeletesUnappliedCash()
         {
             int clientId = CreateClient(TestEnvironment.Unique("OnAccClient"));
             int customerId = CreateCustomer(clientId);
@@ -221,7 +221,7 @@ namespace JALRINEX.Tests
         /// cash and is approved: the client has collected 1,250, once, and the 100 no longer reduces collateral.
         /// </summary>
         [Fact]
-        public void Job63_ApprovedNonFactoredCashIsCollectedOnceWithItsReceipt()
+        public void ApprovedNonFactoredCashIsCollectedOnceWithItsReceipt()
         {
             string name = TestEnvironment.Unique("NfClient");
             int clientId = CreateClient(name);
@@ -256,7 +256,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job64_CashTransactionSummaryShowsEachCheckWithTheInvoicesItPaid()
+        public void CashTransactionSummaryShowsEachCheckWithTheInvoicesItPaid()
         {
             string name = TestEnvironment.Unique("CashTxClient");
             int clientId = CreateClient(name);
@@ -301,7 +301,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job65_ChargeBackReportFiltersByClientDateAndTypeAndExportsTheClientName()
+        public void ChargeBackReportFiltersByClientDateAndTypeAndExportsTheClientName()
         {
             string name = TestEnvironment.Unique("CBClient");
             int clientId = CreateClient(name);
@@ -324,7 +324,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job66_MonthlyChargeBackReportCoversLastMonthWithCustomerTotals()
+        public void MonthlyChargeBackReportCoversLastMonthWithCustomerTotals()
         {
             int clientId = CreateClient(TestEnvironment.Unique("CBMClient"));
             int customerId = CreateCustomer(clientId);
@@ -353,7 +353,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job67_ParticipantSetupSavesContactsListsSubLoansAndRefusesADuplicateName()
+        public void ParticipantSetupSavesContactsListsSubLoansAndRefusesADuplicateName()
         {
             string name = TestEnvironment.Unique("Participant ");
             int participantId = CreateParticipant(name, "lee@participant.example");
@@ -385,7 +385,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job68_ParticipantMaintenancePostsCashAndAdjustmentsAndRefreshesTheStatus()
+        public void ParticipantMaintenancePostsCashAndAdjustmentsAndRefreshesTheStatus()
         {
             int participantId = CreateParticipant(TestEnvironment.Unique("PM Participant "), "pm@participant.example");
             int clientId = CreateClient(TestEnvironment.Unique("PMClient"));
@@ -472,7 +472,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job69_ParticipantFundingGoesThroughBothApprovalsMailsTheContactAndKeepsActiveFunds()
+        public void ParticipantFundingGoesThroughBothApprovalsMailsTheContactAndKeepsActiveFunds()
         {
             string email = TestEnvironment.Unique("fund") + "@participant.example";
             string participantName = TestEnvironment.Unique("Fund Participant ");
@@ -515,7 +515,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job70_ParticipantAdjustmentLookupsListActiveTypesAndTheFeeTypesOfOne()
+        public void ParticipantAdjustmentLookupsListActiveTypesAndTheFeeTypesOfOne()
         {
             string name = TestEnvironment.Unique("Adj ");
             ParticipantAdjustmentType type = Add(new ParticipantAdjustmentType { ParticipantAdjustmentTypeName = name, IsActive = true, CreatedBy = User, CreatedOn = DateTimeOffset.Now });
@@ -534,7 +534,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job71_ParticipantInterestStatementTotalsTheMonthAndExportsTwoDataSets()
+        public void ParticipantInterestStatementTotalsTheMonthAndExportsTwoDataSets()
         {
             string participantName = TestEnvironment.Unique("Stmt Participant ");
             int participantId = CreateParticipant(participantName, "stmt@participant.example");

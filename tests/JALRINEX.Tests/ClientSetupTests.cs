@@ -7,7 +7,7 @@ using Xunit;
 
 namespace JALRINEX.Tests
 {
-    /// <summary>Client setup jobs 19-30 (issue 10).</summary>
+    /// <summary>Client setup jobs.</summary>
     public class ClientSetupTests
     {
         private const int User = 1;
@@ -29,7 +29,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job19_ClientDetailSaveStoresTheClientWithADraftWorkflowAndRefusesADuplicateName()
+        public void ClientDetailSaveStoresTheClientWithADraftWorkflowAndRefusesADuplicateName()
         {
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name, approve: false);
@@ -46,7 +46,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job20_MasterClientSetupSaveStoresSetupAuditDocumentAndTheMasterLoan()
+        public void MasterClientSetupSaveStoresSetupAuditDocumentAndTheMasterLoan()
         {
             string name = TestEnvironment.Unique("Client");
             string clientNo = ClientNo(name);
@@ -83,7 +83,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job21_CorporateInfoSaveStoresTheTradeStyles()
+        public void CorporateInfoSaveStoresTheTradeStyles()
         {
             int clientId = CreateClient(TestEnvironment.Unique("Client"), approve: false);
             ResponseModel saved = TestEnvironment.Get<ICorporateInfo>().Save(new CorporateInfoModel
@@ -100,7 +100,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job22_OwnerInfoRefusesOwnershipOverAHundredPercent()
+        public void OwnerInfoRefusesOwnershipOverAHundredPercent()
         {
             int clientId = CreateClient(TestEnvironment.Unique("Client"), approve: false);
             Func<string, int, ResponseModel> save = (first, share) => TestEnvironment.Get<IOwnerInfo>().Save(new OwnerInfoModel
@@ -120,7 +120,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job23_OnlineAccessCreatesEachSelectedLoginWithItsMFAAndMailsItsSetUp()
+        public void OnlineAccessCreatesEachSelectedLoginWithItsMFAAndMailsItsSetUp()
         {
             int clientId = CreateClient(TestEnvironment.Unique("Client"), approve: false);
             // Two client contacts and a business owner, switched on in one call as the screen sends them.
@@ -170,7 +170,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job24_ClientPricingFinalSubmitNeedsTheMasterSetupStartsTheWorkflowAndAnEditIsAudited()
+        public void ClientPricingFinalSubmitNeedsTheMasterSetupStartsTheWorkflowAndAnEditIsAudited()
         {
             Func<int, ClientPricingModel> pricing = clientId => new ClientPricingModel
             {
@@ -239,7 +239,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job25_SubLoanSetupNumbersTheLoanAfterTheClientsLoansAndAwaitsApproval()
+        public void SubLoanSetupNumbersTheLoanAfterTheClientsLoansAndAwaitsApproval()
         {
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name);
@@ -283,7 +283,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job26_BankRelationshipIsSavedPendingWithItsDocumentAndApproved()
+        public void BankRelationshipIsSavedPendingWithItsDocumentAndApproved()
         {
             int clientId = CreateClient(TestEnvironment.Unique("Client"));
             ResponseModel saved = TestEnvironment.Get<IBankRelationship>().Save(new BankRelationshipModel
@@ -318,7 +318,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job27_ClientListShowsApprovedClientsAndSubLoansWithTheirBalances()
+        public void ClientListShowsApprovedClientsAndSubLoansWithTheirBalances()
         {
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name);
@@ -343,7 +343,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job28_ClientStatusComputesTheArPositionAndTheLoanTypeRows()
+        public void ClientStatusComputesTheArPositionAndTheLoanTypeRows()
         {
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name);
@@ -380,7 +380,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job29_IneligibleSetAsideIsSavedAuditedListedAndDeleted()
+        public void IneligibleSetAsideIsSavedAuditedListedAndDeleted()
         {
             int clientId = CreateClient(TestEnvironment.Unique("Client"));
             ResponseModel saved = TestEnvironment.Get<IInEligibleSetAside>().Save(new InEligibleSetAsideModel { ClientId = clientId, Amount = 750m, Description = "contra", CreatedBy = User });
@@ -403,7 +403,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job30_ClientMaintenancePostsTheAdjustmentAndRecomputesTheEstimatedFee()
+        public void ClientMaintenancePostsTheAdjustmentAndRecomputesTheEstimatedFee()
         {
             string name = TestEnvironment.Unique("Client");
             int clientId = CreateClient(name);

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace JALRINEX.Tests
 {
-    /// <summary>Issue 11: customer (debtor) setup, jobs 31-42.</summary>
+    /// <summary>Customer (debtor) setup jobs.</summary>
     public class CustomerTests
     {
         private const int User = 1;
@@ -97,7 +97,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job31_CustomerSaveNumbersCleansAndAuditsAndRefusesAPhoneInUse()
+        public void CustomerSaveNumbersCleansAndAuditsAndRefusesAPhoneInUse()
         {
             string name = TestEnvironment.Unique("Acme Widgets ");
             string phone = Phone();
@@ -121,7 +121,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job31_SaveClientCustomerCreatesANumberedLinkedCustomerThenFindsItByPhone()
+        public void SaveClientCustomerCreatesANumberedLinkedCustomerThenFindsItByPhone()
         {
             string clientName = TestEnvironment.Unique("Client");
             int clientId = NewClient(clientName);
@@ -161,7 +161,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job32_MasterCustomerListComputesTheAgingAndExportsExcelAndPdf()
+        public void MasterCustomerListComputesTheAgingAndExportsExcelAndPdf()
         {
             int clientId = NewClient(TestEnvironment.Unique("Client"));
             string phone = Phone();
@@ -201,7 +201,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job33_NameAddressChangeStoresTheCustomerAndTheRefactorNumberHistory()
+        public void NameAddressChangeStoresTheCustomerAndTheRefactorNumberHistory()
         {
             int id = NewCustomer(TestEnvironment.Unique("Rename Cust "));
             MasterCustomerNameAddressModel current = Assert.Single(Get<IMasterCustomerNamesAdderess>().GetCustomerNameAddressList(id));
@@ -226,7 +226,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job34_ContactsAreSavedListedAndTheirEmailFlagToggles()
+        public void ContactsAreSavedListedAndTheirEmailFlagToggles()
         {
             int id = NewCustomer(TestEnvironment.Unique("Contact Cust "));
             string contact = TestEnvironment.Unique("Jo ");
@@ -246,7 +246,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job35_CreditInfoUpdateStoresTheLimitsAndALineTypeHistoryEntryAndAuditsIt()
+        public void CreditInfoUpdateStoresTheLimitsAndALineTypeHistoryEntryAndAuditsIt()
         {
             // a customer the order screen made, stored with the refactored number 9999999 and its type
             string name = TestEnvironment.Unique("Credit Cust ");
@@ -281,7 +281,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job36_BalancesPerClientAndTheBulkCreditStatusUpdateMailsTheCreditNotice()
+        public void BalancesPerClientAndTheBulkCreditStatusUpdateMailsTheCreditNotice()
         {
             string clientName = TestEnvironment.Unique("Client");
             int clientId = NewClient(clientName);
@@ -328,7 +328,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job37_NotesAreAddedAndListedWithTheirAuthor()
+        public void NotesAreAddedAndListedWithTheirAuthor()
         {
             UserLiteModel user = TestEnvironment.NewUser();
             int userId = user.Id;
@@ -342,7 +342,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job38_RelationshipIsSavedWithItsPartsAuditedAndADuplicateRefused()
+        public void RelationshipIsSavedWithItsPartsAuditedAndADuplicateRefused()
         {
             int clientId = NewClient(TestEnvironment.Unique("Client"));
             string name = TestEnvironment.Unique("Rel Cust ");
@@ -384,7 +384,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job39_CustomerClientListAndOrderSubmissionInfoCarryTheOpenAR()
+        public void CustomerClientListAndOrderSubmissionInfoCarryTheOpenAR()
         {
             int clientId = NewClient(TestEnvironment.Unique("Client"));
             string name = TestEnvironment.Unique("List Cust "), phone = Phone();
@@ -428,7 +428,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job40_CustomerQueueNumbersANewOrderCustomerAndDeletesOrders()
+        public void CustomerQueueNumbersANewOrderCustomerAndDeletesOrders()
         {
             string clientName = TestEnvironment.Unique("Client");
             int clientId = NewClient(clientName);
@@ -475,7 +475,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job41_MaintenanceMergesTheDuplicateIntoThePrimaryCustomer()
+        public void MaintenanceMergesTheDuplicateIntoThePrimaryCustomer()
         {
             int clientId = NewClient(TestEnvironment.Unique("Client"));
             int primary = NewCustomer(TestEnvironment.Unique("Primary "));
@@ -503,7 +503,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job42_MergeScreenShowsTheCustomerInformationAndMerges()
+        public void MergeScreenShowsTheCustomerInformationAndMerges()
         {
             int id = NewCustomer(TestEnvironment.Unique("Merge Cust "));
             CustomerMergeModel info = Get<ICustomerMerge>().GetCustomerInfo(id);

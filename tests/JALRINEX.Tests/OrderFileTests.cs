@@ -11,7 +11,7 @@ using Xunit;
 namespace JALRINEX.Tests
 {
     /// <summary>
-    /// Orders, the IXRERIA/AXIM files and their batches (jobs 43-48, 96-101). The partner's SFTP
+    /// Orders, the IXRERIA/AXIM files and their batches. The partner's SFTP
     /// folders are .local/sftp/{inbox,outbox,aximoutbox}; the tests put the files there.
     /// </summary>
     public class OrderFileTests
@@ -128,7 +128,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job43_ClientOrderSubmitsAPendingOrderForIXRERIAWithADecisionNumber()
+        public void ClientOrderSubmitsAPendingOrderForIXRERIAWithADecisionNumber()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -141,7 +141,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job43_AYLineOrderIsApprovedOnlyWhileTheApprovedOrdersStayUnderTheClientLimit()
+        public void AYLineOrderIsApprovedOnlyWhileTheApprovedOrdersStayUnderTheClientLimit()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -159,7 +159,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job44_OrderListsMoveAnApprovedOrderFromPendingToHistoryAndFilter()
+        public void OrderListsMoveAnApprovedOrderFromPendingToHistoryAndFilter()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -188,7 +188,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job45_BatchOrderTransmissionListsAndReturnsTheSentOrderFile()
+        public void BatchOrderTransmissionListsAndReturnsTheSentOrderFile()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -205,7 +205,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job46_CreditDecisionUpdateListsAndReturnsTheImportedDecisionFile()
+        public void CreditDecisionUpdateListsAndReturnsTheImportedDecisionFile()
         {
             string name = TestEnvironment.Unique("T46_CREDITDECISION_") + ".txt";
             string remote = PutRemote("outbox", name, "99G001" + new string('9', 18) + "00000" + "000000000");
@@ -224,7 +224,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job47_RefactorMaintenancePullsTheCreditLineFileAndListsTheChanges()
+        public void RefactorMaintenancePullsTheCreditLineFileAndListsTheChanges()
         {
             CustomerDetail customer = NewCustomer();
             string remote = PutRemote("outbox", "CREDITLINE", CreditLineFile(customer.CustomerNo, "000012000", " ", 1));
@@ -278,7 +278,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job48_CITAximReportListsAndReturnsTheStoredAgingFile()
+        public void CITAximReportListsAndReturnsTheStoredAgingFile()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -295,7 +295,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job96_GetOrderDecisionImportsTheDecisionFileOntoTheOrder()
+        public void GetOrderDecisionImportsTheDecisionFileOntoTheOrder()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -340,7 +340,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job97_GetCreditLineUpdateSetsTheNewCreditLineAndKeepsUnknownCustomers()
+        public void GetCreditLineUpdateSetsTheNewCreditLineAndKeepsUnknownCustomers()
         {
             CustomerDetail customer = NewCustomer();
             string remote = PutRemote("outbox", "CREDITLINE", CreditLineFile(customer.CustomerNo, "000025000", " ", 2,
@@ -370,7 +370,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job98_VerifiedInvoiceUpdateMarksTheInvoiceVerifiedAndMailsTheReportOrTheRefusal()
+        public void VerifiedInvoiceUpdateMarksTheInvoiceVerifiedAndMailsTheReportOrTheRefusal()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -406,7 +406,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job99_SendOrderToIXRERIAUploadsTheOrderFileAndFlagsTheOrdersSent()
+        public void SendOrderToIXRERIAUploadsTheOrderFileAndFlagsTheOrdersSent()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -429,7 +429,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job100_SendSummaryAgingToIXRERIAUploadsTheAgingAndStoresACopy()
+        public void SendSummaryAgingToIXRERIAUploadsTheAgingAndStoresACopy()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);
@@ -452,7 +452,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job101_SendAgingToAXIMMailsTheAgingCsvAndStoresACopy()
+        public void SendAgingToAXIMMailsTheAgingCsvAndStoresACopy()
         {
             string clientNo;
             int clientId = NewClient(out clientNo);

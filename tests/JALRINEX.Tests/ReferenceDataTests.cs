@@ -7,7 +7,7 @@ using Xunit;
 
 namespace JALRINEX.Tests
 {
-    /// <summary>Issue 9: the reference-data jobs 1-18 through the kernel against PostgreSQL.</summary>
+    /// <summary>The reference-data jobs through the kernel against PostgreSQL.</summary>
     public class ReferenceDataTests
     {
         private static T Get<T>()

@@ -12,8 +12,8 @@ using Xunit;
 namespace JALRINEX.Tests
 {
     /// <summary>
-    /// Issue 18: the report batches (jobs 102-119) run by name through the start, the e-mail service (121),
-    /// the document store (122) and the RDLC rendering (123). A batch's mail is read back from the Maildir.
+    /// The report batches run by name through the start, the e-mail service,
+    /// the document store and the RDLC rendering. A batch's mail is read back from the Maildir.
     /// </summary>
     public class ReportBatchTests
     {
@@ -114,9 +114,9 @@ namespace JALRINEX.Tests
             return decimal.Parse(row[Array.IndexOf(rows[0], column)].Replace("$", "").Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Jobs 105, 109 and 115 on an invoice posted today: the sales row, the AR balance and the invoice-date bucket.</summary>
+        /// <summary>The daily sales, monthly aging and invoice-date aging batches on an invoice posted today: the sales row, the AR balance and the invoice-date bucket.</summary>
         [Fact]
-        public void Jobs105_109_115_ListAnInvoicePostedToday()
+        public void SalesAndAgingBatchesListAnInvoicePostedToday()
         {
             string client = TestEnvironment.Unique("Client"), customer = TestEnvironment.Unique("Cust "), invoiceNo = TestEnvironment.Unique("INV");
             AddInvoice(client, customer, invoiceNo, 1234.5m, 45);
@@ -138,7 +138,7 @@ namespace JALRINEX.Tests
         }
 
         /// <summary>
-        /// Jobs 105-118 (and 102-104): each batch builds its workbook(s) from its procedure and mails them to
+        /// Each report batch builds its workbook(s) from its procedure and mails them to
         /// the configured address with the logo inline; every attachment opens and has its header row.
         /// </summary>
         [Theory]
@@ -158,7 +158,7 @@ namespace JALRINEX.Tests
         [InlineData("SendZALVOLORReport", "JALRINEX BBC Extract", 1)]
         [InlineData("SendZALVOLORMonthlyReport", "JALRINEX BBC Extract - Monthly", 1)]
         [InlineData("SendZALVOLORDebtorReport", "Debtor Aging Top 100", 1)]
-        public void Jobs102to118_BatchMailsItsWorkbooks(string batchName, string subject, int files)
+        public void BatchMailsItsWorkbooks(string batchName, string subject, int files)
         {
             MimeMessage mail = RunBatch(batchName, subject);
             Assert.Contains(mail.BodyParts.OfType<MimePart>(), p => p.ContentId == "myLogo");
@@ -168,9 +168,9 @@ namespace JALRINEX.Tests
             Assert.All(books.Values, rows => Assert.NotEmpty(rows[0].Where(h => h.Length > 0)));
         }
 
-        /// <summary>Job 102: the four daily client workbooks, each file named for the report it holds.</summary>
+        /// <summary>The four daily client workbooks, each file named for the report it holds.</summary>
         [Fact]
-        public void Job102_ClientReportsMailEachWorkbookUnderItsOwnName()
+        public void ClientReportsMailEachWorkbookUnderItsOwnName()
         {
             MimeMessage mail = RunBatch("SendClientReports", "Daily Reports");
             Assert.Equal(4, Workbooks(mail).Count);
@@ -186,11 +186,11 @@ namespace JALRINEX.Tests
         }
 
         /// <summary>
-        /// Job 119: a statement customer with an e-mail contact and open invoices gets its statement PDF written and
+        /// A statement customer with an e-mail contact and open invoices gets its statement PDF written and
         /// mailed to the contact; a statement customer without contacts is logged and gets none.
         /// </summary>
         [Fact]
-        public void Job119_CustomerStatementsGoToTheContactsAndSkipACustomerWithoutContacts()
+        public void CustomerStatementsGoToTheContactsAndSkipACustomerWithoutContacts()
         {
             ReportData d = ReportData.Get;
             string email = TestEnvironment.Unique("ap") + "@example.com";
@@ -225,9 +225,9 @@ namespace JALRINEX.Tests
             Assert.Empty(Directory.GetFiles(statements, customerName + "*"));
         }
 
-        /// <summary>Job 121: a notification fills its template's placeholders (HTML-encoded) and goes to the address given.</summary>
+        /// <summary>A notification fills its template's placeholders (HTML-encoded) and goes to the address given.</summary>
         [Fact]
-        public void Job121_EmailServiceFillsTheTemplatePlaceholders()
+        public void EmailServiceFillsTheTemplatePlaceholders()
         {
             string userId = TestEnvironment.Unique("user");
             dynamic user = new System.Dynamic.ExpandoObject();
@@ -245,9 +245,9 @@ namespace JALRINEX.Tests
             Assert.DoesNotContain("{{", mail.HtmlBody);
         }
 
-        /// <summary>Job 122: a document saved from a data URL is read back, listed under its type, updated in place and deleted; bad base64 is refused.</summary>
+        /// <summary>A document saved from a data URL is read back, listed under its type, updated in place and deleted; bad base64 is refused.</summary>
         [Fact]
-        public void Job122_DocumentStoreSavesListsReadsAndDeletes()
+        public void DocumentStoreSavesListsReadsAndDeletes()
         {
             int owner = new Random().Next(100000, 900000);
             byte[] bytes = { 1, 2, 3, 250 };
@@ -273,9 +273,9 @@ namespace JALRINEX.Tests
             Assert.Throws<FormatException>(() => TestEnvironment.Get<IDocument>().Save(new DocumentModel { FileName = "x", FileDataString = "not base64!", CreatedBy = User }));
         }
 
-        /// <summary>Job 123: a report is rendered from its .rdlc with the data set's rows; a report without its .rdlc writes nothing.</summary>
+        /// <summary>A report is rendered from its .rdlc with the data set's rows; a report without its .rdlc writes nothing.</summary>
         [Fact]
-        public void Job123_ReportGeneratorRendersTheDataAndSkipsAMissingReport()
+        public void ReportGeneratorRendersTheDataAndSkipsAMissingReport()
         {
             string dir = Path.Combine(TestEnvironment.Root, ".local", "files", "reports");
             Directory.CreateDirectory(dir);
@@ -305,7 +305,7 @@ namespace JALRINEX.Tests
 namespace JALRINEX.Tests
 {
     /// <summary>
-    /// Report figures read against their inputs (jobs 77, 109, 111, 114, 116): a client (credit line 180,000, advance rate
+    /// Report figures read against their inputs: a client (credit line 180,000, advance rate
     /// 80 %) with an assignment approved today of invoices A 1,000, B 3,200, C 1,000 and D 5,000 (ineligible); a funding of
     /// 1,000 with a 25 wire fee; an over-advance fee of 40 (loan adjustment); 950 received on C (a cash discount of 50);
     /// B charged back and approved. Open AR 6,000 (eligible 1,000), funds employed 1,000 + 25 + 40 - 950 = 115.
@@ -389,7 +389,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job77_FeesLandInTheirColumnsAndEachPostingIsLabelledAsItIsStored()
+        public void FeesLandInTheirColumnsAndEachPostingIsLabelledAsItIsStored()
         {
             var period = new TransactionSummarySearchModel { ClientId = ClientId, StartDate = DateTimeOffset.Now.Date, EndDate = DateTimeOffset.Now };
             TransactionSummaryListModel summary = TestEnvironment.Get<ITransactionReport>().GetTransactionSummaryReport(period).Single();
@@ -408,7 +408,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Jobs109_116_TheChargedBackInvoiceLeavesTheAgingAndTheBBCRollForwardBalances()
+        public void TheChargedBackInvoiceLeavesTheAgingAndTheBBCRollForwardBalances()
         {
             List<string[]> aging = Sheet("SendMonthlyARandCustomerAgingReport", "Monthly Aging Reports", "MonthlyARAgingReport");
             Assert.Equal(6000m, ReportBatchTests.Amount(aging, aging.Single(r => r.Contains(ClientName)), "Balance"));
@@ -426,14 +426,14 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job111_LoanBalanceComparisonListsTheClientsMasterLoan()
+        public void LoanBalanceComparisonListsTheClientsMasterLoan()
         {
             List<string[]> rows = Sheet("SendMonthlyLoanBalanceComparisonReport", "Monthly Loan Balance Comparison Report");
             Assert.Single(rows, r => r.Contains(ClientName));
         }
 
         [Fact]
-        public void Job114_AvailabilityIsTheLesserOfTheLineAndTheBorrowingBaseLessFundsEmployed()
+        public void AvailabilityIsTheLesserOfTheLineAndTheBorrowingBaseLessFundsEmployed()
         {
             List<string[]> rows = Sheet("SendWeeklyCreditLineDataReport", "Weekly CreditLine Data Report");
             // B: line 180,000, C: 1,000 eligible x 80 % = 800, D: 115 funds employed, E: 5,000 ineligible; I = MIN(B, C) - D = 685

@@ -143,7 +143,7 @@ namespace JALRINEX.Tests
         }
     }
 
-    /// <summary>Reports A: jobs 72-80 (issue 15).</summary>
+    /// <summary>Reports A.</summary>
     public class ReportATests
     {
         private readonly ReportData d = ReportData.Get;
@@ -154,7 +154,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job72_ARAgingAgesTheClientsOpenInvoicesByDueDateAndFiltersPastDueAndEligibility()
+        public void ARAgingAgesTheClientsOpenInvoicesByDueDateAndFiltersPastDueAndEligibility()
         {
             ResultModel all = TestEnvironment.Get<IARAging>().getARAgingSummaryDetail(new ARAgingSearchModel { AsofDate = d.Today });
             ARAgingListModel client = ReportData.Rows<ARAgingListModel>(all, "ARAgingClientList").Single(x => x.ClientId == d.ClientId);
@@ -172,7 +172,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job73_CustomerAgingTotalsTheCustomerAndListsItsInvoices()
+        public void CustomerAgingTotalsTheCustomerAndListsItsInvoices()
         {
             ResultModel result = TestEnvironment.Get<ICustomerAging>().GetCustomerAging(new CustomerAgingModel { CustomerId = d.CustomerId.ToString(), AsofDate = d.Today });
             CustomerAgingListModel customer = ReportData.Rows<CustomerAgingListModel>(result, "CustomerAgingList").Single();
@@ -188,7 +188,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job74_InvoiceDateAgingAgesByInvoiceDate()
+        public void InvoiceDateAgingAgesByInvoiceDate()
         {
             ResultModel result = TestEnvironment.Get<IInvoiceDateAging>().getInvoiceDateAgingSummaryDetail(
                 new InvoiceDateAgingSearchModel { AsofDate = d.Today, ClientId = d.ClientId, CustomerId = "0" });
@@ -200,7 +200,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job75_AvailabilityIsEligibleCollateralTimesAdvanceRateLessFundsEmployed()
+        public void AvailabilityIsEligibleCollateralTimesAdvanceRateLessFundsEmployed()
         {
             ResultModel result = TestEnvironment.Get<IAvailabilityReport>().getAvailabilityReportSummary(new AvailabilityReportSearchModel { ClientId = d.ClientId, AsofDate = d.Today });
             AvailabilityReportListModel row = ReportData.Rows<AvailabilityReportListModel>(result, "AvailabilitySummary").Single();
@@ -211,7 +211,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job76_ManagementDashboardShowsTheLoanAndTheClientAging()
+        public void ManagementDashboardShowsTheLoanAndTheClientAging()
         {
             ResultModel result = TestEnvironment.Get<IManagementDashBoard>().getManagementDashBoardReportSummary(new ManagementDashboardSearchModel { ClientId = d.ClientId, Date = d.Today });
             ManagementDashboardListModel row = ReportData.Rows<ManagementDashboardListModel>(result, "ManagementDashBoardSummary").Single(x => x.ClientId == d.ClientId);
@@ -225,7 +225,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job77_TransactionReportRunsTheBalancesAndReversalPostsAnOffsetOnce()
+        public void TransactionReportRunsTheBalancesAndReversalPostsAnOffsetOnce()
         {
             var filter = new TransactionFilterModel { ClientId = d.ClientId };
             List<TransactionListModel> rows = TestEnvironment.Get<ITransactionReport>().GetTransactionReportList(filter).ToList();
@@ -253,7 +253,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job78_LoanLedgerGivesTheDaysMovementsAndBalances()
+        public void LoanLedgerGivesTheDaysMovementsAndBalances()
         {
             LoanLedgerReportListModel day = TestEnvironment.Get<ILoanLedgerReport>().GetLoanLedgerReportList(
                 new LoanLedgerReportModel { ClientId = d.ClientId, SubLoanSetupId = d.MasterLoanId }).Last();
@@ -261,7 +261,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job79_ERST01ListsTodaysTransactionsOnScreenInExcelPdfAndAsAFile()
+        public void ERST01ListsTodaysTransactionsOnScreenInExcelPdfAndAsAFile()
         {
             IERS_T01Report report = TestEnvironment.Get<IERS_T01Report>();
             var filter = new ERS_T01ReportModel { StartDate = DateTimeOffset.Now, IsDailyClientReport = true, reportType = "Excel" };
@@ -280,7 +280,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job80_ERSC01ListsTheLoanStatusWithItsOpenInvoices()
+        public void ERSC01ListsTheLoanStatusWithItsOpenInvoices()
         {
             IERS_C01Report report = TestEnvironment.Get<IERS_C01Report>();
             List<ERS_C01ReportListModel> rows = report.GetERS_C01Report(new ERS_C01ReportModel()).Where(x => x.ClientId == d.ClientId).ToList();
@@ -294,13 +294,13 @@ namespace JALRINEX.Tests
         }
     }
 
-    /// <summary>Reports B: jobs 81-89 (issue 16).</summary>
+    /// <summary>Reports B.</summary>
     public class ReportBTests
     {
         private readonly ReportData d = ReportData.Get;
 
         [Fact]
-        public void Job81_OpenDiscountAgesTheShortPayRemainder()
+        public void OpenDiscountAgesTheShortPayRemainder()
         {
             ReportData c = ReportData.Cash;
             ResultModel result = TestEnvironment.Get<IOpenDiscount>().GetOpenDiscountReport(new OpenDiscountSearchModel { ClientId = c.ClientId });
@@ -313,7 +313,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job85_PaidInvoiceReportShowsThePaymentAndTheDeduction()
+        public void PaidInvoiceReportShowsThePaymentAndTheDeduction()
         {
             ReportData c = ReportData.Cash;
             ReportExportModel export = TestEnvironment.Get<IPaidInvoice>().ExportPaidInvoiceReport(new PaidInvoiceModel());
@@ -323,7 +323,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job82_NOAReportShowsTheRelationshipsNoticeAsNotSent()
+        public void NOAReportShowsTheRelationshipsNoticeAsNotSent()
         {
             List<NOAReportListModel> rows = TestEnvironment.Get<INOAReport>().GetNOAReportList(
                 new NOAReportModel { ClientId = d.ClientId, CustomerId = "null", StartDate = d.Today, EndDate = DateTimeOffset.Now }).ToList();
@@ -333,7 +333,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job83_SurchargeIsTheNetOfTheMonthsInvoicesTimesTheCustomersPercent()
+        public void SurchargeIsTheNetOfTheMonthsInvoicesTimesTheCustomersPercent()
         {
             // only invoice A (1,000) is dated in its month; the customer's surcharge is 2 %
             ResultModel result = TestEnvironment.Get<ISurchargeReport>().GetSurchargeReport(
@@ -344,7 +344,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job84_TermChangeReportListsTheApprovedDueDateChange()
+        public void TermChangeReportListsTheApprovedDueDateChange()
         {
             // invoice A moves from due in 10 days to due in 20 days: still current for the other reports
             int invoiceId;
@@ -377,7 +377,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job86_IneligibleReportAgesTheIneligibleInvoiceAndTheClientDrillDown()
+        public void IneligibleReportAgesTheIneligibleInvoiceAndTheClientDrillDown()
         {
             var search = new IneligibleInvoiceReportModel { ClientId = d.ClientId, AsofDate = DateTime.Now.Date };
             ResultModel result = TestEnvironment.Get<IIneligibleInvoice>().GetIneligbleInoviceReport(search);
@@ -394,7 +394,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job87_VerificationReportCountsTheClientsVerifiedInvoices()
+        public void VerificationReportCountsTheClientsVerifiedInvoices()
         {
             VerificationReportListModel row = TestEnvironment.Get<IVerificationReport>().GetVerificationReport(
                 new VerificationReportSearchModel { ClientId = d.ClientId, Status = -1, BorrowingvsNonBorrowing = 1 }).Single();
@@ -405,7 +405,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job88_VerificationDetailListsTheOpenInvoicesWithTheClientTotal()
+        public void VerificationDetailListsTheOpenInvoicesWithTheClientTotal()
         {
             ResultModel result = TestEnvironment.Get<IVerificationDetail>().GetVerificationDetail(
                 new VerificationDetailSearchModel { ClientId = d.ClientId, Status = -1, BorrowingvsNonBorrowing = -1 });
@@ -414,7 +414,7 @@ namespace JALRINEX.Tests
         }
 
         [Fact]
-        public void Job89_CustomerStatementReadsBothResultSetsSavesThePdfAndMailsTheContacts()
+        public void CustomerStatementReadsBothResultSetsSavesThePdfAndMailsTheContacts()
         {
             ICustomerStatement statement = TestEnvironment.Get<ICustomerStatement>();
             ReportExportModel report = statement.GetCustomerStatementReportData(d.CustomerId);

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace JALRINEX.Tests
 {
-    /// <summary>Issue 17: users, logins, MFA, screen access, the audit trail and the password-expiry reminder.</summary>
+    /// <summary>Users, logins, MFA, screen access, the audit trail and the password-expiry reminder.</summary>
     public class UserTests
     {
         private static T Get<T>()
