@@ -1,7 +1,7 @@
 namespace JALRINEX.Common
 {
     /// <summary>
-    /// Named by "using static JALRINEX.Common.CommonConstants;" (EmailServices.5.cs); no member is used.
+    /// Named by "using static JALRINEX.Common.CommonConstants;" (EmailServices.CreditLimitAndSalesReports.cs); no member is used.
     /// </summary>
     public static class CommonConstants
     {

@@ -7,7 +7,7 @@ using System.Linq;
 namespace JALRINEX.Repository
 {
     /// <summary>
-    /// Second part of the client list repository: sub-loan list, client loan balances and the
+    /// This part of the client list repository: sub-loan list, client loan balances and the
     /// client interest statement.
     /// </summary>
     public partial class ClientListRepository

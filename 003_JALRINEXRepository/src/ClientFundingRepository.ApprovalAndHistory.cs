@@ -10,7 +10,7 @@ using System.Linq;
 namespace JALRINEX.Repository
 {
     /// <summary>
-    /// Second part of the client funding repository: the two approval stages, the funding history
+    /// This part of the client funding repository: the two approval stages, the funding history
     /// and the e-mail details. A funding moves FundingPhase1 (on request) -> FundingPhase2 (approval
     /// I) -> FundingFinalPhase (approval II, when the advance is posted).
     /// </summary>

@@ -10,7 +10,7 @@ using System.Linq;
 namespace JALRINEX.Repository
 {
     /// <summary>
-    /// Second part of the participant funding repository: the two approval stages, the funding
+    /// This part of the participant funding repository: the two approval stages, the funding
     /// history and the e-mail details. A funding moves ParticipantFundingPhase1 (on request) ->
     /// ParticipantFundingPhase2 (approval I) -> ParticipantFundingFinalPhase (approval II, when the
     /// funding is posted).

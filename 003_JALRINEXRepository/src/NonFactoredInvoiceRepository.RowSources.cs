@@ -5,7 +5,7 @@ namespace JALRINEX.Repository
     using JALRINEX.Models;
 
     /// <summary>
-    /// Second part of the non-factored invoice repository: the three per-client row sources that
+    /// This part of the non-factored invoice repository: the three per-client row sources that
     /// GetNonFactoredFilteredInvoiceList unions.
     /// </summary>
     public partial class NonFactoredInvoiceRepository
