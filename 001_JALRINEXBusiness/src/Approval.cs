@@ -195,20 +195,20 @@ namespace JALRINEX.Business
             ResponseModel obj = new ResponseModel();
             obj = ClientTransferRepository.ApproveClientTransfers(rec);
             
-            var a = new List<int>();
+            var approvedIds = new List<int>();
             if (obj.ResponseObject != null )
             {
-                a.AddRange((IEnumerable<int>)obj.ResponseObject);
+                approvedIds.AddRange((IEnumerable<int>)obj.ResponseObject);
             }
             
-            if (a.Count > 0)
+            if (approvedIds.Count > 0)
             {
                 List<Transaction> newTrans = new List<Transaction>();
                 // The loop skips each selected transfer whose Id is not in the ids the
                 // repository returned; a null Id is tested as 0.
                 for(int i = 0; i < rec.selctedClientTransfers.Count; i++)
                 {
-                    if (!a.Contains(rec.selctedClientTransfers[i].Id ?? default(int)))
+                    if (!approvedIds.Contains(rec.selctedClientTransfers[i].Id ?? default(int)))
                         continue;
                     var fromType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selctedClientTransfers[i].FromSubLoanSetupId.Value);
                     var toType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selctedClientTransfers[i].ToSubLoanSetupId.Value);
@@ -217,10 +217,10 @@ namespace JALRINEX.Business
                     // TypeValue: the receiving client gets TransferAmount times -1 and the sending
                     // client gets TransferAmount as is. For a transfer of 500, the to side carries
                     // -500 and the from side 500.
-                    var transTo = new Transaction() { DateApproved = DateTime.Now, TypeId = 8, SubLoanSetupId = rec.selctedClientTransfers[i].ToSubLoanSetupId, SubLoanTypeId = toType, TypeValue = rec.selctedClientTransfers[i].Id, ClientId = rec.selctedClientTransfers[i].ToClientId, ClientAdvances = rec.selctedClientTransfers[i].TransferAmount * from, Notes = rec.selctedClientTransfers[i].Notes, SubType = toType, IsActive = true, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
+                    var transTo = new Transaction() { DateApproved = DateTime.Now, TypeId = (int)GlobalEnums.TransactionType.ClientTransfer, SubLoanSetupId = rec.selctedClientTransfers[i].ToSubLoanSetupId, SubLoanTypeId = toType, TypeValue = rec.selctedClientTransfers[i].Id, ClientId = rec.selctedClientTransfers[i].ToClientId, ClientAdvances = rec.selctedClientTransfers[i].TransferAmount * from, Notes = rec.selctedClientTransfers[i].Notes, SubType = toType, IsActive = true, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
                     newTrans.Add(transTo);
 
-                    var transFrom = new Transaction() { DateApproved = DateTime.Now, TypeId = 8, SubLoanSetupId = rec.selctedClientTransfers[i].FromSubLoanSetupId, SubLoanTypeId = fromType, TypeValue = rec.selctedClientTransfers[i].Id, ClientId = rec.selctedClientTransfers[i].FromClientId, ClientAdvances = rec.selctedClientTransfers[i].TransferAmount, SubType = fromType, Notes = rec.selctedClientTransfers[i].Notes, IsActive = true, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
+                    var transFrom = new Transaction() { DateApproved = DateTime.Now, TypeId = (int)GlobalEnums.TransactionType.ClientTransfer, SubLoanSetupId = rec.selctedClientTransfers[i].FromSubLoanSetupId, SubLoanTypeId = fromType, TypeValue = rec.selctedClientTransfers[i].Id, ClientId = rec.selctedClientTransfers[i].FromClientId, ClientAdvances = rec.selctedClientTransfers[i].TransferAmount, SubType = fromType, Notes = rec.selctedClientTransfers[i].Notes, IsActive = true, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
                     newTrans.Add(transFrom);
                 }
                 
@@ -279,20 +279,20 @@ namespace JALRINEX.Business
             ResponseModel obj = new ResponseModel();
             obj = ParticipantTransferRepository.ApproveParticipantTransfers(rec);
 
-            var a = new List<int>();
+            var approvedIds = new List<int>();
             if (obj.ResponseObject != null)
             {
-                a.AddRange((IEnumerable<int>)obj.ResponseObject);
+                approvedIds.AddRange((IEnumerable<int>)obj.ResponseObject);
             }
 
-            if (a.Count > 0)
+            if (approvedIds.Count > 0)
             {
                 List<Transaction> newTrans = new List<Transaction>();
                 // Same as for client transfers: a selected Id missing from the approved ids is
                 // skipped.
                 for (int i = 0; i < rec.selectedParticipantTransfers.Count; i++)
                 {
-                    if (!a.Contains(rec.selectedParticipantTransfers[i].Id ?? default(int)))
+                    if (!approvedIds.Contains(rec.selectedParticipantTransfers[i].Id ?? default(int)))
                         continue;
                     var fromType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selectedParticipantTransfers[i].FromSubLoanSetupId.Value);
                     var toType = SubLoanSetupRepository.GetSubLoanSetupTypeId(rec.selectedParticipantTransfers[i].ToSubLoanSetupId.Value);
@@ -301,10 +301,10 @@ namespace JALRINEX.Business
                     // client transfers: the from side gets TransferAmount and the to side gets it
                     // times -1, and SubType holds the sub-loan setup id, not its type. Both
                     // entries carry the participant id.
-                    var transTo = new Transaction() { DateApproved = DateTime.Now, TypeId = 14, SubLoanSetupId = rec.selectedParticipantTransfers[i].FromSubLoanSetupId, SubLoanTypeId = fromType, TypeValue = rec.selectedParticipantTransfers[i].Id, ClientId = rec.selectedParticipantTransfers[i].FromClientId, ClientAdvances = rec.selectedParticipantTransfers[i].TransferAmount, SubType = rec.selectedParticipantTransfers[i].FromSubLoanSetupId, Notes = rec.selectedParticipantTransfers[i].Notes, IsActive= true, ParticipantId = rec.selectedParticipantTransfers[i].participantId, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
+                    var transTo = new Transaction() { DateApproved = DateTime.Now, TypeId = (int)GlobalEnums.TransactionType.ParticipantTransfer, SubLoanSetupId = rec.selectedParticipantTransfers[i].FromSubLoanSetupId, SubLoanTypeId = fromType, TypeValue = rec.selectedParticipantTransfers[i].Id, ClientId = rec.selectedParticipantTransfers[i].FromClientId, ClientAdvances = rec.selectedParticipantTransfers[i].TransferAmount, SubType = rec.selectedParticipantTransfers[i].FromSubLoanSetupId, Notes = rec.selectedParticipantTransfers[i].Notes, IsActive= true, ParticipantId = rec.selectedParticipantTransfers[i].participantId, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
                     newTrans.Add(transTo);
 
-                    var transFrom = new Transaction() { DateApproved = DateTime.Now, TypeId = 14, SubLoanSetupId = rec.selectedParticipantTransfers[i].ToSubLoanSetupId, SubLoanTypeId = toType, TypeValue = rec.selectedParticipantTransfers[i].Id, ClientId = rec.selectedParticipantTransfers[i].ToClientId, ClientAdvances = rec.selectedParticipantTransfers[i].TransferAmount * from, Notes = rec.selectedParticipantTransfers[i].Notes, SubType = rec.selectedParticipantTransfers[i].ToSubLoanSetupId, IsActive = true, ParticipantId = rec.selectedParticipantTransfers[i].participantId, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
+                    var transFrom = new Transaction() { DateApproved = DateTime.Now, TypeId = (int)GlobalEnums.TransactionType.ParticipantTransfer, SubLoanSetupId = rec.selectedParticipantTransfers[i].ToSubLoanSetupId, SubLoanTypeId = toType, TypeValue = rec.selectedParticipantTransfers[i].Id, ClientId = rec.selectedParticipantTransfers[i].ToClientId, ClientAdvances = rec.selectedParticipantTransfers[i].TransferAmount * from, Notes = rec.selectedParticipantTransfers[i].Notes, SubType = rec.selectedParticipantTransfers[i].ToSubLoanSetupId, IsActive = true, ParticipantId = rec.selectedParticipantTransfers[i].participantId, CreatedBy = rec.UserId, CreatedOn = DateTime.Now };
                     newTrans.Add(transFrom);
                 }
 

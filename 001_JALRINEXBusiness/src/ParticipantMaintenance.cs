@@ -83,7 +83,7 @@ namespace JALRINEX.Business
             {
                 mapper = new MapperConfiguration(x => x.CreateMap<ParticipantFundingModel, global::JALRINEX.Models.ParticipantFunding>()
                                 .ForMember(y => y.CreatedBy, y => y.UseValue(model.CreatedBy))
-                                .ForMember(y => y.WorkFlowRuleId, y => y.UseValue(22))
+                                .ForMember(y => y.WorkFlowRuleId, y => y.UseValue((int)GlobalEnums.WorkFlowRule.ParticipantFundingPhase1))
                                 .ForMember(y => y.CreatedOn, y => y.UseValue(DateTimeOffset.Now))).CreateMapper();
 
                 var ParticipantFunding = mapper.Map<ParticipantFundingModel, global::JALRINEX.Models.ParticipantFunding>(model.ParticipantFunding, new global::JALRINEX.Models.ParticipantFunding());

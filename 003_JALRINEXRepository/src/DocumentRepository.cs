@@ -27,9 +27,9 @@ namespace JALRINEX.Repository
                 Document docs = new Document();
                 // Type 7 is kept as one row per DocumentTypeValue: an existing row is overwritten
                 // in place rather than a second one added.
-                if (Document.DocumentTypeId == 7)
+                if (Document.DocumentTypeId == (int)GlobalEnums.DocumentType.DriverLicense)
                 {
-                    docs = Entities.Set<Document>().Where(d => d.DocumentTypeId == 7 && d.DocumentTypeValue == Document.DocumentTypeValue).FirstOrDefault();
+                    docs = Entities.Set<Document>().Where(d => d.DocumentTypeId == (int)GlobalEnums.DocumentType.DriverLicense && d.DocumentTypeValue == Document.DocumentTypeValue).FirstOrDefault();
                     if (docs != null)
                     {
                         // Copying the existing Id makes the Id > 0 branch below update the tracked
@@ -43,7 +43,7 @@ namespace JALRINEX.Repository
                     }
                 }
                 if (Document.Id > 0)
-                    Update((Document.DocumentTypeId == 7 && docs != null) ? docs : Document);
+                    Update((Document.DocumentTypeId == (int)GlobalEnums.DocumentType.DriverLicense && docs != null) ? docs : Document);
                 else
                     Create(Document);
                 unitOfWork.SaveChanges();
@@ -56,7 +56,7 @@ namespace JALRINEX.Repository
             using (var unitOfWork = new UnitOfWork(Entities))
             {
                 // Always looks only at type 7, whatever DocumentTypeId the argument carries.
-                Document docs = Entities.Set<Document>().Where(d => d.DocumentTypeId == 7 && d.DocumentTypeValue == Document.DocumentTypeValue).FirstOrDefault();
+                Document docs = Entities.Set<Document>().Where(d => d.DocumentTypeId == (int)GlobalEnums.DocumentType.DriverLicense && d.DocumentTypeValue == Document.DocumentTypeValue).FirstOrDefault();
                 // When a row exists the incoming file data, name and description are copied onto it
                 // before Update.
                 Document.Id = (docs != null) ? docs.Id : 0;
