@@ -25,11 +25,11 @@ namespace JALRINEX.Business
         public ResponseModel CustomerClientCreditStatusUpdate(CustomeClientCreditCodeUpdateModel cr)
         {
             int res = 0;
-            ResponseModel b = null;
+            ResponseModel response = null;
             res = this.Repository.CustomerClientCreditStatusUpdate(cr);
             if (res > 0)
             {
-                b = new ResponseModel()
+                response = new ResponseModel()
                 {
                     Id = 0,
                     Message = "Customer Client Credit Info " + JALRINEXResources.Updated,
@@ -38,24 +38,24 @@ namespace JALRINEX.Business
             }
             else if (res == -1)
             {
-                b= new ResponseModel()
+                response = new ResponseModel()
                 {
                     Id = 0,
                     Message = "Error Updating Customer Client Credit Info ",
                     Status = 0
                 };
             }
-            return b;
+            return response;
         }
 
         public ResponseModel BulkCustomerClientCreditStatusUpdate(IEnumerable<CustomeClientCreditCodeUpdateModel> cr)
         {
             int res = 0;
-            ResponseModel b = null;
+            ResponseModel response = null;
             res = this.Repository.BulkCustomerClientCreditStatusUpdate(cr);
             if (res > 0)
             {
-                b = new ResponseModel()
+                response = new ResponseModel()
                 {
                     Id = 0,
                     Message = "Customer Client Credit Info " + JALRINEXResources.Updated,
@@ -64,7 +64,7 @@ namespace JALRINEX.Business
             }
             else if (res == -1)
             {
-                b = new ResponseModel()
+                response = new ResponseModel()
                 {
                     Id = 0,
                     Message = "Error Updating Customer Client Credit Info ",
@@ -72,7 +72,7 @@ namespace JALRINEX.Business
                 };
             }
 
-            if(b.Status!=0)
+            if(response.Status!=0)
             {
                 // Mail goes out only when every line in the batch has LineTypeId 228. A single
                 // other line type suppresses mail for the whole batch. An empty batch also
@@ -108,7 +108,7 @@ namespace JALRINEX.Business
 
             }
 
-            return b;
+            return response;
         }
 
 
