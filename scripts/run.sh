@@ -4,5 +4,5 @@ set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 cd "$ROOT"
 export LANG=en_US.UTF-8 MONO_IOMAP=all
-dotnet build 005_JALRINEXBatch/JALRINEX.Batch.csproj -v q -nologo >/dev/null
-exec mono 005_JALRINEXBatch/bin/Debug/net48/JALRINEX.Batch.exe "$@"
+dotnet build JALRINEX.Batch/JALRINEX.Batch.csproj -v q -nologo >/dev/null
+exec mono JALRINEX.Batch/bin/Debug/net48/JALRINEX.Batch.exe "$@"

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts what the program needs on this machine, idempotently: PostgreSQL 15 on 127.0.0.1:55432 with a fresh
-# database "jalrinex" loaded from 003_JALRINEXRepository/Database/*.sql, the SMTP server (aiosmtpd into
+# database "jalrinex" loaded from JALRINEX.Repository/Database/*.sql, the SMTP server (aiosmtpd into
 # .local/maildir) on 127.0.0.1:2525, the SFTP server on 127.0.0.1:22, the FTP server over the same folders on
 # 127.0.0.1:2121, and the folders the settings name.
 set -euo pipefail
@@ -31,7 +31,7 @@ PSQL=(psql -h 127.0.0.1 -p $PGPORT -U postgres -v ON_ERROR_STOP=1 -q)
 "${PSQL[@]}" -d postgres -c "SET client_min_messages=warning" -c "DROP DATABASE IF EXISTS jalrinex WITH (FORCE)" \
   -c "DO \$\$BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname='jalrinex') THEN CREATE ROLE jalrinex LOGIN SUPERUSER PASSWORD 'jalrinex'; END IF; END\$\$" \
   -c "CREATE DATABASE jalrinex OWNER jalrinex"
-for f in "$ROOT"/003_JALRINEXRepository/Database/*.sql; do
+for f in "$ROOT"/JALRINEX.Repository/Database/*.sql; do
   [ -e "$f" ] && PGOPTIONS='--client-min-messages=warning' "${PSQL[@]}" -U jalrinex -d jalrinex -f "$f"
 done
 

@@ -1,5 +1,5 @@
 -- JALRINEX database schema for PostgreSQL 15: one table per entity of the JALRINEXEntities model
--- (002_JALRINEXModels/Model/JALRINEX.ssdl), in schema dbo, table and column names quoted as the classes
+-- (JALRINEX.Models/Model/JALRINEX.ssdl), in schema dbo, table and column names quoted as the classes
 -- and properties spell them. Text columns are citext, so comparisons ignore case as on SQL Server.
 -- No foreign-key constraints: the relations live in the model; the code writes rows in its own order.
 

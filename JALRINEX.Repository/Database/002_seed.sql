@@ -1,5 +1,5 @@
 -- JALRINEX seed rows: the lookup rows whose ids the code names through GlobalEnums
--- (002_JALRINEXModels/src/GlobalEnums.cs), with the numbers the enums give. Load after 001_schema.sql.
+-- (JALRINEX.Models/src/GlobalEnums.cs), with the numbers the enums give. Load after 001_schema.sql.
 
 -- GlobalEnums.WorkFlow: WorkFlowTransaction.WorkFlowId
 INSERT INTO dbo."WorkFlow" ("Id", "Name") OVERRIDING SYSTEM VALUE VALUES
