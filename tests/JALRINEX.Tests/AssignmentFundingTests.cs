@@ -417,8 +417,9 @@ namespace JALRINEX.Tests
             Maintain(fromClient, fromLoan, GlobalEnums.ClientMaintenanceType.Transfer, requester, m => m.ClientTransfer = new ClientTransferModel { ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" });
             Maintain(fromClient, fromLoan, GlobalEnums.ClientMaintenanceType.Transfer, approver, m => m.ClientTransfer = new ClientTransferModel { ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 50m, Notes = "own" });
 
-            ClientTransferListModel pending = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient && x.TransferAmount == 300m);
-            ClientTransferListModel own = TestEnvironment.Get<IApproval>().GetClientTransferList().Single(x => x.FromClientId == fromClient && x.TransferAmount == 50m);
+            List<ClientTransferListModel> transfers = TestEnvironment.Get<IApproval>().GetClientTransferList().Where(x => x.FromClientId == fromClient).ToList();
+            ClientTransferListModel pending = transfers.Single(x => x.TransferAmount == 300m);
+            ClientTransferListModel own = transfers.Single(x => x.TransferAmount == 50m);
             Assert.Equal(300m, pending.TransferAmount);
             Assert.Equal("Receivable", pending.SubLoanType);
             var record = new List<OtherApprovalRecord> { new OtherApprovalRecord { Id = pending.Id, FromClientId = fromClient, FromSubLoanSetupId = fromLoan, ToClientId = toClient, ToSubLoanSetupId = toLoan, TransferAmount = 300m, Notes = "move" } };
