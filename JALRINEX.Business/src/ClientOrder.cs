@@ -125,10 +125,10 @@ namespace JALRINEX.Business
             }
             else
             {
-                // The counter is the four characters starting at index 8 of the last number, so
-                // 24-0307-0041 gives 24-MMdd-0042. The counter never resets when the date changes,
-                // and past 9999 it grows to five digits.
-                return DateTimeOffset.Now.ToString("yy-MMdd") + '-' + string.Format("{0:0000}", Convert.ToInt32(refNo.Substring(8, 4)) + 1);
+                // The counter is every character from index 8 of the last number, so 24-0307-0041
+                // gives 24-MMdd-0042. The counter never resets when the date changes, and past 9999
+                // it grows to five digits.
+                return DateTimeOffset.Now.ToString("yy-MMdd") + '-' + string.Format("{0:0000}", Convert.ToInt32(refNo.Substring(8)) + 1);
 
             }
         }

@@ -345,9 +345,9 @@ namespace JALRINEX.Business
             }
             else if (JALRINEXDecisionNo.Substring(0, 7) == System.DateTimeOffset.Now.ToString("yy-MMdd"))
             {
-                // Beyond 9999 the format widens past four digits, and later Substring(8, 4) reads
-                // only part of it.
-                ordnum = Convert.ToInt32(JALRINEXDecisionNo.Substring(8, 4)) + 1;
+                // Beyond 9999 the format widens past four digits; the counter is every character
+                // from index 8.
+                ordnum = Convert.ToInt32(JALRINEXDecisionNo.Substring(8)) + 1;
                 strJALRINEXDecisionNo = System.DateTimeOffset.Now.ToString("yy-MMdd") + "-" + string.Format("{0:0000}", ordnum);
             }
             else

@@ -119,10 +119,10 @@ namespace JALRINEX.Repository
             }
 
             var date = DateTime.Now.Date;
-            // Max over a string column compares text, not numbers, so "9" outranks "10" unless
-            // decision numbers share one fixed width. TruncateTime keeps the compare in SQL; the
-            // date comes from the server clock's local day.
-            string JALRINEXDecisionNo = Entities.Set<Order>().Where(x => DbFunctions.TruncateTime(x.OrderDate) == date).Max(x => x.JALRINEXDecisionNo);
+            // The longest, then highest, number is the last one, so "...-10000" outranks "...-9999".
+            // TruncateTime keeps the compare in SQL; the date comes from the server clock's local
+            // day.
+            string JALRINEXDecisionNo = Entities.Set<Order>().Where(x => DbFunctions.TruncateTime(x.OrderDate) == date && x.JALRINEXDecisionNo != null).OrderByDescending(x => x.JALRINEXDecisionNo.Length).ThenByDescending(x => x.JALRINEXDecisionNo).Select(x => x.JALRINEXDecisionNo).FirstOrDefault();
             processDetail.JALRINEXDecisionNo = (JALRINEXDecisionNo != null) ? JALRINEXDecisionNo : "";
             return processDetail;
         }
@@ -275,9 +275,9 @@ namespace JALRINEX.Repository
         public string GetJALRINEXDesissionNo()
         {
             var date = DateTime.Now.Date;
-            // Same text-order Max as in GetOrderProcessDetail; two callers reading before either
-            // saves can get the same value back.
-            string JALRINEXDecisionNo = this.Entities.Set<Order>().Where(x => DbFunctions.TruncateTime(x.OrderDate) == date).Max(x => x.JALRINEXDecisionNo);
+            // Same longest-then-highest order as in GetOrderProcessDetail; two callers reading
+            // before either saves can get the same value back.
+            string JALRINEXDecisionNo = this.Entities.Set<Order>().Where(x => DbFunctions.TruncateTime(x.OrderDate) == date && x.JALRINEXDecisionNo != null).OrderByDescending(x => x.JALRINEXDecisionNo.Length).ThenByDescending(x => x.JALRINEXDecisionNo).Select(x => x.JALRINEXDecisionNo).FirstOrDefault();
 
 
             if (JALRINEXDecisionNo == null)

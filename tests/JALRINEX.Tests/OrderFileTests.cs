@@ -138,6 +138,22 @@ namespace JALRINEX.Tests
             Assert.Equal((int)GlobalEnums.ReasonCode.PENDING, order.ReasonCodeId);
             Assert.Equal((int)GlobalEnums.OrderSentToIXRERIA.SendToIXRERIA, order.OrdSentToIXRERIA);
             Assert.Matches(@"^\d\d-\d{4}-\d{4}$", order.JALRINEXDecisionNo);
+
+            // Past 9999 the counter keeps all its digits: an order and then a limit change get "-10000" and "-10001".
+            string day = DateTimeOffset.Now.ToString("yy-MMdd-");
+            Db(db => { db.Set<Order>().Single(x => x.Id == order.Id).JALRINEXDecisionNo = day + "9999"; return db.SaveChanges(); });
+            try
+            {
+                Assert.Equal(day + "10000", SubmitOrder(clientId, customer.Id, 100m, TestEnvironment.Unique("PO")).JALRINEXDecisionNo);
+                string po = TestEnvironment.Unique("PO");
+                Assert.Equal(1, TestEnvironment.Get<IClientOrder>().Save(new ClientOrderDetailModel { ClientId = clientId, CustomerId = customer.Id, CustomerType = 1, PONumber = po, OrderAmount = 100m, CreatedBy = 1 }).Status);
+                Assert.Equal(day + "10001", Db(db => db.Set<Order>().Single(x => x.PONumber == po)).JALRINEXDecisionNo);
+            }
+            finally
+            {
+                // The other tests' orders of today number on from four digits again.
+                Db(db => { db.Set<Order>().Where(x => x.ClientId == clientId).ToList().ForEach(x => x.OrderDate = x.OrderDate.Value.AddDays(-1)); return db.SaveChanges(); });
+            }
         }
 
         [Fact]
