@@ -48,15 +48,15 @@ namespace JALRINEX.Business
         }
 
         /// <summary>
-        /// Always assigns a new number from the last stored one, even when the model carries an
-        /// existing Id. For example, last "0001234" becomes "0001235". int.Parse throws if the
+        /// A new customer gets a new number from the last stored one; an existing Id keeps its
+        /// stored number. For example, last "0001234" becomes "0001235". int.Parse throws if the
         /// stored number is empty or not numeric.
         /// </summary>
         public ResponseModel Save(CustomerDetailModel CustomerDetailModel)
         {
             var customerNo = this.Repository.GetLastCustomerNo();
             //Add 1 to customerNo
-            CustomerDetailModel.CustomerNo = string.Format("{0:0000000}", int.Parse(customerNo) + 1);
+            CustomerDetailModel.CustomerNo = CustomerDetailModel.Id > 0 ? this.Repository.GetCustomerNumberforCustomer(CustomerDetailModel.Id) : string.Format("{0:0000000}", int.Parse(customerNo) + 1);
             // Customers whose CustomerType is false store the formatted phone in place of the raw
             // one, so the duplicate check and the cleaned copy both see that form.
             CustomerDetailModel.Phone = CustomerDetailModel.CustomerType ? CustomerDetailModel.Phone : CustomerDetailModel.FormattedPhone;
@@ -103,11 +103,11 @@ namespace JALRINEX.Business
                 // trail entry, so the two values must stay equal.
                 IEnumerable<AuditDetail> addCustomerAuditDetails = AuditDetailRepository.getAuditDetail(11);
                 var ret = this.Repository.Save(customerDetail);
-                // Requires at least one credit insurance row, which exists only when the model
-                // supplied CreditInsurance. First() throws otherwise, after the customer has
-                // already been saved. The customer id is read from that row, so it must have been
-                // filled in by the save.
-                AuditTrailRepository.InsertAuditTrail(addCustomerAuditDetails, customerDetail.CustomerCreditInsurances.First(), hostAddress, customerDetail.CustomerCreditInsurances.First().CustomerId, 11);
+                // The audited values are those of the credit insurance row, which exists only when
+                // the model supplied CreditInsurance; without it there is nothing to audit. The
+                // customer id is read from that row, so it must have been filled in by the save.
+                if (customerDetail.CustomerCreditInsurances.Any())
+                    AuditTrailRepository.InsertAuditTrail(addCustomerAuditDetails, customerDetail.CustomerCreditInsurances.First(), hostAddress, customerDetail.CustomerCreditInsurances.First().CustomerId, 11);
                 return new ResponseModel { Id = ret, Message = "Customer Details " + (CustomerDetailModel.Id == 0 ? JALRINEXResources.Saved : JALRINEXResources.Updated), Status = 1 };
             }
         }

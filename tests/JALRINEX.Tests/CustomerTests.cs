@@ -102,11 +102,13 @@ namespace JALRINEX.Tests
             string name = TestEnvironment.Unique("Acme Widgets ");
             string phone = Phone();
             int id = NewCustomer(name, phone);
+            string number;
 
             using (JALRINEXEntities db = Db())
             {
                 CustomerDetail customer = db.Set<CustomerDetail>().Single(x => x.Id == id);
                 Assert.Matches("^[0-9]{7}$", customer.CustomerNo);
+                number = customer.CustomerNo;
                 CustomerCleanedAddress cleaned = db.Set<CustomerCleanedAddress>().Single(x => x.CustomerId == id);
                 Assert.Equal(phone.Replace("-", ""), cleaned.Phone);
                 Assert.Equal(name.ToUpper(), cleaned.CustomerName);
@@ -118,6 +120,22 @@ namespace JALRINEX.Tests
 
             ResponseModel refused = Get<ICustomerDetail>().Save(CustomerModel(TestEnvironment.Unique("Other "), phone));
             Assert.Equal(0, refused.Status);
+
+            // An edit keeps the customer's number; a customer posted without credit insurance is saved and answered so.
+            CustomerDetailModel edit = CustomerModel(name, phone);
+            edit.Id = id;
+            edit.Address1 = "14 Elm Street";
+            Assert.Equal(1, Get<ICustomerDetail>().Save(edit).Status);
+            CustomerDetailModel bare = CustomerModel(TestEnvironment.Unique("Bare "), Phone());
+            bare.CreditInsurance = null;
+            ResponseModel saved = Get<ICustomerDetail>().Save(bare);
+            using (JALRINEXEntities db = Db())
+            {
+                CustomerDetail customer = db.Set<CustomerDetail>().Single(x => x.Id == id);
+                Assert.Equal(new[] { "14 Elm Street", number }, new[] { customer.Address1, customer.CustomerNo });
+                Assert.Equal(1, saved.Status);
+                Assert.True(db.Set<CustomerDetail>().Any(x => x.Id == saved.Id));
+            }
         }
 
         [Fact]
