@@ -172,11 +172,10 @@ namespace JALRINEX.Repository
 
         public ClientMaintenanceClientLookupModel GetSubLoanforClient(int clientId, bool isMasterLoan)
         {
-            // The Union adds the client's master or non-master rows whatever their status, so an
-            // inactive master loan can still appear; Distinct drops rows already returned by the
-            // first query.
+            // The Union adds the client's active master or non-master rows whatever their workflow
+            // status; Distinct drops rows already returned by the first query.
             var subLoanSetupList = Get().Where(x => x.ClientId == clientId && x.IsActive && x.SubLoanType != (int)SubLoanTypeEnum.ParticipantLoan && x.WorkFlowRuleId.GetValueOrDefault() == (int)WorkflowRuleEnum.Active).Select(y => new BaseLookup { text = y.SubLoanNo, value = y.Id.ToString(), subloan = y.SubLoanNo }).Union(
-                Get().Where(x => x.ClientId == clientId && x.IsMasterLoan == isMasterLoan).Select(y => new BaseLookup { text = y.SubLoanNo, value = y.Id.ToString(), subloan = y.SubLoanNo })).Distinct().ToList();
+                Get().Where(x => x.ClientId == clientId && x.IsActive && x.IsMasterLoan == isMasterLoan).Select(y => new BaseLookup { text = y.SubLoanNo, value = y.Id.ToString(), subloan = y.SubLoanNo })).Distinct().ToList();
             var clientNo = Entities.Set<MasterClientSetup>().Where(x => x.ClientId == clientId).Select(x => x.ClientNo).FirstOrDefault();
 
             ClientMaintenanceClientLookupModel subLoanLookupModel = new ClientMaintenanceClientLookupModel()

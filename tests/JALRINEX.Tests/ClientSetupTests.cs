@@ -280,6 +280,12 @@ namespace JALRINEX.Tests
             {
                 Assert.Equal(ClientNo(name).Replace("-1", "-11"), db.Set<SubLoanSetup>().Single(x => x.Id == last).SubLoanNo);
             }
+
+            // A deleted sub-loan leaves the client's loan lookup.
+            Assert.Equal(1, TestEnvironment.Get<IApproval>().DeleteFinalApproval(new ApprovalModel { Ids = new int[0], SubLoanIds = new[] { last }, CreatedBy = User }).Status);
+            IEnumerable<BaseLookup> loans = TestEnvironment.Get<IClientMaintenance>().GetSubLoanforClient(clientId, false).LookupList;
+            Assert.Contains(loans, x => x.value == first.ToString());
+            Assert.DoesNotContain(loans, x => x.value == last.ToString());
         }
 
         [Fact]
