@@ -92,10 +92,14 @@ namespace JALRINEX.Business
         {
             #region "Create a CustomerNo and Assign to the Customer"
             // The last number plus one, padded to seven digits: "0000041" becomes "0000042". The
-            // last number must parse as an integer. Reading it and then creating are separate
-            // calls, so two calls at once can get the same number.
-            model.CustomerNo = String.Format("{0:0000000}", Int32.Parse(CustomerDetailRepository.GetLastCustomerNo()) + 1);
-            CustomerDetailRepository.CreateCustomer(model.OrdCustomerId, model.CustomerNo);
+            // last number must parse as an integer. Reading it and creating share one serializable
+            // transaction, so two calls at once cannot both commit the same number.
+            using (IUnitOfWork numbering = new TransactionScopeUnitOfWork(System.Transactions.IsolationLevel.Serializable))
+            {
+                model.CustomerNo = String.Format("{0:0000000}", Int32.Parse(CustomerDetailRepository.GetLastCustomerNo()) + 1);
+                CustomerDetailRepository.CreateCustomer(model.OrdCustomerId, model.CustomerNo);
+                numbering.SaveChanges();
+            }
             #endregion
 
             #region "Assignn the MasterLoanNo to the Customer"
