@@ -8,9 +8,9 @@ namespace JALRINEX.Repository
     public interface IUserPasswordHistoryRepository : IRepository<UserPasswordHistory, int>
     {
         /// <summary>
-        /// Takes only the new password; no user id is passed.
+        /// Whether the user has already used the new password.
         /// </summary>
-        bool IsUsedPassword(string newPass);
+        bool IsUsedPassword(int userId, string newPass);
         void InsertPasswordHistory(UserPasswordHistory history);
     }
 }

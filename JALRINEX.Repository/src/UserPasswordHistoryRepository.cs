@@ -18,12 +18,12 @@ namespace JALRINEX.Repository
         }
 
         /// <summary>
-        /// Compares against stored history rows for every user, not just one user, and requires an
-        /// exact match with the value passed in.
+        /// Compares against the user's own stored history rows, and requires an exact match with
+        /// the value passed in.
         /// </summary>
-        public bool IsUsedPassword(string newPass)
+        public bool IsUsedPassword(int userId, string newPass)
         {
-            return Entities.Set<UserPasswordHistory>().Any(x => x.OldPassword.Equals(newPass));
+            return Entities.Set<UserPasswordHistory>().Any(x => x.UserId == userId && x.OldPassword.Equals(newPass));
         }
 
         /// <summary>
