@@ -505,7 +505,8 @@ namespace JALRINEX.Models
 
         /// <summary>
         /// Several values are derived from others: NotEqual = 0 + 35 = 35, LessThan = 35 - 15 = 20,
-        /// GreaterThan = 20 - 5 = 15, GreaterThanOrEqual = 16, Equals = LessThanOrEqual - 7 = 13.
+        /// LessThanOrEqual = 35 - 14 = 21, GreaterThan = 20 - 5 = 15, GreaterThanOrEqual = 16,
+        /// Equals = LessThanOrEqual - 8 = 13.
         /// Changing one base value moves every value that depends on it.
         /// </summary>
         public enum OperatorComparer : int
@@ -513,11 +514,11 @@ namespace JALRINEX.Models
             Contains = 0,
             StartsWith = 1,
             EndsWith = 2,
-            Equals = (LessThanOrEqual - 7),
+            Equals = (LessThanOrEqual - 8),
             GreaterThan = (LessThan - 5),
             GreaterThanOrEqual = (GreaterThan + 1),
             LessThan = (NotEqual - 15),
-            LessThanOrEqual = (NotEqual - 15),
+            LessThanOrEqual = (NotEqual - 14),
             NotEqual = (Contains + 35)
         }
 
