@@ -102,7 +102,7 @@ namespace JALRINEX.Business
 
                 // Availability is the lesser of B and C, minus D, rounded to cents. For example,
                 // min(500, 800) - 300 gives 200.00. The third format section shows zero as a dash.
-                Worksheet.Cell(i, 9).FormulaR1C1 = "=ROUND(MIN(B" + i.ToString() + ",C" + i.ToString() + ")-D" + i.ToString() + ",2)";
+                Worksheet.Cell(i, 9).FormulaA1 = "=ROUND(MIN(B" + i.ToString() + ",C" + i.ToString() + ")-D" + i.ToString() + ",2)";
                 Worksheet.Cell(i, 9).DataType = XLDataType.Number;
                 Worksheet.Cell(i, 9).Style.NumberFormat.Format = "$#,##0.00;($#,##0.00);-";
 
