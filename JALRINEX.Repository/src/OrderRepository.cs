@@ -118,12 +118,7 @@ namespace JALRINEX.Repository
                 processDetail.ApprovedOrders = approvedOrders;
             }
 
-            var date = DateTime.Now.Date;
-            // The longest, then highest, number is the last one, so "...-10000" outranks "...-9999".
-            // TruncateTime keeps the compare in SQL; the date comes from the server clock's local
-            // day.
-            string JALRINEXDecisionNo = Entities.Set<Order>().Where(x => DbFunctions.TruncateTime(x.OrderDate) == date && x.JALRINEXDecisionNo != null).OrderByDescending(x => x.JALRINEXDecisionNo.Length).ThenByDescending(x => x.JALRINEXDecisionNo).Select(x => x.JALRINEXDecisionNo).FirstOrDefault();
-            processDetail.JALRINEXDecisionNo = (JALRINEXDecisionNo != null) ? JALRINEXDecisionNo : "";
+            processDetail.JALRINEXDecisionNo = GetJALRINEXDesissionNo();
             return processDetail;
         }
         /// <summary>
@@ -275,8 +270,9 @@ namespace JALRINEX.Repository
         public string GetJALRINEXDesissionNo()
         {
             var date = DateTime.Now.Date;
-            // Same longest-then-highest order as in GetOrderProcessDetail; two callers reading
-            // before either saves can get the same value back.
+            // The longest, then highest, number is the last one, so "...-10000" outranks "...-9999".
+            // TruncateTime keeps the compare in SQL; the date comes from the server clock's local
+            // day. Two callers reading before either saves can get the same value back.
             string JALRINEXDecisionNo = this.Entities.Set<Order>().Where(x => DbFunctions.TruncateTime(x.OrderDate) == date && x.JALRINEXDecisionNo != null).OrderByDescending(x => x.JALRINEXDecisionNo.Length).ThenByDescending(x => x.JALRINEXDecisionNo).Select(x => x.JALRINEXDecisionNo).FirstOrDefault();
 
 
