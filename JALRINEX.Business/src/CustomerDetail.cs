@@ -54,9 +54,8 @@ namespace JALRINEX.Business
         /// </summary>
         public ResponseModel Save(CustomerDetailModel CustomerDetailModel)
         {
-            var customerNo = this.Repository.GetLastCustomerNo();
             //Add 1 to customerNo
-            CustomerDetailModel.CustomerNo = CustomerDetailModel.Id > 0 ? this.Repository.GetCustomerNumberforCustomer(CustomerDetailModel.Id) : string.Format("{0:0000000}", int.Parse(customerNo) + 1);
+            CustomerDetailModel.CustomerNo = CustomerDetailModel.Id > 0 ? this.Repository.GetCustomerNumberforCustomer(CustomerDetailModel.Id) : string.Format("{0:0000000}", int.Parse(this.Repository.GetLastCustomerNo()) + 1);
             // Customers whose CustomerType is false store the formatted phone in place of the raw
             // one, so the duplicate check and the cleaned copy both see that form.
             CustomerDetailModel.Phone = CustomerDetailModel.CustomerType ? CustomerDetailModel.Phone : CustomerDetailModel.FormattedPhone;
